@@ -1,0 +1,15 @@
+namespace Calrinix.Cloud {
+    public static class StringExt
+    {
+        public static string Truncate(this string value, int maxLength)
+        {
+
+            if (string.IsNullOrEmpty(value))
+            {
+                return value;
+            }
+
+            return (value.Length > maxLength) ? value.Substring(0, maxLength) : value;
+        }
+    }
+}
