@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
+using Calrinix.Cloud.Rest;
 
 namespace Calrinix.Transcription.Rest
 {
