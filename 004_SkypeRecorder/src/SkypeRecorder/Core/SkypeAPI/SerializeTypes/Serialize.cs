@@ -72,7 +72,7 @@ namespace SkypeRecorder.Core.SkypeAPI.SerializeTypes
             /// followed by its decimal code, so a newline comes out as "\10". Text that is empty or
             /// only whitespace gives an empty string.
             /// </summary>
-            public static string GetLogMessageForEncoding(Stream imputStream, Encoding encoding)
+            public static string GetLogMessageForEncoding(Stream imputStream, System.Text.Encoding encoding)
             {
                   string str = new StreamReader(imputStream, encoding).ReadToEnd();
                   

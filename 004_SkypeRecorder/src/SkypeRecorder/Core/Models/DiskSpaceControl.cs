@@ -1,0 +1,76 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+
+namespace SkypeRecorder.Core.Models
+{
+    /// <summary>
+    /// Counts and sizes the audio and video files in their folders and tells the free space of the
+    /// temporary files' drive.
+    /// </summary>
+    public class DiskSpaceControl : Component
+    {
+        private static readonly string[] AudioExtensions = { ".mp3", ".wav" };
+        private static readonly string[] VideoExtensions = { ".mp4", ".avi" };
+
+        public DiskSpaceControl()
+        {
+        }
+
+        public DiskSpaceControl(IContainer container)
+        {
+            container?.Add(this);
+        }
+
+        public string FolderForAudio { get; set; }
+        public string FolderForVideo { get; set; }
+        public string FolderForTemporaryFiles { get; set; }
+
+        public int CountAudioFiles { get; private set; }
+        public int CountVideoFiles { get; private set; }
+        public long SizeOfAudio { get; private set; }
+        public long SizeOfVideo { get; private set; }
+        public long FreeSpaceForTemporaryFiles { get; private set; }
+
+        public void Refresh()
+        {
+            var audio = Files(FolderForAudio, AudioExtensions);
+            var video = Files(FolderForVideo, VideoExtensions);
+            CountAudioFiles = audio.Length;
+            SizeOfAudio = audio.Sum(f => f.Length);
+            CountVideoFiles = video.Length;
+            SizeOfVideo = video.Sum(f => f.Length);
+            FreeSpaceForTemporaryFiles = FreeSpace(TemporaryFolder(FolderForTemporaryFiles));
+        }
+
+        /// <summary>
+        /// The folder the temporary files go to: the setting's folder, or the system's temporary
+        /// folder for its default.
+        /// </summary>
+        public static string TemporaryFolder(string setting)
+        {
+            return string.IsNullOrEmpty(setting) || setting == LocalSettings.TempFolderForMediaFilesDefault ? Path.GetTempPath() : setting;
+        }
+
+        public static long FreeSpace(string folder)
+        {
+            try
+            {
+                return new DriveInfo(Path.GetPathRoot(Path.GetFullPath(folder))).AvailableFreeSpace;
+            }
+            catch (Exception)
+            {
+                return 0;
+            }
+        }
+
+        private static FileInfo[] Files(string folder, string[] extensions)
+        {
+            if (string.IsNullOrEmpty(folder) || !Directory.Exists(folder))
+                return new FileInfo[0];
+            return new DirectoryInfo(folder).EnumerateFiles("*", SearchOption.AllDirectories)
+                .Where(f => extensions.Contains(f.Extension.ToLowerInvariant())).ToArray();
+        }
+    }
+}
