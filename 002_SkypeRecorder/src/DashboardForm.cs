@@ -1172,9 +1172,11 @@ namespace SkypeRecorder
         protected override void Dispose(bool disposing)
         {
             // components owns the tray icon, its menu and the timer, so disposing it also removes
-            // the icon from the tray.
+            // the icon from the tray. Mono's NotifyIcon does not join its container, so the icon
+            // is disposed by name too.
             if (disposing && this.components != null)
             {
+                this.notifyAppIcon.Dispose();
                 this.components.Dispose();
             }
 

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Calrinix.Video;
 using Microsoft.Win32;
 using SkypeRecorder.Core.Encoding;
@@ -21,9 +23,29 @@ namespace SkypeRecorder.Core
         public static LocalSettings Default { get; } = (LocalSettings)Synchronized(new LocalSettings());
 
         /// <summary>
-        /// The user.config file that Save writes.
+        /// The user.config file that Save writes. Mono's settings provider keeps it in
+        /// &lt;local app data&gt;/&lt;company&gt;/&lt;exe&gt;_Url_&lt;hash&gt;/, apart from the path the configuration
+        /// manager names; there the newest such file is taken.
         /// </summary>
-        public static string FilePath => ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
+        public static string FilePath
+        {
+            get
+            {
+                string path = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
+                var assembly = Assembly.GetEntryAssembly();
+                var company = assembly?.GetCustomAttribute<AssemblyCompanyAttribute>()?.Company;
+                if (File.Exists(path) || string.IsNullOrEmpty(company))
+                    return path;
+                string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), company);
+                string prefix = Path.GetFileName(assembly.Location) + "_";
+                var found = Directory.Exists(folder)
+                    ? new DirectoryInfo(folder).GetFiles("user.config", SearchOption.AllDirectories)
+                        .Where(f => f.Directory.Name.StartsWith(prefix, StringComparison.Ordinal))
+                        .OrderByDescending(f => f.LastWriteTimeUtc).FirstOrDefault()
+                    : null;
+                return found?.FullName ?? path;
+            }
+        }
 
         /// <summary>
         /// The per-user folder that holds JsonSettings.json and the history; created on first use.

@@ -88,7 +88,7 @@ namespace SkypeRecorder.Core.Data
             lock (this)
             {
                 string path = FilePath;
-                WriteXml(path + ".tmp", XmlWriteMode.WriteSchema);
+                WriteXml(path + ".tmp", XmlWriteMode.IgnoreSchema);
                 if (File.Exists(path)) File.Delete(path);
                 File.Move(path + ".tmp", path);
             }
