@@ -20,6 +20,18 @@ namespace CallRecorder.Tests
         }
 
         [Fact]
+        public void SavedSettingsReadBackWithTheirDefaults()
+        {
+            LocalSettings.Default.DelayForRequestDialog = 17;
+            LocalSettings.Default.Save();
+            LocalSettings.Default.Reload();
+
+            Assert.Equal(17, LocalSettings.Default.DelayForRequestDialog);
+            Assert.Equal("{date-time}_SkypeCall_{MySkypeName}_{ParticipantSkypeName}", LocalSettings.Default.DefaultTemplateForFilesName);
+            Assert.True(LocalSettings.Default.ShowTooltips);
+        }
+
+        [Fact]
         public void WithoutAnAcceptedLicenceTheProgramIsFreeAndKeysAreRefused()
         {
             LocalSettings.Default.LicenseName = "Someone";

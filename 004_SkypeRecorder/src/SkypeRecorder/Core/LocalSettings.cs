@@ -60,6 +60,18 @@ namespace SkypeRecorder.Core
             }
         }
 
+        /// <summary>
+        /// Saves every setting. Mono's settings provider writes a setting that still holds its
+        /// default as empty, which reads back as empty rather than as the default, so each is set
+        /// to its own value first.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+                this[property.Name] = this[property.Name];
+            base.Save();
+        }
+
         #region Licence flags
 
         public static bool IsFreewareVersion { get; private set; } = true;

@@ -53,11 +53,18 @@ namespace SkypeRecorder.Core.Models
             return string.IsNullOrEmpty(setting) || setting == LocalSettings.TempFolderForMediaFilesDefault ? Path.GetTempPath() : setting;
         }
 
+        /// <summary>
+        /// The free space of the drive, or of the mounted file system, that holds the folder.
+        /// </summary>
         public static long FreeSpace(string folder)
         {
             try
             {
-                return new DriveInfo(Path.GetPathRoot(Path.GetFullPath(folder))).AvailableFreeSpace;
+                string path = Path.GetFullPath(folder);
+                var drive = DriveInfo.GetDrives()
+                    .Where(d => d.IsReady && path.StartsWith(d.RootDirectory.FullName, StringComparison.OrdinalIgnoreCase))
+                    .OrderByDescending(d => d.RootDirectory.FullName.Length).FirstOrDefault();
+                return (drive ?? new DriveInfo(Path.GetPathRoot(path))).AvailableFreeSpace;
             }
             catch (Exception)
             {

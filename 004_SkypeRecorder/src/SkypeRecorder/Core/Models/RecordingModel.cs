@@ -1,18 +1,40 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
 using Calrinix.Video;
+using SkypeRecorder.Core.Data;
+using SkypeRecorder.Core.Encoding;
+using SkypeRecorder.Core.Recording;
 using SkypeRecorder.Core.SkypeAPI;
 
 namespace SkypeRecorder.Core.Models
 {
     /// <summary>
     /// The recorder's state machine that every screen reads: it starts, pauses and stops the
-    /// recordings and writes their records.
+    /// recordings, and writes their records into the history.
     /// </summary>
     public class RecordingModel : IDisposable
     {
+        private const string NoDevice = "-1";
+
         private static RecordingModel _instance;
         private static readonly object InstanceLock = new object();
+
+        private readonly object _lock = new object();
+        private readonly Stopwatch _recordedTime = new Stopwatch();
+        private readonly System.Threading.Timer _diskGuard;
+        private IRecordingDevice _microphone;
+        private IRecordingDevice _speakers;
+        private RealTimeMp3Encoder.Job _encoder;
+        private HistoryDataSet.RecordsRow _row;
+        private string _targetFolder;
+        private float _micPeak;
+        private float _speakerPeak;
+        private bool _recordingMic = LocalSettings.Default.RecordingMic;
+        private bool _recordingSpeaker = LocalSettings.Default.RecordingSpeaker;
 
         public static RecordingModel GetRecordingModel()
         {
@@ -23,6 +45,22 @@ namespace SkypeRecorder.Core.Models
         /// <summary>The window the model's events are raised on.</summary>
         public static ISynchronizeInvoke Invoker { get; set; }
 
+        /// <summary>Below this free space on the temporary files' drive no recording runs (with UseDiskSpaceControl).</summary>
+        public static long MinimumFreeSpace { get; set; } = 50L * 1024 * 1024;
+
+        protected RecordingModel()
+        {
+            _diskGuard = new System.Threading.Timer(_ => CheckFreeSpace(), null, Timeout.Infinite, Timeout.Infinite);
+            try
+            {
+                ResolveDevices();
+            }
+            catch (Exception)
+            {
+                // No audio system: the devices stay "none".
+            }
+        }
+
         public RecordingState RecordingState { get; private set; } = RecordingState.WaitingStartEvent;
 
         public event EventHandler RecordingStarted;
@@ -31,47 +69,191 @@ namespace SkypeRecorder.Core.Models
         public event EventHandler StopRecordingNotEnoughFreeSpace;
         public event EventHandler<SkypeCallEventArgs> RuleRequest;
 
-        public TimeSpan RecordedTime => TimeSpan.Zero;
+        /// <summary>The time recorded, pauses left out.</summary>
+        public TimeSpan RecordedTime => _recordedTime.Elapsed;
+
         public VideoRecordingTask CurrentVideoTask => null;
-        public bool IsVideoCanPaused => false;
+        /// <summary>Whether the recording may pause: always, unless a video runs that cannot.</summary>
+        public bool IsVideoCanPaused => CurrentVideoTask == null;
 
-        public string SpeakerDeviceId => "-1";
-        public string MicDeviceId => "-1";
-        public string SpeakerDeviceName => string.Empty;
-        public string MicDeviceName => string.Empty;
-        public bool RecordingSpeaker { get; set; } = true;
-        public bool RecordingMic { get; set; } = true;
-        public float SpeakerMasterVolumeLevel => -1;
-        public float MicMasterVolumeLevel => -1;
-        public float SpeakerLastPeak => 0;
-        public float MicLastPeak => 0;
+        #region Devices
 
-        public void SpeakerResetSampleAggregator()
+        public string MicDeviceId { get; private set; } = NoDevice;
+        public string SpeakerDeviceId { get; private set; } = NoDevice;
+        public string MicDeviceName { get; private set; } = string.Empty;
+        public string SpeakerDeviceName { get; private set; } = string.Empty;
+
+        public bool RecordingMic
         {
+            get => _recordingMic;
+            set { _recordingMic = value; if (_encoder != null) _encoder.MicrophoneMuted = !value; }
         }
+
+        public bool RecordingSpeaker
+        {
+            get => _recordingSpeaker;
+            set { _recordingSpeaker = value; if (_encoder != null) _encoder.SpeakersMuted = !value; }
+        }
+
+        public float MicMasterVolumeLevel => _microphone?.MasterVolumeLevelScalar ?? -1;
+        public float SpeakerMasterVolumeLevel => _speakers?.MasterVolumeLevelScalar ?? -1;
+        public float MicLastPeak => _micPeak;
+        public float SpeakerLastPeak => _speakerPeak;
 
         public void MicResetSampleAggregator()
         {
+            _micPeak = 0;
+            _microphone?.SampleAggregator.Reset();
         }
+
+        public void SpeakerResetSampleAggregator()
+        {
+            _speakerPeak = 0;
+            _speakers?.SampleAggregator.Reset();
+        }
+
+        /// <summary>
+        /// The devices the settings name, or the first of each kind where the setting names none
+        /// that is there.
+        /// </summary>
+        private void ResolveDevices()
+        {
+            var mics = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Microphone).ToList();
+            var speakers = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Speakers).ToList();
+            var mic = mics.FirstOrDefault(d => d.Key == LocalSettings.Default.MicDeviceId);
+            if (mic.Key == null) mic = mics.FirstOrDefault();
+            var speaker = speakers.FirstOrDefault(d => d.Key == LocalSettings.Default.SpeakerDeviceId);
+            if (speaker.Key == null) speaker = speakers.FirstOrDefault();
+            MicDeviceId = mic.Key ?? NoDevice;
+            MicDeviceName = mic.Value ?? string.Empty;
+            SpeakerDeviceId = speaker.Key ?? NoDevice;
+            SpeakerDeviceName = speaker.Value ?? string.Empty;
+        }
+
+        #endregion
+
+        #region Recording
 
         public void StartRecording(bool isCall)
         {
-            throw new NotImplementedException("Recording comes with issue 4.");
+            StartRecording(isCall, false, IntPtr.Zero);
         }
 
+        /// <summary>
+        /// Starts recording the microphone and the speakers to an MP3 in the temporary folder; with
+        /// video, the screen or the call window too.
+        /// </summary>
         public void StartRecording(bool isCall, bool withVideo, IntPtr windowHandle)
         {
-            throw new NotImplementedException("Recording comes with issue 4.");
+            if (withVideo)
+                throw new NotImplementedException("Video recording comes with issue 8.");
+            lock (_lock)
+            {
+                if (RecordingState != RecordingState.WaitingStartEvent) return;
+
+                var settings = LocalSettings.Default;
+                string tempFolder = DiskSpaceControl.TemporaryFolder(settings.TempFolderForMediaFiles);
+                Directory.CreateDirectory(tempFolder);
+                if (!HasEnoughFreeSpace(tempFolder))
+                {
+                    Raise(StopRecordingNotEnoughFreeSpace);
+                    return;
+                }
+
+                ResolveDevices();
+                DateTime start = DateTime.Now;
+                string account = Environment.UserName;
+                string fileName = MakeFileName(settings.DefaultTemplateForFilesName, start, account, string.Empty);
+                _targetFolder = settings.Mp3Folder;
+                string tempFile = UniquePath(tempFolder, fileName);
+
+                _microphone = MicDeviceId != NoDevice ? AudioDevicesManager.GetRecordingDevice(MicDeviceId, RecordingDeviceType.Microphone) : null;
+                _speakers = SpeakerDeviceId != NoDevice ? AudioDevicesManager.GetRecordingDevice(SpeakerDeviceId, RecordingDeviceType.Speakers) : null;
+                if (_microphone != null) _microphone.SampleAggregator.MaximumCalculated += (s, e) => _micPeak = Math.Max(_micPeak, Math.Max(e.MaxSample, -e.MinSample));
+                if (_speakers != null) _speakers.SampleAggregator.MaximumCalculated += (s, e) => _speakerPeak = Math.Max(_speakerPeak, Math.Max(e.MaxSample, -e.MinSample));
+
+                _encoder = RealTimeMp3Encoder.Start(tempFile, _microphone, _speakers);
+                _encoder.MicrophoneMuted = !_recordingMic;
+                _encoder.SpeakersMuted = !_recordingSpeaker;
+                _microphone?.StartRecording();
+                _speakers?.StartRecording();
+
+                var history = HistoryDataSet.GetInstance();
+                _row = history.Records.NewRecordsRow();
+                _row.InProgress = true;
+                _row.Account = account;
+                _row.StartTime = start;
+                _row.RecordType = 0;
+                _row.FullFileName = tempFile;
+                history.Records.AddRecordsRow(_row);
+
+                _recordedTime.Restart();
+                RecordingState = RecordingState.Recording;
+                _diskGuard.Change(1000, 1000);
+            }
+            if (LocalSettings.Default.PlayBeepTone)
+                AudioDevicesManager.PlayBeepTone();
+            Raise(RecordingStarted);
         }
 
         public void ChangePauseState(bool pause)
         {
-            throw new NotImplementedException("Recording comes with issue 4.");
+            lock (_lock)
+            {
+                if (pause && RecordingState == RecordingState.Recording)
+                {
+                    _encoder.Pause();
+                    _recordedTime.Stop();
+                    RecordingState = RecordingState.Paused;
+                }
+                else if (!pause && RecordingState == RecordingState.Paused)
+                {
+                    _encoder.Resume();
+                    _recordedTime.Start();
+                    RecordingState = RecordingState.Recording;
+                }
+                else
+                {
+                    return;
+                }
+            }
+            Raise(pause ? RecordinPaused : RecordingStarted);
         }
 
+        /// <summary>
+        /// Stops the recording, moves its files to the audio folder and completes its record.
+        /// </summary>
         public void StopRecording()
         {
-            throw new NotImplementedException("Recording comes with issue 4.");
+            HistoryDataSet.RecordsRow row;
+            lock (_lock)
+            {
+                if (RecordingState != RecordingState.Recording && RecordingState != RecordingState.Paused) return;
+                _diskGuard.Change(Timeout.Infinite, Timeout.Infinite);
+                _recordedTime.Stop();
+                _microphone?.StopRecording();
+                _speakers?.StopRecording();
+                _encoder.Stop();
+                _microphone?.Dispose();
+                _speakers?.Dispose();
+                _microphone = _speakers = null;
+
+                row = _row;
+                Directory.CreateDirectory(_targetFolder);
+                row.FullFileName = MoveTo(_encoder.FileName, _targetFolder);
+                row.FullFileNameMic = _encoder.MicFile != null ? MoveTo(_encoder.MicFile, _targetFolder) : string.Empty;
+                row.FullFileNameSpeak = _encoder.SpeakersFile != null ? MoveTo(_encoder.SpeakersFile, _targetFolder) : string.Empty;
+                row.Size = new FileInfo(row.FullFileName).Length;
+                row.Duration = TimeSpan.FromSeconds(Math.Round(_recordedTime.Elapsed.TotalSeconds));
+                row.InProgress = false;
+                _encoder = null;
+                _micPeak = _speakerPeak = 0;
+                RecordingState = RecordingState.WaitingStartEvent;
+            }
+            var history = HistoryDataSet.GetInstance();
+            history.SaveToDisk();
+            Raise(RecordinFinished);
+            history.OnRecordingFinished(row);
         }
 
         public void ClearLastCallInfo()
@@ -83,8 +265,83 @@ namespace SkypeRecorder.Core.Models
             throw new NotImplementedException("Call recording comes with issue 7.");
         }
 
+        #endregion
+
+        #region Rules
+
+        /// <summary>
+        /// The file name the template gives: {date-time} is the start, {MySkypeName} the account
+        /// and {ParticipantSkypeName} the other side; characters a file name cannot hold become
+        /// '_', and separators left over by an empty field are dropped.
+        /// </summary>
+        public static string MakeFileName(string template, DateTime start, string myName, string participants)
+        {
+            if (string.IsNullOrWhiteSpace(template))
+                template = "{date-time}";
+            string name = template.Replace("{date-time}", start.ToString("yyyy-MM-dd_HH-mm-ss"))
+                                  .Replace("{MySkypeName}", myName ?? string.Empty)
+                                  .Replace("{ParticipantSkypeName}", participants ?? string.Empty);
+            foreach (char c in Path.GetInvalidFileNameChars().Concat(new[] { ':', '\\', '/' }))
+                name = name.Replace(c, '_');
+            while (name.Contains("__")) name = name.Replace("__", "_");
+            return name.Trim('_', ' ', '.') + ".mp3";
+        }
+
+        /// <summary>Whether a recording may run with the free space of the folder's drive.</summary>
+        public static bool HasEnoughFreeSpace(string folder)
+        {
+            return !LocalSettings.Default.UseDiskSpaceControl || DiskSpaceControl.FreeSpace(folder) >= MinimumFreeSpace;
+        }
+
+        private void CheckFreeSpace()
+        {
+            if (RecordingState != RecordingState.Recording && RecordingState != RecordingState.Paused) return;
+            if (HasEnoughFreeSpace(DiskSpaceControl.TemporaryFolder(LocalSettings.Default.TempFolderForMediaFiles))) return;
+            void StopForSpace()
+            {
+                StopRecording();
+                Raise(StopRecordingNotEnoughFreeSpace);
+            }
+            var invoker = Invoker;
+            if (invoker != null && invoker.InvokeRequired)
+                invoker.BeginInvoke(new Action(StopForSpace), null);
+            else
+                StopForSpace();
+        }
+
+        private static string UniquePath(string folder, string fileName)
+        {
+            string path = Path.Combine(folder, fileName);
+            for (int i = 2; File.Exists(path); i++)
+                path = Path.Combine(folder, Path.GetFileNameWithoutExtension(fileName) + " (" + i + ")" + Path.GetExtension(fileName));
+            return path;
+        }
+
+        private static string MoveTo(string file, string folder)
+        {
+            if (string.Equals(Path.GetDirectoryName(Path.GetFullPath(file)), Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar), StringComparison.Ordinal))
+                return file;
+            string target = UniquePath(folder, Path.GetFileName(file));
+            File.Move(file, target);
+            return target;
+        }
+
+        #endregion
+
+        private void Raise(EventHandler handler)
+        {
+            if (handler == null) return;
+            var invoker = Invoker;
+            if (invoker != null && invoker.InvokeRequired)
+                invoker.BeginInvoke(handler, new object[] { this, EventArgs.Empty });
+            else
+                handler(this, EventArgs.Empty);
+        }
+
         public void Dispose()
         {
+            StopRecording();
+            _diskGuard.Dispose();
         }
     }
 }
