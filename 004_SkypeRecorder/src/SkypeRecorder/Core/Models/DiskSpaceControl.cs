@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 
 namespace SkypeRecorder.Core.Models
 {
@@ -61,16 +62,23 @@ namespace SkypeRecorder.Core.Models
             try
             {
                 string path = Path.GetFullPath(folder);
-                var drive = DriveInfo.GetDrives()
-                    .Where(d => d.IsReady && path.StartsWith(d.RootDirectory.FullName, StringComparison.OrdinalIgnoreCase))
-                    .OrderByDescending(d => d.RootDirectory.FullName.Length).FirstOrDefault();
-                return (drive ?? new DriveInfo(Path.GetPathRoot(path))).AvailableFreeSpace;
+                if (Environment.OSVersion.Platform != PlatformID.Unix)
+                    return new DriveInfo(Path.GetPathRoot(path)).AvailableFreeSpace;
+                // Mono's DriveInfo knows only the root file system; statvfs asks the one that
+                // holds the folder.
+                var buffer = new ulong[32];
+                if (statvfs(path, buffer) != 0) return 0;
+                return (long)(buffer[4] * buffer[1]);
             }
             catch (Exception)
             {
                 return 0;
             }
         }
+
+        /// <summary>struct statvfs: f_bsize, f_frsize, f_blocks, f_bfree, f_bavail, ...</summary>
+        [DllImport("libc", SetLastError = true)]
+        private static extern int statvfs(string path, [Out] ulong[] buffer);
 
         private static FileInfo[] Files(string folder, string[] extensions)
         {

@@ -100,16 +100,16 @@ namespace SkypeRecorder.Core.Models
         public float MicLastPeak => _micPeak;
         public float SpeakerLastPeak => _speakerPeak;
 
+        /// <summary>Starts the next peak reading of the microphone.</summary>
         public void MicResetSampleAggregator()
         {
             _micPeak = 0;
-            _microphone?.SampleAggregator.Reset();
         }
 
+        /// <summary>Starts the next peak reading of the speakers.</summary>
         public void SpeakerResetSampleAggregator()
         {
             _speakerPeak = 0;
-            _speakers?.SampleAggregator.Reset();
         }
 
         /// <summary>

@@ -220,7 +220,7 @@ namespace SkypeRecorder.Core.Recording
                 _capture = deviceType == RecordingDeviceType.Microphone ? new WasapiCapture(device) : (IWaveIn)new WasapiLoopbackCapture(device);
                 _meterBuffer = new BufferedWaveProvider(_capture.WaveFormat) { DiscardOnBufferOverflow = true, ReadFully = false };
                 _samples = _meterBuffer.ToSampleProvider();
-                SampleAggregator.NotificationCount = _capture.WaveFormat.SampleRate / 10;
+                SampleAggregator.NotificationCount = _capture.WaveFormat.SampleRate / 20;
                 _capture.DataAvailable += CaptureDataAvailable;
                 _capture.RecordingStopped += (s, e) => IsRecordingNow = false;
             }
