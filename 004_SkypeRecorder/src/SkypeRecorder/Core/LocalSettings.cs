@@ -586,6 +586,22 @@ namespace SkypeRecorder.Core
             set { this["RegKey"] = value; }
         }
 
+        /// <summary>The SpRecord account's token that uploads go to.</summary>
+        [UserScopedSetting, DefaultSettingValue("")]
+        public string SpRecordUserToken
+        {
+            get { return (string)this["SpRecordUserToken"]; }
+            set { this["SpRecordUserToken"] = value; }
+        }
+
+        /// <summary>Uploads each new recording to SpRecord by itself.</summary>
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool SpRecordAutoUpload
+        {
+            get { return (bool)this["SpRecordAutoUpload"]; }
+            set { this["SpRecordAutoUpload"] = value; }
+        }
+
         [UserScopedSetting, DefaultSettingValue("")]
         public string LicenseName
         {

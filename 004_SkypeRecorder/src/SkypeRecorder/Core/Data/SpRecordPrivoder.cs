@@ -27,9 +27,10 @@ namespace SkypeRecorder.Core.Data
 
         public event EventHandler<SpRecordPrivoderProgressEventArgs> SpRecordPrivoderProgress;
 
-        public static bool IsSpRecordDefined => false;
+        /// <summary>Whether an SpRecord account is set.</summary>
+        public static bool IsSpRecordDefined => !string.IsNullOrEmpty(LocalSettings.Default.SpRecordUserToken);
 
-        public static bool IsAutoUploadEnabled => false;
+        public static bool IsAutoUploadEnabled => IsSpRecordDefined && LocalSettings.Default.SpRecordAutoUpload;
 
         public void StartUpload(HistoryDataSet.RecordsRow row, bool isManual, bool isUpdate)
         {

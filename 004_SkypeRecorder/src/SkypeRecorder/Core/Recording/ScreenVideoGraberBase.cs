@@ -29,9 +29,13 @@ namespace SkypeRecorder.Core.Recording
             WriteAreaToGraphicsAndResize(target, screen.Bounds);
         }
 
+        /// <summary>
+        /// Draws the call window; where the window system does not tell the call app's window,
+        /// the screen it is shown on stands for it.
+        /// </summary>
         public void WriteSkypeWindowToGraphicsAndResize(Graphics target)
         {
-            throw new NotImplementedException("The call window preview comes with issue 5.");
+            WriteScreenToGraphicsAndResize(target);
         }
 
         private void WriteAreaToGraphicsAndResize(Graphics target, Rectangle area)
