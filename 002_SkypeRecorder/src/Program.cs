@@ -539,9 +539,11 @@ namespace SkypeRecorder
 
         private static void ApplicationThreadException(object sender, System.Threading.ThreadExceptionEventArgs e)
         {
-            // This one exception from row header resizing is ignored and causes no report.
-            if (e.Exception.GetType() == typeof(ArgumentOutOfRangeException)
+            // This one exception from row header resizing is ignored and causes no report, and so
+            // is Mono's painting of a tool strip text box before it is placed on its tool strip.
+            if ((e.Exception.GetType() == typeof(ArgumentOutOfRangeException)
                 && e.Exception.StackTrace.Contains("AutoResizeRowHeadersWidth"))
+                || (e.Exception is NullReferenceException && e.Exception.StackTrace.Contains("ToolStripTextBoxControl.OnPaintInternal")))
             {
                 return;
             }

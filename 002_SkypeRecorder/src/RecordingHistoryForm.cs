@@ -2386,6 +2386,8 @@ namespace SkypeRecorder
             // 
             // txtFind
             // 
+            // Mono's tool strip layout gives the box no width, which leaves no room to type.
+            this.txtFind.Control.MinimumSize = new Size(170, 0);
             this.txtFind.BorderStyle = BorderStyle.FixedSingle;
             this.txtFind.Name = "txtFind";
             this.txtFind.Size = new Size(170, 25);

@@ -88,7 +88,13 @@ namespace SkypeRecorder.Core.Recording
     {
         PlaybackState PlaybackState { get; }
         event EventHandler PlayerStopped;
+        /// <summary>Where the playing is, settable to seek.</summary>
+        TimeSpan CurrentTime { get; set; }
+        TimeSpan TotalTime { get; }
         void Play(Stream stream, GeneralAudioFormats format);
+        /// <summary>Plays on from a pause.</summary>
+        void Resume();
+        void Pause();
         void Stop();
     }
 
@@ -272,6 +278,7 @@ namespace SkypeRecorder.Core.Recording
         private sealed class AudioPlayer : IAudioPlayer
         {
             private readonly WaveOutEvent _output = new WaveOutEvent();
+            private Mp3SampleProvider _source;
 
             public AudioPlayer()
             {
@@ -282,11 +289,24 @@ namespace SkypeRecorder.Core.Recording
 
             public event EventHandler PlayerStopped;
 
+            public TimeSpan CurrentTime
+            {
+                get => _source?.Time ?? TimeSpan.Zero;
+                set { if (_source != null) _source.Time = value; }
+            }
+
+            public TimeSpan TotalTime => _source?.Duration ?? TimeSpan.Zero;
+
             public void Play(Stream stream, GeneralAudioFormats format)
             {
-                _output.Init(new Mp3SampleProvider(stream).ToWaveProvider16());
+                _source = new Mp3SampleProvider(stream);
+                _output.Init(_source.ToWaveProvider16());
                 _output.Play();
             }
+
+            public void Resume() => _output.Play();
+
+            public void Pause() => _output.Pause();
 
             public void Stop() => _output.Stop();
 
@@ -297,6 +317,7 @@ namespace SkypeRecorder.Core.Recording
         private sealed class Mp3SampleProvider : ISampleProvider
         {
             private readonly MpegFile _file;
+            private readonly object _lock = new object();
 
             public Mp3SampleProvider(Stream stream)
             {
@@ -306,7 +327,19 @@ namespace SkypeRecorder.Core.Recording
 
             public WaveFormat WaveFormat { get; }
 
-            public int Read(float[] buffer, int offset, int count) => _file.ReadSamples(buffer, offset, count);
+            public TimeSpan Duration => _file.Duration;
+
+            public TimeSpan Time
+            {
+                get { lock (_lock) return _file.Time; }
+                set { lock (_lock) _file.Time = value < TimeSpan.Zero ? TimeSpan.Zero : value > Duration ? Duration : value; }
+            }
+
+            public int Read(float[] buffer, int offset, int count)
+            {
+                lock (_lock)
+                    return _file.ReadSamples(buffer, offset, count);
+            }
         }
     }
 
