@@ -55,6 +55,7 @@ namespace SkypeRecorder.UI
             gridRules.Columns.Add(RuleColumn("Incoming calls", "RuleForIncoming"));
             gridRules.Columns.Add(RuleColumn("Outgoing calls", "RuleForOutgoing"));
             gridRules.CellValueChanged += (s, e) => _rulesChanged = true;
+            gridRules.CurrentCellDirtyStateChanged += (s, e) => { if (gridRules.IsCurrentCellDirty) gridRules.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             gridRules.DataError += (s, e) => e.ThrowException = false;
             var add = new Button { Text = "Add...", Location = new Point(12, 260), Name = "btnAddContact" };
             var remove = new Button { Text = "Remove", Location = new Point(97, 260) };
@@ -78,13 +79,19 @@ namespace SkypeRecorder.UI
             return combo;
         }
 
+        private static readonly string UseDefaultText = "As for everybody";
+
         private static DataGridViewComboBoxColumn RuleColumn(string header, string property)
         {
-            var column = new DataGridViewComboBoxColumn { HeaderText = header, DataPropertyName = property, Width = 170, ValueMember = "Value", DisplayMember = "Text" };
-            column.DataSource = new[] { new { Value = (int)RuleForRecording.UseDefault, Text = "As for everybody" } }
-                .Concat(ActionTexts.Select((text, i) => new { Value = i, Text = text })).ToList();
+            var column = new DataGridViewComboBoxColumn { HeaderText = header, DataPropertyName = property, Width = 170 };
+            column.Items.Add(UseDefaultText);
+            column.Items.AddRange(ActionTexts);
             return column;
         }
+
+        private static string TextOf(RuleForRecording rule) => (int)rule >= 0 && (int)rule < ActionTexts.Length ? ActionTexts[(int)rule] : UseDefaultText;
+
+        private static int RuleOf(object text) => text is string value && Array.IndexOf(ActionTexts, value) >= 0 ? Array.IndexOf(ActionTexts, value) : (int)RuleForRecording.UseDefault;
 
         public LocalSettings Settings
         {
@@ -122,7 +129,14 @@ namespace SkypeRecorder.UI
             cmbActionForOutgoing.SelectedIndex = Index(_firstOutgoing = _settings.ActionForOutgoingCall);
             numDelayForRequestDialog.Value = Math.Max(1, Math.Min(300, _firstDelay = _settings.DelayForRequestDialog));
             cmbSelectedButton.SelectedIndex = Math.Max(0, Math.Min(2, _firstButton = _settings.SelectedButtonForActionDialog));
-            _rules = HistoryDataSet.GetInstance().RecordingRules.Copy();
+            // The grid edits the rules as texts; they are written back as numbers on Apply.
+            _rules = new DataTable("RecordingRules");
+            _rules.Columns.Add("ContactId");
+            _rules.Columns.Add("FullName");
+            _rules.Columns.Add("RuleForIncoming");
+            _rules.Columns.Add("RuleForOutgoing");
+            foreach (var rule in HistoryDataSet.GetInstance().RecordingRules)
+                _rules.Rows.Add(rule.ContactId, rule.FullName, TextOf(rule.RuleForIncoming), TextOf(rule.RuleForOutgoing));
             gridRules.DataSource = _rules;
             _rulesChanged = false;
         }
@@ -131,12 +145,21 @@ namespace SkypeRecorder.UI
 
         private void SaveRules()
         {
+            gridRules.EndEdit();
+            if (_rules != null) BindingContext[_rules].EndCurrentEdit();
             if (!_rulesChanged) return;
             var history = HistoryDataSet.GetInstance();
             history.RecordingRules.Clear();
             foreach (DataRow row in _rules.Rows)
-                if (row.RowState != DataRowState.Deleted)
-                    history.RecordingRules.ImportRow(row);
+            {
+                if (row.RowState == DataRowState.Deleted) continue;
+                var rule = history.RecordingRules.NewRecordingRulesRow();
+                rule.ContactId = (string)row["ContactId"];
+                rule.FullName = (string)row["FullName"];
+                rule.RuleForIncoming = (RuleForRecording)RuleOf(row["RuleForIncoming"]);
+                rule.RuleForOutgoing = (RuleForRecording)RuleOf(row["RuleForOutgoing"]);
+                history.RecordingRules.AddRecordingRulesRow(rule);
+            }
             history.AcceptChanges();
             history.SaveToDisk();
         }
@@ -153,8 +176,8 @@ namespace SkypeRecorder.UI
                     var row = _rules.NewRow();
                     row["ContactId"] = id;
                     row["FullName"] = contact.FullName;
-                    row["RuleForIncoming"] = (int)RuleForRecording.RecordEverything;
-                    row["RuleForOutgoing"] = (int)RuleForRecording.RecordEverything;
+                    row["RuleForIncoming"] = TextOf(RuleForRecording.RecordEverything);
+                    row["RuleForOutgoing"] = TextOf(RuleForRecording.RecordEverything);
                     _rules.Rows.Add(row);
                     _rulesChanged = true;
                 }

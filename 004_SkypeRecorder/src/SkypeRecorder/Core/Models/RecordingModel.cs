@@ -35,6 +35,7 @@ namespace SkypeRecorder.Core.Models
         private float _speakerPeak;
         private bool _recordingMic = LocalSettings.Default.RecordingMic;
         private bool _recordingSpeaker = LocalSettings.Default.RecordingSpeaker;
+        private CallEventArgs _call;
 
         public static RecordingModel GetRecordingModel()
         {
@@ -51,6 +52,7 @@ namespace SkypeRecorder.Core.Models
         protected RecordingModel()
         {
             _diskGuard = new System.Threading.Timer(_ => CheckFreeSpace(), null, Timeout.Infinite, Timeout.Infinite);
+            SkypeProxyConnector.GetInstance().CallStarted += ConnectorCallStarted;
             try
             {
                 ResolveDevices();
@@ -162,8 +164,11 @@ namespace SkypeRecorder.Core.Models
 
                 ResolveDevices();
                 DateTime start = DateTime.Now;
-                string account = Environment.UserName;
-                string fileName = MakeFileName(settings.DefaultTemplateForFilesName, start, account, string.Empty);
+                if (!isCall) _call = null;
+                string account = _call != null ? _call.ParticipantNames : Environment.UserName;
+                string fileName = _call != null
+                    ? MakeFileName(settings.DefaultTemplateForFilesName, start, _call.MyAccount, string.Join(",", _call.Participants.Keys))
+                    : MakeFileName(settings.DefaultTemplateForFilesName, start, account, string.Empty);
                 _targetFolder = settings.Mp3Folder;
                 string tempFile = UniquePath(tempFolder, fileName);
 
@@ -256,13 +261,56 @@ namespace SkypeRecorder.Core.Models
             history.OnRecordingFinished(row);
         }
 
+        /// <summary>Forgets the call, so what is recorded next is not taken for it.</summary>
         public void ClearLastCallInfo()
         {
+            _call = null;
         }
 
+        /// <summary>
+        /// Takes the call's final state for the recording that runs: its participants name the record.
+        /// </summary>
         public void SetInSkypeCallState(CallEventArgs e)
         {
-            throw new NotImplementedException("Call recording comes with issue 7.");
+            lock (_lock)
+            {
+                _call = e;
+                if (_row != null && _row.InProgress && e.Participants.Count > 0)
+                    _row.Account = e.ParticipantNames;
+            }
+        }
+
+        /// <summary>
+        /// A call started: its rule decides whether it is recorded, with or without video, or the
+        /// user is asked.
+        /// </summary>
+        private void ConnectorCallStarted(object sender, CallEventArgs e)
+        {
+            if (RecordingState != RecordingState.WaitingStartEvent) return;
+            var rule = RuleFor(e);
+            if (rule == RuleForRecording.AskMe)
+            {
+                var request = new SkypeCallEventArgs(e);
+                RuleRequest?.Invoke(this, request);
+                rule = request.Action == RuleForRecording.AskMe ? RuleForRecording.DoNothing : request.Action;
+            }
+            if (rule != RuleForRecording.RecordEverything && rule != RuleForRecording.VideoAndVoice && rule != RuleForRecording.VideoOnly) return;
+            _call = e;
+            bool video = rule != RuleForRecording.RecordEverything && LocalSettings.IsPremiumVersion && !LocalSettings.IsTrialExpired;
+            StartRecording(true, video, IntPtr.Zero);
+            if (RecordingState == RecordingState.Recording)
+                SkypeProxyConnector.GetInstance().SendStartMessage(e);
+        }
+
+        /// <summary>
+        /// The rule for a call: a participant's own rule first, else the default for the call's
+        /// direction (an unknown direction counts as incoming).
+        /// </summary>
+        public static RuleForRecording RuleFor(CallEventArgs call)
+        {
+            var rule = HistoryDataSet.GetInstance().GetRuleForList(call.CallType, call.Participants.Keys.ToList());
+            if (rule != RuleForRecording.UseDefault) return rule;
+            return call.CallType == Calrinix.Cloud.CallDirection.Out ? LocalSettings.Default.ActionForOutgoingCall : LocalSettings.Default.ActionForIncomingCall;
         }
 
         #endregion
