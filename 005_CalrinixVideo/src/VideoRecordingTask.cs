@@ -1,3 +1,7 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+
 namespace Calrinix.Video
 {
     /// <summary>
@@ -20,13 +24,36 @@ namespace Calrinix.Video
     }
 
     /// <summary>
-    /// One video capture job: what is recorded, at which size and frame rate.
+    /// One video capture job: what is recorded, at which size and frame rate, into which file. The
+    /// host writes it to a task file that the video recorder reads.
     /// </summary>
     public class VideoRecordingTask
     {
+        private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(VideoRecordingTask));
+
         public VideoDeviceType DeviceType { get; set; }
         public VideoResolutions Resolutions { get; set; }
         public int Fps { get; set; }
+        /// <summary>The MPEG-4 file recorded to.</summary>
+        public string TargetFile { get; set; }
+        public bool PrintClock { get; set; }
+        public bool IsTrialVersion { get; set; }
+        public int DaysLeftForTrial { get; set; }
+        public bool IsSimpleFraming { get; set; }
+        /// <summary>The call window captured, as a number so that the task file can hold it.</summary>
+        public long WindowHandle { get; set; }
+
+        public static VideoRecordingTask Deserialize(string path)
+        {
+            using (var reader = File.OpenRead(path))
+                return (VideoRecordingTask)Serializer.Deserialize(reader);
+        }
+
+        public void Serialize(string path)
+        {
+            using (var writer = File.Create(path))
+                Serializer.Serialize(writer, this);
+        }
 
         /// <summary>
         /// "Video resolution 640x480, 5 frames per second" for a call, "Full screen, 5 frames per

@@ -36,6 +36,8 @@ namespace SkypeRecorder.Core.Models
         private bool _recordingMic = LocalSettings.Default.RecordingMic;
         private bool _recordingSpeaker = LocalSettings.Default.RecordingSpeaker;
         private CallEventArgs _call;
+        private Process _videoRecorder;
+        private VideoRecordingTask _videoTask;
 
         public static RecordingModel GetRecordingModel()
         {
@@ -74,7 +76,8 @@ namespace SkypeRecorder.Core.Models
         /// <summary>The time recorded, pauses left out.</summary>
         public TimeSpan RecordedTime => _recordedTime.Elapsed;
 
-        public VideoRecordingTask CurrentVideoTask => null;
+        /// <summary>The video being recorded, or null.</summary>
+        public VideoRecordingTask CurrentVideoTask => _videoTask;
         /// <summary>Whether the recording may pause: always, unless a video runs that cannot.</summary>
         public bool IsVideoCanPaused => CurrentVideoTask == null;
 
@@ -147,8 +150,6 @@ namespace SkypeRecorder.Core.Models
         /// </summary>
         public void StartRecording(bool isCall, bool withVideo, IntPtr windowHandle)
         {
-            if (withVideo)
-                throw new NotImplementedException("Video recording comes with issue 8.");
             lock (_lock)
             {
                 if (RecordingState != RecordingState.WaitingStartEvent) return;
@@ -188,9 +189,11 @@ namespace SkypeRecorder.Core.Models
                 _row.InProgress = true;
                 _row.Account = account;
                 _row.StartTime = start;
-                _row.RecordType = 0;
+                _row.RecordType = withVideo ? (isCall ? 1 : 2) : 0;
                 _row.FullFileName = tempFile;
                 history.Records.AddRecordsRow(_row);
+                if (withVideo)
+                    StartVideo(isCall, windowHandle, Path.ChangeExtension(tempFile, ".mp4"));
 
                 _recordedTime.Restart();
                 RecordingState = RecordingState.Recording;
@@ -239,6 +242,7 @@ namespace SkypeRecorder.Core.Models
                 _microphone?.StopRecording();
                 _speakers?.StopRecording();
                 _encoder.Stop();
+                string video = StopVideo();
                 _microphone?.Dispose();
                 _speakers?.Dispose();
                 _microphone = _speakers = null;
@@ -249,6 +253,12 @@ namespace SkypeRecorder.Core.Models
                 row.FullFileNameMic = _encoder.MicFile != null ? MoveTo(_encoder.MicFile, _targetFolder) : string.Empty;
                 row.FullFileNameSpeak = _encoder.SpeakersFile != null ? MoveTo(_encoder.SpeakersFile, _targetFolder) : string.Empty;
                 row.Size = new FileInfo(row.FullFileName).Length;
+                if (video != null && File.Exists(video))
+                {
+                    Directory.CreateDirectory(LocalSettings.Default.Mp4Folder);
+                    row.FullFileNameVideo = MoveTo(video, LocalSettings.Default.Mp4Folder);
+                    row.SizeVideo = new FileInfo(row.FullFileNameVideo).Length;
+                }
                 row.Duration = TimeSpan.FromSeconds(Math.Round(_recordedTime.Elapsed.TotalSeconds));
                 row.InProgress = false;
                 _encoder = null;
@@ -311,6 +321,84 @@ namespace SkypeRecorder.Core.Models
             var rule = HistoryDataSet.GetInstance().GetRuleForList(call.CallType, call.Participants.Keys.ToList());
             if (rule != RuleForRecording.UseDefault) return rule;
             return call.CallType == Calrinix.Cloud.CallDirection.Out ? LocalSettings.Default.ActionForOutgoingCall : LocalSettings.Default.ActionForIncomingCall;
+        }
+
+        #endregion
+
+        #region Video
+
+        /// <summary>
+        /// Starts the video recorder (LanteNor) on a task file: the call's window or the screen,
+        /// at the quality the options set.
+        /// </summary>
+        private void StartVideo(bool isCall, IntPtr windowHandle, string videoFile)
+        {
+            var settings = LocalSettings.Default;
+            var preset = isCall
+                ? VideoPresets.SkypePresets[Math.Max(1, Math.Min(settings.VideoMp4QualityLevelForSkype, VideoPresets.SkypePresets.Length)) - 1]
+                : VideoPresets.ScreenPresets[Math.Max(1, Math.Min(settings.VideoMp4QualityLevelForScreen, VideoPresets.ScreenPresets.Length)) - 1];
+            var task = new VideoRecordingTask
+            {
+                DeviceType = isCall ? VideoDeviceType.Camera : VideoDeviceType.Video,
+                Resolutions = preset.Resolutions,
+                Fps = preset.Fps,
+                TargetFile = videoFile,
+                PrintClock = settings.VideoPrintClock,
+                IsSimpleFraming = settings.IsSimpleFraming,
+                IsTrialVersion = LocalSettings.IsTrialVersion,
+                DaysLeftForTrial = LocalSettings.IsTrialVersion ? Math.Max(0, 10 - (int)(DateTime.Now - LocalSettings.PurchaseDate).TotalDays) : 0,
+                WindowHandle = windowHandle.ToInt64()
+            };
+            string taskFile = Path.ChangeExtension(videoFile, ".task");
+            task.Serialize(taskFile);
+
+            string recorder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LanteNor.exe");
+            bool mono = Type.GetType("Mono.Runtime") != null;
+            _videoRecorder = Process.Start(new ProcessStartInfo(mono ? "mono" : recorder, mono ? "\"" + recorder + "\"" : string.Empty)
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                CreateNoWindow = true
+            });
+            string answer = Ask(VideoCommandsConsole.CommandStartTask + " " + taskFile, VideoCommandsConsole.AnswerStateRecordingNow);
+            if (answer != VideoCommandsConsole.AnswerStateRecordingNow)
+                throw new InvalidOperationException("The video recorder did not start: " + answer);
+            _videoTask = task;
+        }
+
+        /// <summary>Stops the video recorder; returns the video file, or null when none was recorded.</summary>
+        private string StopVideo()
+        {
+            if (_videoRecorder == null) return null;
+            string file = _videoTask?.TargetFile;
+            try
+            {
+                Ask(VideoCommandsConsole.CommandStopRecording, VideoCommandsConsole.AnswerStateReady);
+                Ask(VideoCommandsConsole.CommandExit, VideoCommandsConsole.AnswerExit);
+                if (!_videoRecorder.WaitForExit(10000)) _videoRecorder.Kill();
+            }
+            finally
+            {
+                _videoRecorder.Dispose();
+                _videoRecorder = null;
+                _videoTask = null;
+            }
+            return file;
+        }
+
+        /// <summary>Sends a command and reads the recorder's answers up to the one expected, or to its end.</summary>
+        private string Ask(string command, string expected)
+        {
+            _videoRecorder.StandardInput.WriteLine(command);
+            _videoRecorder.StandardInput.Flush();
+            string line, last = null;
+            while ((line = _videoRecorder.StandardOutput.ReadLine()) != null)
+            {
+                last = line;
+                if (line == expected) break;
+            }
+            return last;
         }
 
         #endregion

@@ -1,0 +1,67 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using Calrinix.Video;
+using LanteNor;
+using Xunit;
+
+namespace CallRecorder.Tests
+{
+    public class VideoRecorderTests
+    {
+        private static int FramesOf(string video)
+        {
+            using (var probe = Process.Start(new ProcessStartInfo("ffprobe", "-v error -count_frames -select_streams v:0 -show_entries stream=nb_read_frames -of csv=p=0 \"" + video + "\"")
+                   { UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                string output = probe.StandardOutput.ReadToEnd().Trim();
+                probe.WaitForExit();
+                return int.Parse(output, CultureInfo.InvariantCulture);
+            }
+        }
+
+        [Fact]
+        public void StartTaskRecordsTheTaskIntoItsFileAndAnswersItsState()
+        {
+            string folder = Path.Combine(TestFolders.Root, "video-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string taskFile = Path.Combine(folder, "call.task"), video = Path.Combine(folder, "call.mp4");
+            new VideoRecordingTask { DeviceType = VideoDeviceType.Video, Fps = 10, TargetFile = video }.Serialize(taskFile);
+
+            Assert.Equal(VideoCommandsConsole.AnswerStateRecordingNow, CommandProcessor.DoCommand("StartTask " + taskFile));
+            Assert.False(File.Exists(taskFile));
+            System.Threading.Thread.Sleep(2000);
+            Assert.StartsWith(VideoCommandsConsole.AnswerStartVideoTime, CommandProcessor.DoCommand("getstartvideotime"));
+            Assert.Equal(VideoCommandsConsole.AnswerStateReady, CommandProcessor.DoCommand("StopRecording"));
+
+            Assert.Contains("Video started", CommandProcessor.DoCommand("GetLogMessages"));
+            Assert.InRange(FramesOf(video), 5, 40);
+            Assert.Equal(VideoCommandsConsole.AnswerCommandUnknown, CommandProcessor.DoCommand("Record"));
+            Assert.Equal(VideoCommandsConsole.AnswerExit, CommandProcessor.DoCommand("EXIT"));
+        }
+
+        [Fact]
+        public void TaskFilesKeepEveryPartOfTheTask()
+        {
+            string file = Path.Combine(TestFolders.Root, "round-trip-" + Guid.NewGuid().ToString("N") + ".task");
+            var task = new VideoRecordingTask
+            {
+                DeviceType = VideoDeviceType.Camera, Resolutions = VideoResolutions.V800x600, Fps = 15, TargetFile = "/tmp/x.mp4",
+                PrintClock = true, IsTrialVersion = true, DaysLeftForTrial = 3, IsSimpleFraming = true, WindowHandle = 0x1234567890
+            };
+
+            task.Serialize(file);
+            var read = VideoRecordingTask.Deserialize(file);
+
+            Assert.Equal(task.DeviceType, read.DeviceType);
+            Assert.Equal(task.Resolutions, read.Resolutions);
+            Assert.Equal(15, read.Fps);
+            Assert.Equal("/tmp/x.mp4", read.TargetFile);
+            Assert.True(read.PrintClock && read.IsTrialVersion && read.IsSimpleFraming);
+            Assert.Equal(3, read.DaysLeftForTrial);
+            Assert.Equal(0x1234567890, read.WindowHandle);
+            Assert.Equal("Video resolution 800x600, 15 frames per second", read.GetQualityString());
+        }
+    }
+}
