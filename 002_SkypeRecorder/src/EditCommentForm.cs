@@ -208,7 +208,8 @@ namespace SkypeRecorder
 
         /// <summary>
         /// HistoryDataSet.RecordingFinished's handler: tags the new record's files, and when
-        /// ShowCommenFormAfterRecording is set shows its details first and keeps what is entered.
+        /// ShowCommenFormAfterRecording is set shows its details first and keeps what is entered;
+        /// with SpRecord's auto-upload on, the record is uploaded.
         /// </summary>
         public static void ShowRecordedRow(HistoryDataSet.RecordsRow row)
         {
@@ -237,6 +238,8 @@ namespace SkypeRecorder
                 foreach (var file in new[] { row.FullFileName, row.FullFileNameMic, row.FullFileNameSpeak }.Where(File.Exists))
                     form.WriteTags(file, row);
                 HistoryDataSet.GetInstance().SaveToDisk();
+                if (SpRecordPrivoder.IsAutoUploadEnabled && File.Exists(row.FullFileName))
+                    SpRecordPrivoder.GetInstance().StartUpload(row, true, false);
             }
         }
 

@@ -12,8 +12,16 @@ namespace Calrinix.Cloud
     public class SpCloud : ICloudStore
     {
         public SpCloud(string partnerToken, string clientToken)
+            : this(partnerToken, clientToken, "https://api.upload-service.example/")
         {
-            _client = new Client("https://api.upload-service.example/");
+        }
+
+        /// <summary>
+        /// The service at the given base address (ending in '/').
+        /// </summary>
+        public SpCloud(string partnerToken, string clientToken, string url)
+        {
+            _client = new Client(url);
             _partnerToken = partnerToken;
             _clientToken = clientToken;
         }
@@ -117,6 +125,12 @@ namespace Calrinix.Cloud
                 return;
             }
 
+            // A failed request, or a reply that is no JSON, has no body to parse.
+            if (response.Exception != null || response.AsString == null)
+            {
+                result.Complete(response.Exception ?? new CloudException("Empty response"));
+                return;
+            }
             var jsresult = new JavaScriptSerializer().Deserialize<SpResponse>(response.AsString);
 
             // A missing data object counts as an empty reply even when success is set.
@@ -200,8 +214,13 @@ namespace Calrinix.Cloud
                 }
             }
 
-            // Other protocol errors are not completed here and fall through to parsing the
-            // response body.
+            // Other failures, and a reply that is no JSON, complete with the error: there is no
+            // body to parse.
+            if (response.Exception != null || response.AsString == null)
+            {
+                result.Complete(response.Exception ?? new CloudException("Empty response"));
+                return;
+            }
             var jsresult = new JavaScriptSerializer().Deserialize<SpResponse>(response.AsString);
 
             if (jsresult == null || (jsresult != null && jsresult.data == null))

@@ -5,5 +5,7 @@ namespace Calrinix.Transcription.Rest
 	/// </summary>
 	public interface IOperationProgress
 	{
+		/// <summary>Told each time more of the body was written: the bytes written since the last call.</summary>
+		void Step(long bytesWritten);
 	}
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using Calrinix.Video;
 using Microsoft.Win32;
@@ -14,6 +15,14 @@ namespace SkypeRecorder.Core
     /// The program's settings store (user.config), the per-user folder of its data files and the
     /// licence flags that ObnoviKluchi refreshes.
     /// </summary>
+    /// <summary>What an update check the user asked for found, told as its message.</summary>
+    public class UpdateInformationException : Exception
+    {
+        public UpdateInformationException(string message) : base(message)
+        {
+        }
+    }
+
     public sealed partial class LocalSettings : ApplicationSettingsBase
     {
         public const string TempFolderForMediaFilesDefault = "Default";
@@ -189,19 +198,42 @@ namespace SkypeRecorder.Core
         }
 
         /// <summary>
-        /// Fetches a newer JSON settings text and hands it to JsonSettings.
+        /// Fetches the served JSON settings and hands them to JsonSettings, which takes them when
+        /// their version is newer. A failure leaves the settings as they are.
         /// </summary>
         public static void UpdateJsonSettings()
         {
-            throw new NotImplementedException("Update checks come with issue 9.");
+            try
+            {
+                JsonSettings.UpdateSettingsIfNeeded(Download("JsonSettings.json"));
+            }
+            catch (WebException)
+            {
+            }
         }
 
         /// <summary>
-        /// Fetches the update information and applies it; throws with a message for the user.
+        /// Reads the served update information (Version=, Download= lines) and tells what it says:
+        /// the message of the exception it ends with is shown to the user, for a check the user
+        /// asked for. An automatic check ends quietly.
         /// </summary>
         public static void UpdatePropsFromUpdateInfoTxt(bool isManualCheck)
         {
-            throw new NotImplementedException("Update checks come with issue 9.");
+            var info = GetParamDicFromString(Download("UpdateInfo.txt"));
+            if (!info.TryGetValue("VERSION", out var text) || !Version.TryParse(text, out var latest))
+                throw new InvalidDataException("The update information names no version.");
+            var current = Assembly.GetEntryAssembly()?.GetName().Version ?? typeof(LocalSettings).Assembly.GetName().Version;
+            if (!isManualCheck) return;
+            if (latest > current)
+                throw new UpdateInformationException(ProductName + " " + latest + " is available" +
+                    (info.TryGetValue("DOWNLOAD", out var link) ? ": " + link : ".") + Environment.NewLine + "You have version " + current + ".");
+            throw new UpdateInformationException("You have the latest version of " + ProductName + ", " + current + ".");
+        }
+
+        private static string Download(string file)
+        {
+            using (var client = new WebClient { Encoding = System.Text.Encoding.UTF8 })
+                return client.DownloadString(new Uri(new Uri(Default.UpdateServiceUrl), file));
         }
 
         #endregion
@@ -584,6 +616,30 @@ namespace SkypeRecorder.Core
         {
             get { return (string)this["RegKey"]; }
             set { this["RegKey"] = value; }
+        }
+
+        /// <summary>The transcription service's base address.</summary>
+        [UserScopedSetting, DefaultSettingValue("https://api.transcription-service.example/")]
+        public string TranscriptionServiceUrl
+        {
+            get { return (string)this["TranscriptionServiceUrl"]; }
+            set { this["TranscriptionServiceUrl"] = value; }
+        }
+
+        /// <summary>The SpRecord upload service's base address.</summary>
+        [UserScopedSetting, DefaultSettingValue("https://api.upload-service.example/")]
+        public string SpRecordServiceUrl
+        {
+            get { return (string)this["SpRecordServiceUrl"]; }
+            set { this["SpRecordServiceUrl"] = value; }
+        }
+
+        /// <summary>Where the update files (UpdateInfo.txt, JsonSettings.json) are served.</summary>
+        [UserScopedSetting, DefaultSettingValue("https://www.calrinix.example/update/")]
+        public string UpdateServiceUrl
+        {
+            get { return (string)this["UpdateServiceUrl"]; }
+            set { this["UpdateServiceUrl"] = value; }
         }
 
         /// <summary>The SpRecord account's token that uploads go to.</summary>

@@ -1,12 +1,19 @@
 using System;
+using System.IO;
+using System.Threading;
+using Calrinix.Cloud;
 
 namespace SkypeRecorder.Core.Data
 {
     /// <summary>
-    /// Uploads records to the SpRecord cloud and keeps their notes up to date there.
+    /// Uploads records to the SpRecord cloud account the SpRecord page sets, and keeps their notes
+    /// up to date there. The records' fields are changed on the thread the upload was started on.
     /// </summary>
     public class SpRecordPrivoder
     {
+        /// <summary>The program's token at the SpRecord service.</summary>
+        private const string PartnerToken = "calrinix-call-recorder";
+
         public class SpRecordPrivoderProgressEventArgs : EventArgs
         {
             public SpRecordPrivoderProgressEventArgs(string filePath, int progress, bool copleted)
@@ -21,6 +28,21 @@ namespace SkypeRecorder.Core.Data
             public bool Copleted { get; }
         }
 
+        /// <summary>Reports an upload's progress (SpCloud counts 0 to 10000) in percent.</summary>
+        private sealed class Progress : IProgress
+        {
+            private readonly SpRecordPrivoder _provider;
+            private readonly string _file;
+
+            public Progress(SpRecordPrivoder provider, string file)
+            {
+                _provider = provider;
+                _file = file;
+            }
+
+            public void Step(int progress) => _provider.Report(_file, progress / 100, false);
+        }
+
         private static readonly SpRecordPrivoder Instance = new SpRecordPrivoder();
 
         public static SpRecordPrivoder GetInstance() => Instance;
@@ -32,9 +54,80 @@ namespace SkypeRecorder.Core.Data
 
         public static bool IsAutoUploadEnabled => IsSpRecordDefined && LocalSettings.Default.SpRecordAutoUpload;
 
-        public void StartUpload(HistoryDataSet.RecordsRow row, bool isManual, bool isUpdate)
+        private void Report(string file, int progress, bool completed) =>
+            SpRecordPrivoderProgress?.Invoke(this, new SpRecordPrivoderProgressEventArgs(file, progress, completed));
+
+        private static SpCloud Cloud()
         {
-            throw new NotImplementedException("The SpRecord upload comes with issue 9.");
+            string url = LocalSettings.Default.SpRecordServiceUrl;
+            return new SpCloud(PartnerToken, LocalSettings.Default.SpRecordUserToken, url.EndsWith("/") ? url : url + "/");
+        }
+
+        /// <summary>What the service keeps of a record: its file, time, length, people and comment.</summary>
+        private static RecordItem ItemOf(HistoryDataSet.RecordsRow row) => new RecordItem
+        {
+            FileName = row.FullFileName,
+            StartTime = row.StartTime,
+            Source = LocalSettings.ProductName,
+            Channel = row.RecordType == 2 ? "Screencast" : "Call",
+            Direction = CallDirection.Unknown,
+            Duration = (int)row.Duration.TotalSeconds,
+            NameTo = row.Account,
+            Note = row.Comment ?? string.Empty
+        };
+
+        /// <summary>
+        /// Uploads the record, which then keeps the service's id as SpRecordId; with
+        /// updateIfUploaded and an id already there, only the record's note is sent again.
+        /// </summary>
+        public void StartUpload(HistoryDataSet.RecordsRow row, bool reportProgress, bool updateIfUploaded)
+        {
+            var context = SynchronizationContext.Current;
+            Action<Action> post = action => { if (context != null) context.Post(_ => action(), null); else action(); };
+            var cloud = Cloud();
+            var item = ItemOf(row);
+            string file = row.FullFileName;
+            if (updateIfUploaded && !string.IsNullOrEmpty(row.SpRecordId))
+            {
+                cloud.BeginUpdate(row.SpRecordId, ref item, result => Finish(() => cloud.EndUpdate(result), file));
+                return;
+            }
+            if (reportProgress) Report(file, 0, false);
+            cloud.BeginUpload(ref item, result =>
+            {
+                string id = Finish(() => cloud.EndUpload(result), file);
+                if (string.IsNullOrEmpty(id)) return;
+                post(() =>
+                {
+                    row.SpRecordId = id;
+                    HistoryDataSet.GetInstance().SaveToDisk();
+                });
+            }, reportProgress ? new Progress(this, file) : (IProgress)new Silent());
+        }
+
+        private sealed class Silent : IProgress
+        {
+            public void Step(int progress)
+            {
+            }
+        }
+
+        /// <summary>Ends the operation and reports the end; a failure is recorded with the file's record.</summary>
+        private T Finish<T>(Func<T> end, string file)
+        {
+            try
+            {
+                return end();
+            }
+            catch (Exception ex)
+            {
+                File.AppendAllText(Path.Combine(LocalSettings.AppDataFolder, "SpRecord.log"), DateTime.Now + " " + Path.GetFileName(file) + ": " + ex.Message + Environment.NewLine);
+                return default(T);
+            }
+            finally
+            {
+                Report(file, 100, true);
+            }
         }
     }
 }
