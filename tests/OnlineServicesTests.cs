@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using SkypeRecorder.Core;
+using SkypeRecorder.Core.Data;
+using Stubs.Server;
+using Xunit;
+
+namespace CallRecorder.Tests
+{
+    /// <summary>Transcription, SpRecord upload and update checks against the stand-in server.</summary>
+    [Collection("History file")]
+    public class OnlineServicesTests : IDisposable
+    {
+        private readonly string _data = Path.Combine(TestFolders.Root, "server-" + Guid.NewGuid().ToString("N"));
+        private readonly StandInServer _server;
+        private readonly HistoryDataSet.RecordsRow _row;
+
+        public OnlineServicesTests()
+        {
+            TestFolders.Use();
+            var port = new TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            int number = ((IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
+            _server = new StandInServer(number, _data);
+            LocalSettings.Default.TranscriptionServiceUrl = _server.BaseAddress + "transcription/";
+            LocalSettings.Default.SpRecordServiceUrl = _server.BaseAddress + "sprecord/";
+            LocalSettings.Default.UpdateServiceUrl = _server.BaseAddress + "update/";
+            LocalSettings.Default.ScribieKey = "key1";
+            LocalSettings.Default.SpRecordUserToken = "user1";
+
+            File.Delete(HistoryDataSet.FilePath);
+            HistoryDataSet.Initialize();
+            var history = HistoryDataSet.GetInstance();
+            _row = history.Records.NewRecordsRow();
+            _row.FullFileName = Path.Combine(TestFolders.Root, "call " + Guid.NewGuid().ToString("N") + ".mp3");
+            File.WriteAllBytes(_row.FullFileName, new byte[5000]);
+            _row.Comment = "first";
+            _row.Duration = TimeSpan.FromSeconds(12);
+            history.Records.AddRecordsRow(_row);
+        }
+
+        public void Dispose() => _server.Dispose();
+
+        private static void WaitFor(Func<bool> done)
+        {
+            var until = DateTime.Now.AddSeconds(20);
+            while (!done())
+            {
+                Assert.True(DateTime.Now < until, "timed out");
+                Thread.Sleep(50);
+            }
+        }
+
+        [Fact]
+        public void TranscriptIsOrderedFollowedDownloadedAndCancelled()
+        {
+            var provider = HistoryDataSet.GetInstance().TranscriptPrivider;
+            provider.BeginUpload(_row);
+            WaitFor(() => !string.IsNullOrEmpty(_row.ScribieId));
+            string id = _row.ScribieId;
+            Assert.True(_row.TranscriptProgress < 100);
+
+            Thread.Sleep(StandInServer.TranscriptionTime);
+            provider.BeginRefreshItems();
+            WaitFor(() => _row.TranscriptProgress == 100);
+
+            provider.BeginDownload(id);
+            WaitFor(() => !string.IsNullOrEmpty(_row.TranscriptFile));
+            Assert.Equal(Path.ChangeExtension(_row.FullFileName, ".txt"), _row.TranscriptFile);
+            Assert.Contains(Path.GetFileName(_row.FullFileName), File.ReadAllText(_row.TranscriptFile));
+
+            provider.BeginDelete(id);
+            WaitFor(() => string.IsNullOrEmpty(_row.ScribieId));
+            Assert.False(Directory.Exists(Path.Combine(_data, "transcription", "key1", id)));
+        }
+
+        [Fact]
+        public void TranscriptOrderWithWrongKeyLeavesTheRecordUnordered()
+        {
+            LocalSettings.Default.ScribieKey = string.Empty;
+            string message = null;
+            var provider = HistoryDataSet.GetInstance().TranscriptPrivider;
+            EventHandler<TranscriptProvider.TranscriptOperationProgressEventArgs> handler = (s, e) => message = e.Operation;
+            provider.TranscriptOperationProgress += handler;
+            try
+            {
+                provider.BeginUpload(_row);
+                WaitFor(() => message != null && message.StartsWith("The transcription order failed"));
+            }
+            finally
+            {
+                provider.TranscriptOperationProgress -= handler;
+            }
+            Assert.True(string.IsNullOrEmpty(_row.ScribieId));
+            Assert.Equal(TranscriptOperationType.None, provider.State);
+        }
+
+        [Fact]
+        public void SpRecordUploadStoresTheFileAndAnEditSendsTheNote()
+        {
+            SpRecordPrivoder.GetInstance().StartUpload(_row, true, false);
+            WaitFor(() => !string.IsNullOrEmpty(_row.SpRecordId));
+            string stored = Path.Combine(_data, "sprecord", _row.SpRecordId);
+            Assert.Equal(5000, new FileInfo(Path.Combine(stored, Path.GetFileName(_row.FullFileName))).Length);
+
+            _row.Comment = "second";
+            SpRecordPrivoder.GetInstance().StartUpload(_row, true, true);
+            WaitFor(() => File.ReadAllText(Path.Combine(stored, "fields.json")).Contains("\"note\":\"second\""));
+            Assert.Single(Directory.GetDirectories(Path.Combine(_data, "sprecord")));
+        }
+
+        [Fact]
+        public void UpdateCheckTellsTheServedVersionAndNewerJsonSettingsReplaceTheFile()
+        {
+            File.WriteAllText(Path.Combine(_data, "update", "UpdateInfo.txt"), "Version=99.1\r\nDownload=http://localhost/setup.exe\r\n");
+            var newer = Assert.Throws<UpdateInformationException>(() => LocalSettings.UpdatePropsFromUpdateInfoTxt(true));
+            Assert.Contains("99.1 is available", newer.Message);
+            LocalSettings.UpdatePropsFromUpdateInfoTxt(false);
+
+            File.WriteAllText(Path.Combine(_data, "update", "UpdateInfo.txt"), "Version=0.1\r\n");
+            var latest = Assert.Throws<UpdateInformationException>(() => LocalSettings.UpdatePropsFromUpdateInfoTxt(true));
+            Assert.Contains("latest version", latest.Message);
+
+            string local = Path.Combine(LocalSettings.AppDataFolder, "JsonSettings.json");
+            JsonSettings.GetInstance();
+            string served = File.ReadAllText(local).Replace("\"" + JsonSettings.GetInstance().JsonSettingsVersion + "\"", "\"99.0.0.1\"");
+            File.WriteAllText(Path.Combine(_data, "update", "JsonSettings.json"), served);
+            LocalSettings.UpdateJsonSettings();
+            Assert.Equal("99.0.0.1", JsonSettings.GetInstance().JsonSettingsVersion);
+            Assert.Equal(served, File.ReadAllText(local));
+        }
+    }
+}
