@@ -111,6 +111,8 @@ namespace CallRecorder.Tests
             SpRecordPrivoder.GetInstance().StartUpload(_row, true, true);
             WaitFor(() => File.ReadAllText(Path.Combine(stored, "fields.json")).Contains("\"note\":\"second\""));
             Assert.Single(Directory.GetDirectories(Path.Combine(_data, "sprecord")));
+            // The history form leaves saving the edit to the upload.
+            WaitFor(() => File.Exists(HistoryDataSet.FilePath) && File.ReadAllText(HistoryDataSet.FilePath).Contains("second"));
         }
 
         [Fact]

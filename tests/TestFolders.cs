@@ -13,6 +13,7 @@ namespace CallRecorder.Tests
 
         static TestFolders()
         {
+            Directory.CreateDirectory(Root);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
         }

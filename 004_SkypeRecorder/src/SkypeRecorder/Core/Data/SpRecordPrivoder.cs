@@ -78,7 +78,8 @@ namespace SkypeRecorder.Core.Data
 
         /// <summary>
         /// Uploads the record, which then keeps the service's id as SpRecordId; with
-        /// updateIfUploaded and an id already there, only the record's note is sent again.
+        /// updateIfUploaded and an id already there, only the record's note is sent again. Either way
+        /// the history is saved at the end, which the callers leave to it.
         /// </summary>
         public void StartUpload(HistoryDataSet.RecordsRow row, bool reportProgress, bool updateIfUploaded)
         {
@@ -89,17 +90,20 @@ namespace SkypeRecorder.Core.Data
             string file = row.FullFileName;
             if (updateIfUploaded && !string.IsNullOrEmpty(row.SpRecordId))
             {
-                cloud.BeginUpdate(row.SpRecordId, ref item, result => Finish(() => cloud.EndUpdate(result), file));
+                cloud.BeginUpdate(row.SpRecordId, ref item, result =>
+                {
+                    Finish(() => cloud.EndUpdate(result), file);
+                    post(() => HistoryDataSet.GetInstance().SaveToDisk());
+                });
                 return;
             }
             if (reportProgress) Report(file, 0, false);
             cloud.BeginUpload(ref item, result =>
             {
                 string id = Finish(() => cloud.EndUpload(result), file);
-                if (string.IsNullOrEmpty(id)) return;
                 post(() =>
                 {
-                    row.SpRecordId = id;
+                    if (!string.IsNullOrEmpty(id)) row.SpRecordId = id;
                     HistoryDataSet.GetInstance().SaveToDisk();
                 });
             }, reportProgress ? new Progress(this, file) : (IProgress)new Silent());

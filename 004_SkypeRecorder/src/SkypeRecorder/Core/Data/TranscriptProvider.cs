@@ -83,15 +83,21 @@ namespace SkypeRecorder.Core.Data
             return new Calrinix.Transcription.Rest.Client(url.EndsWith("/") ? url : url + "/", LocalSettings.Default.ScribieKey, string.Empty);
         }
 
+        private SynchronizationContext _context;
+
+        /// <summary>Raises the progress event on the thread the last order was given on (the window's).</summary>
         private void Report(TranscriptOperationType type, string operation, int progress)
         {
-            TranscriptOperationProgress?.Invoke(this, new TranscriptOperationProgressEventArgs(type, operation, progress));
+            var args = new TranscriptOperationProgressEventArgs(type, operation, progress);
+            var context = _context;
+            if (context != null) context.Post(_ => TranscriptOperationProgress?.Invoke(this, args), null);
+            else TranscriptOperationProgress?.Invoke(this, args);
         }
 
         /// <summary>Runs an update of the history on the thread the order was given on.</summary>
-        private static Action<Action> OnCallersThread()
+        private Action<Action> OnCallersThread()
         {
-            var context = SynchronizationContext.Current;
+            var context = _context = SynchronizationContext.Current;
             return action => { if (context != null) context.Post(_ => action(), null); else action(); };
         }
 
