@@ -236,13 +236,11 @@ namespace SkypeRecorder
                     row.Account = form.Account;
                 }
                 foreach (var file in new[] { row.FullFileName, row.FullFileNameMic, row.FullFileNameSpeak }.Where(File.Exists))
-                    form.WriteTags(file, row);
+                    form.WriteId3Tags(row, file, true);
                 HistoryDataSet.GetInstance().SaveToDisk();
                 if (SpRecordPrivoder.IsAutoUploadEnabled && File.Exists(row.FullFileName))
                     SpRecordPrivoder.GetInstance().StartUpload(row, true, false);
             }
         }
-
-        private void WriteTags(string fileName, HistoryDataSet.RecordsRow row) => WriteId3Tags(row, fileName, true);
     }
 }

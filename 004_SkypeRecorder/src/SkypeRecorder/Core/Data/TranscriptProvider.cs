@@ -83,22 +83,20 @@ namespace SkypeRecorder.Core.Data
             return new Calrinix.Transcription.Rest.Client(url.EndsWith("/") ? url : url + "/", LocalSettings.Default.ScribieKey, string.Empty);
         }
 
+        /// <summary>The thread the last order was given on (the window's).</summary>
         private SynchronizationContext _context;
 
-        /// <summary>Raises the progress event on the thread the last order was given on (the window's).</summary>
         private void Report(TranscriptOperationType type, string operation, int progress)
         {
             var args = new TranscriptOperationProgressEventArgs(type, operation, progress);
-            var context = _context;
-            if (context != null) context.Post(_ => TranscriptOperationProgress?.Invoke(this, args), null);
-            else TranscriptOperationProgress?.Invoke(this, args);
+            OnCallersThread(() => TranscriptOperationProgress?.Invoke(this, args));
         }
 
-        /// <summary>Runs an update of the history on the thread the order was given on.</summary>
-        private Action<Action> OnCallersThread()
+        /// <summary>Runs an update of the history, or a report, on the thread the order was given on.</summary>
+        private void OnCallersThread(Action action)
         {
-            var context = _context = SynchronizationContext.Current;
-            return action => { if (context != null) context.Post(_ => action(), null); else action(); };
+            var context = _context;
+            if (context != null) context.Post(_ => action(), null); else action();
         }
 
         private static HistoryDataSet.RecordsRow RowOf(string scribieId) =>
@@ -107,7 +105,7 @@ namespace SkypeRecorder.Core.Data
         /// <summary>Uploads the record's audio file to be transcribed; its order id becomes ScribieId.</summary>
         public void BeginUpload(HistoryDataSet.RecordsRow row)
         {
-            var post = OnCallersThread();
+            _context = SynchronizationContext.Current;
             string file = row.FullFileName;
             State = TranscriptOperationType.Uploading;
             var body = new MultipartUpload(file);
@@ -120,7 +118,7 @@ namespace SkypeRecorder.Core.Data
                     Report(TranscriptOperationType.None, "The transcription order failed: " + Failure(response), 0);
                     return;
                 }
-                post(() =>
+                OnCallersThread(() =>
                 {
                     row.ScribieId = status.id;
                     row.TranscriptProgress = status.progress;
@@ -133,7 +131,7 @@ namespace SkypeRecorder.Core.Data
         /// <summary>Asks how far the records' open orders are.</summary>
         public void BeginRefreshItems()
         {
-            var post = OnCallersThread();
+            _context = SynchronizationContext.Current;
             var open = HistoryDataSet.GetInstance().Records
                 .Where(r => r.RowState != System.Data.DataRowState.Deleted && !string.IsNullOrEmpty(r.ScribieId) && r.TranscriptProgress < 100)
                 .Select(r => r.ScribieId).ToList();
@@ -142,7 +140,7 @@ namespace SkypeRecorder.Core.Data
                 {
                     var status = Read(response);
                     if (status == null) return;
-                    post(() =>
+                    OnCallersThread(() =>
                     {
                         var row = RowOf(id);
                         if (row == null) return;
@@ -156,7 +154,7 @@ namespace SkypeRecorder.Core.Data
         /// <summary>Fetches the transcript into a text file beside the record: its TranscriptFile.</summary>
         public void BeginDownload(string scribieId)
         {
-            var post = OnCallersThread();
+            _context = SynchronizationContext.Current;
             var row = RowOf(scribieId);
             string target = row != null && !string.IsNullOrEmpty(row.FullFileName)
                 ? Path.ChangeExtension(row.FullFileName, ".txt")
@@ -174,7 +172,7 @@ namespace SkypeRecorder.Core.Data
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 if (File.Exists(target)) File.Delete(target);
                 File.Move(response.AsString, target);
-                post(() =>
+                OnCallersThread(() =>
                 {
                     var current = RowOf(scribieId);
                     if (current == null) return;
@@ -189,10 +187,10 @@ namespace SkypeRecorder.Core.Data
         /// <summary>Cancels the order; the record forgets it.</summary>
         public void BeginDelete(string scribieId)
         {
-            var post = OnCallersThread();
+            _context = SynchronizationContext.Current;
             Client().Execute(Calrinix.Transcription.Rest.Method.Delete, "files/" + scribieId, null, (response, cookie) =>
             {
-                post(() =>
+                OnCallersThread(() =>
                 {
                     var row = RowOf(scribieId);
                     if (row == null) return;
