@@ -1,3 +1,5 @@
+using System.Configuration;
+using System.IO;
 using SkypeRecorder.Core;
 using SkypeRecorder.Core.Encoding;
 using Xunit;
@@ -48,6 +50,30 @@ namespace CallRecorder.Tests
             LocalSettings.ObnoviKluchi();
             Assert.True(LocalSettings.IsFreewareVersion);
             Assert.False(LocalSettings.IsTrialVersion);
+        }
+
+        [Fact]
+        public void ACorruptSettingsFileHoldsNoKeyAndReachesTheStartsSettingsReset()
+        {
+            LocalSettings.Default.LicenseKey = "AAAA-BBBB-CCCC";
+            LocalSettings.Default.Save();
+            string file = Directory.GetFiles(TestFolders.Root, "user.config", SearchOption.AllDirectories)[0];
+            string saved = File.ReadAllText(file);
+            try
+            {
+                File.WriteAllText(file, "<configuration><userSettings><broken");
+                LocalSettings.Default.Reload();
+
+                // Program.Main judges the licence first, then its guarded settings load resets the file.
+                Shifrofchik.SinchronisirovatKluchi();
+                Assert.Equal(ApplicationVersionState.Free, Shifrofchik.GetCurrentApplicationVersionState());
+                Assert.Throws<ConfigurationErrorsException>(() => LocalSettings.Default.CallUpgrade);
+            }
+            finally
+            {
+                File.WriteAllText(file, saved);
+                LocalSettings.Default.Reload();
+            }
         }
 
         [Fact]

@@ -31,11 +31,20 @@ namespace SkypeRecorder.Core.Encoding
         public static DateTime PurchaseDate => _licence?.PurchaseDate ?? DateTime.MinValue;
 
         /// <summary>
-        /// Has the licence service judge the stored name and key again.
+        /// Has the licence service judge the stored name and key again. A settings file that cannot
+        /// be read holds no key; the start's settings load then reports and resets it.
         /// </summary>
         public static void SinchronisirovatKluchi()
         {
-            string key = LocalSettings.Default.LicenseKey;
+            string key;
+            try
+            {
+                key = LocalSettings.Default.LicenseKey;
+            }
+            catch (System.Configuration.ConfigurationErrorsException)
+            {
+                key = null;
+            }
             _licence = string.IsNullOrEmpty(key) ? null : LicenseServer.Check(LocalSettings.Default.LicenseName, key);
         }
 
