@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using SkypeRecorder;
 using SkypeRecorder.Core;
+using SkypeRecorder.Core.Encoding;
 using SkypeRecorder.Core.Models;
 using SkypeRecorder.UI;
 using Xunit;
@@ -47,6 +48,8 @@ namespace CallRecorder.Tests
 
                 Assert.False(page.IsChanged);
                 Assert.Equal(!before, LocalSettings.Default.SplitMp3Channels);
+                // The next recording follows the applied choice.
+                Assert.Equal(!before, RealTimeMp3Encoder.SplitMp3Channels);
                 box.Checked = before;
             }
             Assert.Equal(!before, LocalSettings.Default.SplitMp3Channels);

@@ -64,10 +64,19 @@ namespace CallRecorder.Tests
         public void ManualRecordingGivesAnMp3OfTheRecordedTimeAndAHistoryRow()
         {
             var model = RecordingModel.GetRecordingModel();
-            int finished = 0;
+            int finished = 0, started = 0, paused = 0;
             HistoryDataSet.GetInstance().RecordingFinished += row => finished++;
+            EventHandler countStarts = (s, e) => started++, countPauses = (s, e) => paused++;
+            model.RecordingStarted += countStarts;
+            model.RecordinPaused += countPauses;
 
             Record(model, 1500, 1200, 1000);
+            model.RecordingStarted -= countStarts;
+            model.RecordinPaused -= countPauses;
+
+            // Continuing after the pause is no new recording.
+            Assert.Equal(1, started);
+            Assert.Equal(1, paused);
 
             Assert.Equal(RecordingState.WaitingStartEvent, model.RecordingState);
             Assert.Equal(1, finished);

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using SkypeRecorder.Core;
+using SkypeRecorder.Core.Encoding;
 
 namespace SkypeRecorder.UI
 {
@@ -36,7 +37,13 @@ namespace SkypeRecorder.UI
         public bool IsChanged
         {
             get { return _settings != null && _firstSplitMp3Channels != _settings.SplitMp3Channels; }
-            set { if (IsChanged != value) { if (!value) InitState(); } }
+            set
+            {
+                if (IsChanged == value || value) return;
+                // Options' Apply saved the change: the next recording splits, or not, by it.
+                RealTimeMp3Encoder.SplitMp3Channels = _settings.SplitMp3Channels;
+                InitState();
+            }
         }
 
         private void InitState()

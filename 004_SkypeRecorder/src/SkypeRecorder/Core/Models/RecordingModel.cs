@@ -225,7 +225,8 @@ namespace SkypeRecorder.Core.Models
                     return;
                 }
             }
-            Raise(pause ? RecordinPaused : RecordingStarted);
+            if (pause)
+                Raise(RecordinPaused);
         }
 
         /// <summary>
