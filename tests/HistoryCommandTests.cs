@@ -60,6 +60,40 @@ namespace CallRecorder.Tests
         }
 
         [Fact]
+        public void DeletedRecordsLeaveTheGridWhenTheHistoryIsSaved()
+        {
+            var rows = new[] { AddRow("/a.mp3", "one"), AddRow("/b.mp3", "two"), AddRow("/c.mp3", "three") };
+            HistoryDataSet.GetInstance().SaveToDisk();
+            using (var form = new RecordingHistoryForm())
+            {
+                var fields = BindingFlags.NonPublic | BindingFlags.Instance;
+                var binding = (System.Windows.Forms.BindingSource)typeof(RecordingHistoryForm).GetField("bindingSource1", fields).GetValue(form);
+                var grid = (System.Windows.Forms.DataGridView)typeof(RecordingHistoryForm).GetField("historyGridView", fields).GetValue(form);
+                form.Show();
+
+                // As the form's delete does it: list changes held while the rows go, then the save.
+                binding.RaiseListChangedEvents = false;
+                rows[1].Delete();
+                binding.RaiseListChangedEvents = true;
+                HistoryDataSet.GetInstance().SaveToDisk();
+
+                Assert.Equal(2, binding.Count);
+                Assert.Equal(2, grid.Rows.Count);
+                Assert.Equal(2, HistoryDataSet.GetInstance().Records.Rows.Count);
+            }
+        }
+
+        [Fact]
+        public void ThePlayersProgressBarSpansThePlayer()
+        {
+            using (var player = new SkypeRecorder.UI.AudioPlayer { Width = 1153 })
+            {
+                var bar = player.Controls.OfType<SkypeRecorder.UI.AudioPlayerProgressBar>().Single();
+                Assert.InRange(bar.Right, player.Width - 16, player.Width);
+            }
+        }
+
+        [Fact]
         public void ImportBringsTheFolderRecordingsWithTheirTagsOnce()
         {
             var start = new DateTime(2026, 5, 6, 7, 8, 9);
@@ -122,6 +156,9 @@ namespace CallRecorder.Tests
             string kept = Mp3("kept.mp3", "From tags", new DateTime(2026, 1, 2, 3, 4, 5));
             AddRow(kept, "stale comment");
             Mp3("new.mp3", "New one", new DateTime(2026, 2, 3, 4, 5, 6));
+            // The records as saved and loaded at start.
+            HistoryDataSet.GetInstance().SaveToDisk();
+            HistoryDataSet.Initialize();
 
             using (var sync = new SyncId3Data())
                 Assert.Equal(new[] { 1, 1, 1 }, sync.Synchronize(_folder, Path.Combine(_folder, "no-video")));
@@ -129,6 +166,8 @@ namespace CallRecorder.Tests
             var records = HistoryDataSet.GetInstance().Records.OrderBy(r => r.StartTime).ToList();
             Assert.Equal(new[] { "From tags", "New one" }, records.Select(r => r.Comment));
             Assert.Equal(kept, records[0].FullFileName);
+            HistoryDataSet.Initialize();
+            Assert.Equal(2, HistoryDataSet.GetInstance().Records.Rows.Count);
         }
     }
 }

@@ -99,8 +99,16 @@ namespace SkypeRecorder
                 using (var dialog = new OpenFileDialog { Filter = filter, FileName = control.Text })
                 {
                     if (dialog.ShowDialog(this) != DialogResult.OK) return;
+                    try
+                    {
+                        if (readsTags) ReadId3Tags(dialog.FileName, true);
+                    }
+                    catch (Exception exception)
+                    {
+                        MessageBox.Show(this, exception.Message, "Calrinix Call Recorder", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                        return;
+                    }
                     control.Text = dialog.FileName;
-                    if (readsTags) ReadId3Tags(dialog.FileName, true);
                     if (control == txtMp4FileName) Mp4FileSize = new FileInfo(dialog.FileName).Length;
                 }
             };

@@ -192,6 +192,7 @@ namespace SkypeRecorder
                 row.Delete();
                 removed++;
             }
+            history.AcceptChanges();
             if (Directory.Exists(audioFolder))
                 foreach (var file in RecordingFiles(audioFolder))
                 {
@@ -221,7 +222,6 @@ namespace SkypeRecorder
                     history.Records.AddRecordsRow(row);
                     added++;
                 }
-            history.AcceptChanges();
             history.SaveToDisk();
             IsRefreshIdStarted = true;
             return new[] { added, updated, removed };

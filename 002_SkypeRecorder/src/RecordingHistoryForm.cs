@@ -931,6 +931,9 @@ namespace SkypeRecorder
         /// <param name="e"></param>
         private void HistoryGridViewCellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
         {
+            // Mono's grid does not take the focus when clicked, as Windows' does; without it the
+            // Delete key stays with no control after a dialog has closed.
+            historyGridView.Focus();
             lock (_selectedLock)
             {
                 // A right-click on a row that is not selected makes it the only selection, so the

@@ -38,7 +38,7 @@ namespace SkypeRecorder.UI
             lbFile = new Label { Location = new Point(8, 80), AutoSize = true, Text = string.Empty };
             progressBar = new AudioPlayerProgressBar
             {
-                Location = new Point(8, 46), Size = new Size(600, 24), BorderStyle = BorderStyle.FixedSingle,
+                Location = new Point(8, 46), Size = new Size(Width - 16, 24), BorderStyle = BorderStyle.FixedSingle,
                 Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right,
                 TotalTimeValue = TimeSpan.Zero, CurrentTimeValue = TimeSpan.Zero
             };

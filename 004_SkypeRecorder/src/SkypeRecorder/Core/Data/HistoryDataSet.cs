@@ -91,6 +91,8 @@ namespace SkypeRecorder.Core.Data
                 WriteXml(path + ".tmp", XmlWriteMode.IgnoreSchema);
                 if (File.Exists(path)) File.Delete(path);
                 File.Move(path + ".tmp", path);
+                // Deleted records leave the table, and views bound to it are reset.
+                AcceptChanges();
             }
         }
 
