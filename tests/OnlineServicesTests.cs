@@ -83,13 +83,22 @@ namespace CallRecorder.Tests
         {
             LocalSettings.Default.ScribieKey = string.Empty;
             string message = null;
+            var type = TranscriptOperationType.None;
             var provider = HistoryDataSet.GetInstance().TranscriptPrivider;
-            EventHandler<TranscriptProvider.TranscriptOperationProgressEventArgs> handler = (s, e) => message = e.Operation;
+            EventHandler<TranscriptProvider.TranscriptOperationProgressEventArgs> handler = (s, e) => { message = e.Operation; type = e.OperationType; };
             provider.TranscriptOperationProgress += handler;
             try
             {
+                // Failures are told as the operation they ended, which the windows show.
                 provider.BeginUpload(_row);
                 WaitFor(() => message != null && message.StartsWith("The transcription order failed"));
+                Assert.Equal(TranscriptOperationType.Uploading, type);
+                provider.BeginDownload("1");
+                WaitFor(() => message.StartsWith("The transcript is not ready"));
+                Assert.Equal(TranscriptOperationType.Downloading, type);
+                provider.BeginDelete("1");
+                WaitFor(() => message.StartsWith("The cancel failed"));
+                Assert.Equal(TranscriptOperationType.Uploading, type);
             }
             finally
             {

@@ -115,7 +115,7 @@ namespace SkypeRecorder.Core.Data
                 var status = Read(response);
                 if (status == null)
                 {
-                    Report(TranscriptOperationType.None, "The transcription order failed: " + Failure(response), 0);
+                    Report(TranscriptOperationType.Uploading, "The transcription order failed: " + Failure(response), 0);
                     return;
                 }
                 OnCallersThread(() =>
@@ -166,7 +166,7 @@ namespace SkypeRecorder.Core.Data
                 State = TranscriptOperationType.None;
                 if (response.Exception != null || !response.HasAttachment || !File.Exists(response.AsString))
                 {
-                    Report(TranscriptOperationType.None, "The transcript is not ready: " + Failure(response), 0);
+                    Report(TranscriptOperationType.Downloading, "The transcript is not ready: " + Failure(response), 0);
                     return;
                 }
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
@@ -198,7 +198,11 @@ namespace SkypeRecorder.Core.Data
                     row.TranscriptProgress = 0;
                     HistoryDataSet.GetInstance().SaveToDisk();
                 });
-                Report(TranscriptOperationType.None, response.Exception == null ? "Transcription cancelled" : "The cancel failed: " + Failure(response), 0);
+                // A failed cancel is told as the order it was to withdraw.
+                if (response.Exception == null)
+                    Report(TranscriptOperationType.None, "Transcription cancelled", 0);
+                else
+                    Report(TranscriptOperationType.Uploading, "The cancel failed: " + Failure(response), 0);
             }, null, null);
         }
 

@@ -201,6 +201,8 @@ namespace SkypeRecorder.Core.SkypeAPI
                 var running = EnabledApps().Where(a => ProcessMonitor.GetProcessInformationByName(a.ProcessName, false).Count > 0).ToList();
                 lock (_lock)
                     _runningApps = running;
+                // The log of an app that is off or not running is read from its end when it comes back.
+                _primedFolders.IntersectWith(running.Select(a => a.LogFolder));
                 foreach (var app in running.Where(a => a.LogFolder != null && Directory.Exists(a.LogFolder)))
                     ReadLogFolder(app);
                 EndCallsOfStoppedApps(running);
