@@ -9,6 +9,7 @@ using SkypeRecorder.Core.Data;
 using SkypeRecorder.Core.Models;
 using SkypeRecorder.Core.SkypeAPI;
 using SkypeRecorder.Core.SkypeAPI.SerializeTypes;
+using SkypeRecorder.Core.WinAPI;
 using Xunit;
 
 namespace CallRecorder.Tests
@@ -119,6 +120,57 @@ namespace CallRecorder.Tests
             Assert.Equal(RuleForRecording.AskMe, RecordingModel.RuleFor(new CallEventArgs("Skype", "c", CallDirection.Out, "me", participants)));
             participants.Remove("live:bob");
             Assert.Equal(RuleForRecording.RecordEverything, RecordingModel.RuleFor(new CallEventArgs("Skype", "c", CallDirection.Unknown, "me", participants)));
+        }
+
+        [Fact]
+        public void CallsWhileTheAppWasSwitchedOffAreNotTakenForLiveOnes()
+        {
+            string log = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Microsoft", "Skype for Desktop", "IndexedDB", "db", "000003.log");
+            Directory.CreateDirectory(Path.GetDirectoryName(log));
+            File.WriteAllText(log, string.Empty);
+            Action<string> append = text => File.AppendAllText(log, text, new UTF8Encoding(false));
+            // The call app: a process of its name.
+            string app = Path.Combine(TestFolders.Root, "app", "Skype");
+            Directory.CreateDirectory(Path.GetDirectoryName(app));
+            File.Copy("/bin/sleep", app, true);
+            var connector = SkypeProxyConnector.GetInstance();
+            var started = new List<string>();
+            EventHandler<CallEventArgs> onStarted = (s, e) => started.Add(e.CallId);
+            ProcessMonitor.StartMonitoring(true);
+            connector.CallStarted += onStarted;
+            LocalSettings.Default.ActionForIncomingCall = RuleForRecording.DoNothing;
+            try
+            {
+                using (var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(app, "60") { UseShellExecute = false }))
+                {
+                    Func<bool> seen = () => connector.IsSkypeProcessRunning;
+                    WaitFor(seen);
+                    System.Threading.Thread.Sleep(1500);
+                    LocalSettings.Default.IsSupportedSkype = false;
+                    WaitFor(() => !seen());
+                    append(Log("c-7", "incoming", false, "8:live:dan=Dan") + Log("c-7", "incoming", true, "8:live:dan=Dan"));
+                    LocalSettings.Default.IsSupportedSkype = true;
+                    WaitFor(seen);
+                    System.Threading.Thread.Sleep(1500);
+                    append(Log("c-8", "incoming", false, "8:live:dan=Dan"));
+                    WaitFor(() => started.Count > 0);
+                    append(Log("c-8", "incoming", true, "8:live:dan=Dan"));
+                    WaitFor(() => !connector.InACall);
+                    process.Kill();
+                }
+            }
+            finally
+            {
+                connector.CallStarted -= onStarted;
+                ProcessMonitor.StopMonitoring();
+            }
+            Assert.Equal(new[] { "c-8" }, started);
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++) System.Threading.Thread.Sleep(100);
+            Assert.True(condition());
         }
 
         [Fact]
