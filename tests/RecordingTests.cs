@@ -127,6 +127,39 @@ namespace CallRecorder.Tests
             Assert.Single(HistoryDataSet.GetInstance().Records);
         }
 
+        /// <summary>A video recorded by the model (below the licence check, as a premium start makes it); its width and height.</summary>
+        private string RecordVideo(bool isCall)
+        {
+            var model = RecordingModel.GetRecordingModel();
+            model.StartRecording(isCall, true, IntPtr.Zero);
+            Thread.Sleep(2000);
+            model.StopRecording();
+            string video = HistoryDataSet.GetInstance().Records.Last().FullFileNameVideo;
+            using (var probe = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error -select_streams v:0 -show_entries stream=width,height -of csv=p=0 \"" + video + "\"")
+                   { UseShellExecute = false, RedirectStandardOutput = true }))
+                return probe.StandardOutput.ReadToEnd().Trim();
+        }
+
+        [Fact]
+        public void VideoRecordsTheChosenScreen()
+        {
+            // The tests' display has two screens: 1280x800 (primary) and 1024x768 (.ci/run).
+            LocalSettings.Default.Mp4Folder = Path.Combine(_folder, "video");
+            LocalSettings.Default.ScreenIndex = 1;
+            Assert.Equal("1024,768", RecordVideo(false));
+            LocalSettings.Default.ScreenIndex = -1;
+            Assert.Equal("1280,800", RecordVideo(false));
+
+            // A call's video takes its own chosen screen only for a full screen with a codec of its own.
+            LocalSettings.Default.SelectedScreenForSkype = 1;
+            LocalSettings.Default.VideoMp4UseAdvancedSettings = true;
+            LocalSettings.Default.VideoMp4AdvancedResolutionLevelForSkype = 5;
+            LocalSettings.Default.VideoCodecForSkype = "Xvid";
+            Assert.Equal("1024,768", RecordVideo(true));
+            LocalSettings.Default.VideoCodecForSkype = "Embedded";
+            Assert.Equal("1280,800", RecordVideo(true));
+        }
+
         [Fact]
         public void FileNamesFollowTheTemplate()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Text;
+using System.Windows.Forms;
 using Calrinix.LibVlc.Declarations;
 using Calrinix.LibVlc.Declarations.Media;
 using Calrinix.LibVlc.Declarations.Players;
@@ -64,8 +65,17 @@ namespace Calrinix.Video
                 camera.InitializeOptions();
                 _media = camera;
             }
+            _media.AddOptions(ScreenArea(task.ScreenIndex));
             _player.Open(_media);
             _player.Play();
+        }
+
+        /// <summary>libVLC's screen capture limited to the task's screen.</summary>
+        private static string[] ScreenArea(int screenIndex)
+        {
+            var screens = Screen.AllScreens;
+            var bounds = (screenIndex >= 0 && screenIndex < screens.Length ? screens[screenIndex] : Screen.PrimaryScreen).Bounds;
+            return new[] { ":screen-left=" + bounds.Left, ":screen-top=" + bounds.Top, ":screen-width=" + bounds.Width, ":screen-height=" + bounds.Height };
         }
 
         private void Started()

@@ -42,6 +42,8 @@ namespace Calrinix.Video
         public bool IsSimpleFraming { get; set; }
         /// <summary>The call window captured, as a number so that the task file can hold it.</summary>
         public long WindowHandle { get; set; }
+        /// <summary>The screen captured, as Screen.AllScreens numbers them; -1 or out of range is the primary screen.</summary>
+        public int ScreenIndex { get; set; } = -1;
 
         public static VideoRecordingTask Deserialize(string path)
         {

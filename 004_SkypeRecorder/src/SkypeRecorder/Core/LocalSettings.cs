@@ -562,7 +562,8 @@ namespace SkypeRecorder.Core
             set { this["IsSimpleFraming"] = value; }
         }
 
-        [UserScopedSetting, DefaultSettingValue("-1")]
+        /// <summary>The call video's screen; the options page starts at "Screen #0 (Primary)".</summary>
+        [UserScopedSetting, DefaultSettingValue("0")]
         public int SelectedScreenForSkype
         {
             get { return (int)this["SelectedScreenForSkype"]; }

@@ -348,7 +348,10 @@ namespace SkypeRecorder.Core.Models
                 IsSimpleFraming = settings.IsSimpleFraming,
                 IsTrialVersion = LocalSettings.IsTrialVersion,
                 DaysLeftForTrial = LocalSettings.IsTrialVersion ? Math.Max(0, 10 - (int)(DateTime.Now - LocalSettings.PurchaseDate).TotalDays) : 0,
-                WindowHandle = windowHandle.ToInt64()
+                WindowHandle = windowHandle.ToInt64(),
+                // A call's video takes its chosen screen when it records a full screen with a codec of its own.
+                ScreenIndex = !isCall ? settings.ScreenIndex
+                    : settings.VideoMp4UseAdvancedSettings && settings.VideoMp4AdvancedResolutionLevelForSkype == 5 && settings.VideoCodecForSkype != "Embedded" ? settings.SelectedScreenForSkype : -1
             };
             string taskFile = Path.ChangeExtension(videoFile, ".task");
             task.Serialize(taskFile);
