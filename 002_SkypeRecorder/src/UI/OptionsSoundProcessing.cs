@@ -39,8 +39,8 @@ namespace SkypeRecorder.UI
             get { return _settings != null && _firstSplitMp3Channels != _settings.SplitMp3Channels; }
             set
             {
-                if (IsChanged == value || value) return;
-                // Options' Apply saved the change: the next recording splits, or not, by it.
+                if (value || !IsChanged) return;
+                // Options' Apply has saved the change: the next recording follows it.
                 RealTimeMp3Encoder.SplitMp3Channels = _settings.SplitMp3Channels;
                 InitState();
             }
