@@ -37,6 +37,7 @@ namespace CallRecorder.Tests
         public void ApplyReachesTheProgramsSettingsAndClosingWithoutItDropsTheChange()
         {
             bool before = LocalSettings.Default.SplitMp3Channels;
+            RealTimeMp3Encoder.SplitMp3Channels = before;
             using (var options = new Options())
             {
                 var page = Find<OptionsSoundProcessing>(options);
