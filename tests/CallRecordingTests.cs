@@ -144,18 +144,18 @@ namespace CallRecorder.Tests
                 using (var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(app, "60") { UseShellExecute = false }))
                 {
                     Func<bool> seen = () => connector.IsSkypeProcessRunning;
-                    WaitFor(seen);
+                    OnlineServicesTests.WaitFor(seen);
                     System.Threading.Thread.Sleep(1500);
                     LocalSettings.Default.IsSupportedSkype = false;
-                    WaitFor(() => !seen());
+                    OnlineServicesTests.WaitFor(() => !seen());
                     append(Log("c-7", "incoming", false, "8:live:dan=Dan") + Log("c-7", "incoming", true, "8:live:dan=Dan"));
                     LocalSettings.Default.IsSupportedSkype = true;
-                    WaitFor(seen);
+                    OnlineServicesTests.WaitFor(seen);
                     System.Threading.Thread.Sleep(1500);
                     append(Log("c-8", "incoming", false, "8:live:dan=Dan"));
-                    WaitFor(() => started.Count > 0);
+                    OnlineServicesTests.WaitFor(() => started.Count > 0);
                     append(Log("c-8", "incoming", true, "8:live:dan=Dan"));
-                    WaitFor(() => !connector.InACall);
+                    OnlineServicesTests.WaitFor(() => !connector.InACall);
                     process.Kill();
                 }
             }
@@ -165,12 +165,6 @@ namespace CallRecorder.Tests
                 ProcessMonitor.StopMonitoring();
             }
             Assert.Equal(new[] { "c-8" }, started);
-        }
-
-        private static void WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 100 && !condition(); i++) System.Threading.Thread.Sleep(100);
-            Assert.True(condition());
         }
 
         [Fact]

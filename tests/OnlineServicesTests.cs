@@ -45,7 +45,7 @@ namespace CallRecorder.Tests
 
         public void Dispose() => _server.Dispose();
 
-        private static void WaitFor(Func<bool> done)
+        internal static void WaitFor(Func<bool> done)
         {
             var until = DateTime.Now.AddSeconds(20);
             while (!done())

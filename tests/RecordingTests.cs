@@ -134,10 +134,7 @@ namespace CallRecorder.Tests
             model.StartRecording(isCall, true, IntPtr.Zero);
             Thread.Sleep(2000);
             model.StopRecording();
-            string video = HistoryDataSet.GetInstance().Records.Last().FullFileNameVideo;
-            using (var probe = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error -select_streams v:0 -show_entries stream=width,height -of csv=p=0 \"" + video + "\"")
-                   { UseShellExecute = false, RedirectStandardOutput = true }))
-                return probe.StandardOutput.ReadToEnd().Trim();
+            return VideoRecorderTests.Probe(HistoryDataSet.GetInstance().Records.Last().FullFileNameVideo, "width,height");
         }
 
         [Fact]

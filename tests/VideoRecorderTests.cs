@@ -10,16 +10,19 @@ namespace CallRecorder.Tests
 {
     public class VideoRecorderTests
     {
-        private static int FramesOf(string video)
+        /// <summary>What ffprobe tells of the video's first video stream: the entries, comma-separated.</summary>
+        internal static string Probe(string video, string entries)
         {
-            using (var probe = Process.Start(new ProcessStartInfo("ffprobe", "-v error -count_frames -select_streams v:0 -show_entries stream=nb_read_frames -of csv=p=0 \"" + video + "\"")
+            using (var probe = Process.Start(new ProcessStartInfo("ffprobe", "-v error -count_frames -select_streams v:0 -show_entries stream=" + entries + " -of csv=p=0 \"" + video + "\"")
                    { UseShellExecute = false, RedirectStandardOutput = true }))
             {
                 string output = probe.StandardOutput.ReadToEnd().Trim();
                 probe.WaitForExit();
-                return int.Parse(output, CultureInfo.InvariantCulture);
+                return output;
             }
         }
+
+        private static int FramesOf(string video) => int.Parse(Probe(video, "nb_read_frames"), CultureInfo.InvariantCulture);
 
         [Fact]
         public void StartTaskRecordsTheTaskIntoItsFileAndAnswersItsState()
