@@ -79,7 +79,7 @@ namespace CallRecorder.Tests
         }
 
         [Fact]
-        public void TranscriptOrderWithWrongKeyLeavesTheRecordUnordered()
+        public void TranscriptFailuresWithWrongKeyLeaveTheRecordAsItWas()
         {
             LocalSettings.Default.ScribieKey = string.Empty;
             string message = null;
@@ -96,15 +96,21 @@ namespace CallRecorder.Tests
                 provider.BeginDownload("1");
                 WaitFor(() => message.StartsWith("The transcript is not ready"));
                 Assert.Equal(TranscriptOperationType.Downloading, type);
+                Assert.True(string.IsNullOrEmpty(_row.ScribieId));
+
+                // A failed cancel leaves the record its order, to cancel or download later.
+                _row.ScribieId = "1";
+                _row.TranscriptProgress = 40;
                 provider.BeginDelete("1");
                 WaitFor(() => message.StartsWith("The cancel failed"));
                 Assert.Equal(TranscriptOperationType.Uploading, type);
+                Assert.Equal("1", _row.ScribieId);
+                Assert.Equal(40, _row.TranscriptProgress);
             }
             finally
             {
                 provider.TranscriptOperationProgress -= handler;
             }
-            Assert.True(string.IsNullOrEmpty(_row.ScribieId));
             Assert.Equal(TranscriptOperationType.None, provider.State);
         }
 

@@ -184,7 +184,7 @@ namespace SkypeRecorder.Core.Data
             }, null);
         }
 
-        /// <summary>Cancels the order; the record forgets it.</summary>
+        /// <summary>Cancels the order; the record forgets it once the cancel succeeded.</summary>
         public void BeginDelete(string scribieId)
         {
             _context = SynchronizationContext.Current;
@@ -193,7 +193,7 @@ namespace SkypeRecorder.Core.Data
                 OnCallersThread(() =>
                 {
                     var row = RowOf(scribieId);
-                    if (row == null) return;
+                    if (row == null || response.Exception != null) return;
                     row.ScribieId = string.Empty;
                     row.TranscriptProgress = 0;
                     HistoryDataSet.GetInstance().SaveToDisk();
