@@ -83,5 +83,19 @@ namespace CallRecorder.Tests
 
             Assert.Equal("Alice, Bob (+15550100)", call.GetParticipants("me"));
         }
+
+        [Fact]
+        public void EscapedTextAndNamelessContactsOfAJsonCallAreKept()
+        {
+            var call = new AggregatedCall("c-1", "Skype");
+            call.JsonCallList.Add(JsonCall.FromJson(CallJson.Replace("\"Alice\"", "\"Alice \\\"Al\\\" \\\\ Smith\"")));
+            Assert.Equal("Alice \"Al\" \\ Smith, Bob (+15550100)", call.GetParticipants("me"));
+
+            // With no participant list, a contact without a display name is shown by its id.
+            var plain = new AggregatedCall("c-2", "Skype");
+            plain.JsonCallList.Add(JsonCall.FromJson("{\"callId\":\"c-2\",\"originatorParticipant\":{\"id\":\"4:+15550100\"}," +
+                                                     "\"targetParticipant\":{\"id\":\"8:live:alice\",\"displayName\":\"Alice\"}}"));
+            Assert.Equal("+15550100, Alice", plain.GetParticipants("me"));
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -21,11 +22,7 @@ namespace CallRecorder.Tests
         public OnlineServicesTests()
         {
             TestFolders.Use();
-            var port = new TcpListener(IPAddress.Loopback, 0);
-            port.Start();
-            int number = ((IPEndPoint)port.LocalEndpoint).Port;
-            port.Stop();
-            _server = new StandInServer(number, _data);
+            _server = new StandInServer(FreePort(), _data);
             LocalSettings.Default.TranscriptionServiceUrl = _server.BaseAddress + "transcription/";
             LocalSettings.Default.SpRecordServiceUrl = _server.BaseAddress + "sprecord/";
             LocalSettings.Default.UpdateServiceUrl = _server.BaseAddress + "update/";
@@ -44,6 +41,15 @@ namespace CallRecorder.Tests
         }
 
         public void Dispose() => _server.Dispose();
+
+        private static int FreePort()
+        {
+            var port = new TcpListener(IPAddress.Loopback, 0);
+            port.Start();
+            int number = ((IPEndPoint)port.LocalEndpoint).Port;
+            port.Stop();
+            return number;
+        }
 
         internal static void WaitFor(Func<bool> done)
         {
@@ -117,10 +123,16 @@ namespace CallRecorder.Tests
         [Fact]
         public void SpRecordUploadStoresTheFileAndAnEditSendsTheNote()
         {
-            SpRecordPrivoder.GetInstance().StartUpload(_row, true, false);
+            // The start goes out in the service's own form whatever the user's calendar.
+            _row.StartTime = new DateTime(2026, 1, 2, 10, 5, 6);
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("th-TH");
+            try { SpRecordPrivoder.GetInstance().StartUpload(_row, true, false); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
             WaitFor(() => !string.IsNullOrEmpty(_row.SpRecordId));
             string stored = Path.Combine(_data, "sprecord", _row.SpRecordId);
             Assert.Equal(5000, new FileInfo(Path.Combine(stored, Path.GetFileName(_row.FullFileName))).Length);
+            Assert.Contains("\"start\":\"2026-01-02 10:05:06\"", File.ReadAllText(Path.Combine(stored, "fields.json")));
 
             _row.Comment = "second";
             SpRecordPrivoder.GetInstance().StartUpload(_row, true, true);
@@ -128,6 +140,32 @@ namespace CallRecorder.Tests
             Assert.Single(Directory.GetDirectories(Path.Combine(_data, "sprecord")));
             // The history form leaves saving the edit to the upload.
             WaitFor(() => File.Exists(HistoryDataSet.FilePath) && File.ReadAllText(HistoryDataSet.FilePath).Contains("second"));
+        }
+
+        [Fact]
+        public void AnAttachmentIsSavedUnderTheNameItsHeaderGivesOverTls12()
+        {
+            string url = "http://127.0.0.1:" + FreePort() + "/";
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                listener.BeginGetContext(result =>
+                {
+                    var response = listener.EndGetContext(result).Response;
+                    response.ContentType = "text/plain";
+                    response.AddHeader("Content-Disposition", "attachment; size=5; filename=\"notes, final.txt\"");
+                    using (var body = response.OutputStream) body.Write(new byte[] { 104, 101, 108, 108, 111 }, 0, 5);
+                }, null);
+                Calrinix.Cloud.Rest.ResponseContext answer = null;
+                new Calrinix.Transcription.Rest.Client(url, "key1", "").Get("files/1", (response, cookie) => answer = response, null);
+                WaitFor(() => answer != null);
+
+                Assert.Null(answer.Exception);
+                Assert.Equal("notes, final.txt", answer.FileName);
+                Assert.Equal("hello", File.ReadAllText(answer.AsString));
+                Assert.Equal(SecurityProtocolType.Tls12, ServicePointManager.SecurityProtocol);
+            }
         }
 
         [Fact]

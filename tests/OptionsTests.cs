@@ -7,6 +7,7 @@ using SkypeRecorder;
 using SkypeRecorder.Core;
 using SkypeRecorder.Core.Encoding;
 using SkypeRecorder.Core.Models;
+using SkypeRecorder.Core.Recording;
 using SkypeRecorder.UI;
 using Xunit;
 
@@ -56,6 +57,25 @@ namespace CallRecorder.Tests
             Assert.Equal(!before, LocalSettings.Default.SplitMp3Channels);
             using (var options = new Options())
                 Assert.Equal(!before, Find<CheckBox>(options, c => c.Name == "chbSplitMp3Channels").Checked);
+        }
+
+        [Fact]
+        public void AudioDevicesChosenWhereNoneWasStoredReachTheSettings()
+        {
+            using (var options = new Options())
+            {
+                var page = Find<OptionsAudio>(options);
+                page.Settings.SpeakerDeviceId = page.Settings.MicDeviceId = null;
+                page.IsChanged = false;
+                var devices = Find<AudioDevicesOptions2>(page);
+                devices.SpeakerDeviceId = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Speakers).First().Key;
+                devices.MicDeviceId = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Microphone).First().Key;
+                typeof(OptionsAudio).GetMethod("TimerTick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { null, EventArgs.Empty });
+
+                Assert.True(page.IsChanged);
+                Assert.Equal(devices.SpeakerDeviceId, page.Settings.SpeakerDeviceId);
+                Assert.Equal(devices.MicDeviceId, page.Settings.MicDeviceId);
+            }
         }
 
         [Fact]

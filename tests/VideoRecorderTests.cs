@@ -45,6 +45,24 @@ namespace CallRecorder.Tests
         }
 
         [Fact]
+        public void TheEndOfInputStopsTheRecordingAndEndsTheRecorder()
+        {
+            string video = Path.Combine(TestFolders.Root, "closed-" + Guid.NewGuid().ToString("N") + ".mp4");
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LanteNor.exe") + "\"") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+            using (var recorder = Process.Start(start))
+            {
+                recorder.StandardInput.WriteLine("StartToFile " + video);
+                System.Threading.Thread.Sleep(2000);
+                recorder.StandardInput.Close();
+                recorder.StandardOutput.ReadToEnd();
+                recorder.WaitForExit();
+
+                Assert.Equal(0, recorder.ExitCode);
+                Assert.InRange(FramesOf(video), 5, 40);
+            }
+        }
+
+        [Fact]
         public void TaskFilesKeepEveryPartOfTheTask()
         {
             string file = Path.Combine(TestFolders.Root, "round-trip-" + Guid.NewGuid().ToString("N") + ".task");

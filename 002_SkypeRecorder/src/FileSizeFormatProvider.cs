@@ -57,7 +57,7 @@ namespace SkypeRecorder
                 else
                     return DefaultFormat(format, arg, formatProvider);
             }
-            catch (InvalidCastException)
+            catch (Exception e) when (e is InvalidCastException || e is FormatException || e is OverflowException)
             {
                 return DefaultFormat(format, arg, formatProvider);
             }

@@ -125,8 +125,9 @@ namespace SkypeRecorder
 
             if (_isErrorInInit)
             {
-                // Closing here handles a failure that was recorded in the constructor.
-                Close();
+                // Closing here handles a failure that was recorded in the constructor, once the
+                // handle creation has ended.
+                BeginInvoke(new MethodInvoker(Close));
                 return;
             }
 
@@ -797,6 +798,7 @@ namespace SkypeRecorder
                     _historyDataSet.SaveToDisk();
                 }
             }
+            editForm.Dispose();
         }
         #endregion EditComment
 
@@ -920,6 +922,7 @@ namespace SkypeRecorder
                     _historyDataSet.SaveToDisk();
                 }
             }
+            editForm.Dispose();
         }
         #endregion BtnAddClick
 
@@ -1514,12 +1517,14 @@ namespace SkypeRecorder
                     historyGridView.Refresh();
                 }
             }
+            form.Dispose();
         }
 
         private void tsmExport_Click(object sender, EventArgs e)
         {
             var form = new ExportRecordingsToFolder(GetSelectedRows());
             form.ShowDialog();
+            form.Dispose();
         }
 
         private void syncID3DataToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1541,6 +1546,7 @@ namespace SkypeRecorder
                     historyGridView.Refresh();
                 }
             }
+            form.Dispose();
         }
 
         private void menuUploadToSpRecord_Click(object sender, EventArgs e)

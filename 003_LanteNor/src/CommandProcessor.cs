@@ -35,9 +35,9 @@ namespace LanteNor
             bool ex = false;
             while (!ex)
             {
-                // ReadLine returns null once standard input closes, and the Trim in
-                // ParseInputCommand then throws, ending the loop through an exception.
-                string inputCommnad = Console.ReadLine();
+                // ReadLine returns null once standard input closes; that is taken as Exit, so a
+                // running recording is stopped and the loop ends.
+                string inputCommnad = Console.ReadLine() ?? "Exit";
                 ConsoleOutput.Append(inputCommnad);
 
                 // The raw input line is echoed into the transcript before the reply so the

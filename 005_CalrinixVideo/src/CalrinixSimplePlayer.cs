@@ -40,6 +40,7 @@ namespace Calrinix.Video
         {
             m_player.Stop();
             m_player.Dispose();
+            m_factory.Dispose();
         }
 
         private void btnStart_Click(object sender, EventArgs e)

@@ -155,13 +155,13 @@ namespace Calrinix.Video
 
         /// <summary>
         /// Arrow keys are handled in the preview stage. Key codes 37 and 39 are Left and Right, and
-        /// they seek 3 s back or forward from CurrentTimeValue.
+        /// they seek 3 s back (not before 0) or forward from CurrentTimeValue.
         /// </summary>
         protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
         {
             if (e.KeyValue == 37)
             {
-                var args = new RecordTimeInfoEventArgs(_currentValue, TimeSpan.FromMilliseconds(CurrentTimeValue.TotalMilliseconds - 3000));
+                var args = new RecordTimeInfoEventArgs(_currentValue, TimeSpan.FromMilliseconds(Math.Max(0, CurrentTimeValue.TotalMilliseconds - 3000)));
                 OnRecordTimeChanged(args);
             }
             else if (e.KeyValue == 39)

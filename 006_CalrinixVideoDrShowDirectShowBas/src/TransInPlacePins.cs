@@ -385,7 +385,7 @@ namespace Calrinix.Video.DrShow.DirectShow.BaseClasses
 		/// </summary>
 		/// <param name="pReceivePin"></param>
 		/// <returns></returns>
-		public int CompleteConnect(ref IPinImpl pReceivePin)
+		public override int CompleteConnect(ref IPinImpl pReceivePin)
 		{
 			int hr;
 
@@ -644,16 +644,17 @@ namespace Calrinix.Video.DrShow.DirectShow.BaseClasses
 		/// </summary>
 		/// <param name="pReceivePin"></param>
 		/// <returns></returns>
-		public int CompleteConnect(ref IPinImpl pReceivePin)
+		public override int CompleteConnect(ref IPinImpl pReceivePin)
 		{
 			int hr;
 
-			// Base pin first, then the filter, as on TransInPlaceInputPin.
+			// TransformOutputPin.CompleteConnect already completes the filter, then the base pin,
+			// so the filter is not completed a second time here.
 			hr = base.CompleteConnect(ref pReceivePin);
 			if (COMHelper.FAILED(hr))
 				return hr;
 		
-			return ((TransformFilter)m_Filter).CompleteConnect(PinDirection.Output, ref pReceivePin);			
+			return hr;
 		}
 
 		/// <summary>

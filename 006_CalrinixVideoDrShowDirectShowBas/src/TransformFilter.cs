@@ -433,6 +433,7 @@ namespace Calrinix.Video.DrShow.DirectShow.BaseClasses
 					//This can only screw things up if we mess it up.
 					pOutProperties.tStart = props.tStart;
 					pOutProperties.tStop = props.tStop;
+					pOutProperties.dwTypeSpecificFlags = props.dwTypeSpecificFlags;
 					// TypeChanged is kept from the output buffer and all other flags come from the
 					// input. For example, input SplicePoint|TimeValid with output TypeChanged
 					// gives TypeChanged|SplicePoint|TimeValid.

@@ -24,6 +24,7 @@ namespace Calrinix.Cloud
         private const int StateCompletedSynchronously = 1;
         private const int StateCompletedAsynchronously = 2;
         int _state = StatePending;
+        int _claimed;
 
         #endregion
 
@@ -100,11 +101,16 @@ namespace Calrinix.Cloud
         {
             bool result = false;
             // Only the first call wins; later calls return false and change nothing, so the
-            // exception, the event and the callback are set at most once.
-            if (Interlocked.Exchange(ref _state, completedSynchronously ? StateCompletedSynchronously : StateCompletedAsynchronously) == StatePending)
+            // exception, the event and the callback are set at most once. The exception is stored
+            // before the state flips, so an End that sees the operation completed also sees it.
+            if (Interlocked.Exchange(ref _claimed, 1) == 0)
             {
                 _exception = exception;
-                if (_waitHandle != null) _waitHandle.Set();
+                Interlocked.Exchange(ref _state, completedSynchronously ? StateCompletedSynchronously : StateCompletedAsynchronously);
+                // A handle made after the flip is born signalled, and End may have closed and
+                // dropped it already.
+                var waitHandle = _waitHandle;
+                if (waitHandle != null) try { waitHandle.Set(); } catch (ObjectDisposedException) { }
                 // The callback runs on the completing thread after the handle is set, so it may
                 // call End without blocking.
                 if (_callback != null) _callback(this);

@@ -1,5 +1,6 @@
 using Calrinix.Cloud.Rest;
 using System;
+using System.Globalization;
 using System.Net;
 using System.Web.Script.Serialization;
 
@@ -52,8 +53,8 @@ namespace Calrinix.Cloud
         {
             var result = new Operation<string>(callback);
 
-            // Fixed 24-hour format, formatted with the current culture.
-            string startTime = item.StartTime.ToString("yyyy-MM-dd HH:mm:ss");
+            // Fixed 24-hour format, Gregorian with ':' whatever the current culture.
+            string startTime = item.StartTime.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
             //select[@fields]	required	- supported fields "partner", "user", "source", "channel","start", "duration", "call_dir", "phonefrom", "phoneto", "namefrom", "nameto","rec_byoper", "note"
             var formatter = new MultipartFormDataFormatter();

@@ -36,7 +36,7 @@ namespace Calrinix.Transcription.Rest
                 throw new ArgumentNullException();
             }
 
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             ServicePointManager.ServerCertificateValidationCallback = RemoteCertificateValidation;
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(_url + parameters);
             if (contentFormatter != null)
@@ -47,7 +47,7 @@ namespace Calrinix.Transcription.Rest
             }
             request.CookieContainer = new CookieContainer();
             request.Credentials = CredentialCache.DefaultCredentials;
-            ServicePointManager.CheckCertificateRevocationList = false;
+            ServicePointManager.CheckCertificateRevocationList = true;
 
             var state = new RequestState { Method = method, Request = request, Formatter = contentFormatter, Cookie = cookie, Progress = progress, 
                                            CompletionAction = completionAction };

@@ -86,6 +86,7 @@ namespace SkypeRecorder.UI
 				{
 					this._speakerRecorder.Dispose();
 					this._speakerRecorder.SampleAggregator.MaximumCalculated -= this.SpeakerLevelCalculate;
+					this._speakerRecorder = null;
 				}
 
 				if (rec.Key != null)
@@ -143,6 +144,7 @@ namespace SkypeRecorder.UI
 				{
 					this._micRecorder.Dispose();
 					this._micRecorder.SampleAggregator.MaximumCalculated -= this.MicVolumeCalculate;
+					this._micRecorder = null;
 				}
 
 				if (rec.Key != null)
@@ -267,7 +269,7 @@ namespace SkypeRecorder.UI
 					this.Cursor = Cursors.Default;
 				}
 
-				this.btnPlay.Image = Resources.StopHS;
+				this.btnPlay.Image = this._audioPlayer != null ? Resources.StopHS : Resources.playhs;
 			}
 		}
 

@@ -254,6 +254,7 @@ namespace SkypeRecorder.UI
                 {
                     _speakerRecorder.Dispose();
                     _speakerRecorder.SampleAggregator.MaximumCalculated -= this.SpeakerLevelCalculate;
+                    _speakerRecorder = null;
                 }
 
                 if (pair.Key != null)
@@ -326,6 +327,7 @@ namespace SkypeRecorder.UI
                 {
                     _micRecorder.Dispose();
                     _micRecorder.SampleAggregator.MaximumCalculated -= this.MicVolumeCalculate;
+                    _micRecorder = null;
                 }
 
                 if (pair.Key != null)
@@ -536,7 +538,7 @@ namespace SkypeRecorder.UI
                 this.Cursor = Cursors.Default;
             }
 
-            btnPlay.Image = Resources.StopHS;
+            btnPlay.Image = _audioPlayer != null ? Resources.StopHS : Resources.playhs;
         }
 
         /// <summary>
@@ -804,14 +806,14 @@ namespace SkypeRecorder.UI
                 // returned id is used, so the device object is disposed at once. An empty id
                 // leaves the current selection unchanged.
                 var speaker = AudioDevicesManager.GetRecordingDevice(string.Empty, RecordingDeviceType.Speakers, true, out var deviceId, out var deviceName);
-                speaker.Dispose();
+                speaker?.Dispose();
                 if (!string.IsNullOrEmpty(deviceId))
                 {
                     this.SpeakerDeviceId = deviceId;
                 }
 
                 var mic = AudioDevicesManager.GetRecordingDevice(string.Empty, RecordingDeviceType.Microphone, true, out deviceId, out deviceName);
-                mic.Dispose();
+                mic?.Dispose();
                 if (!string.IsNullOrEmpty(deviceId))
                 {
                     this.MicDeviceId = deviceId;

@@ -396,6 +396,9 @@ namespace SkypeRecorder.UI
         [DllImport("gdi32.dll", EntryPoint = "CreateDC", SetLastError = true, CharSet = CharSet.Auto)]
         private static extern IntPtr IntCreateDC(string lpszDriver, string lpszDeviceName, string lpszOutput, HandleRef devMode);
 
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteDC(IntPtr hdc);
+
         private void MarkSelectedScreen()
         {
             if (DesignMode)
@@ -418,7 +421,7 @@ namespace SkypeRecorder.UI
                 g.FillRectangle(Brushes.Red, screen.Bounds.Width - GetLineWidth(), 0, screen.Bounds.Width, screen.Bounds.Height);
                 g.FillRectangle(Brushes.Red, 0, screen.Bounds.Height - GetLineWidth(), screen.Bounds.Width, screen.Bounds.Height);
             }
-            ReleaseDC(IntPtr.Zero, p);
+            DeleteDC(p);
             // This flag is what lets ClearSelectedScreen erase the bars later. Without it, the red
             // outline stays on screen.
             _needToClearSelectedAria = true;
@@ -494,7 +497,7 @@ namespace SkypeRecorder.UI
 			{
 				// A zero hWnd makes Windows invalidate and redraw all windows in the rectangle,
 				// which erases the drawn outline. Failures are deliberately swallowed.
-				InvalidateRect(IntPtr.Zero, new RECT(0, 0, screen.Bounds.Width, screen.Bounds.Height), true);
+				InvalidateRect(IntPtr.Zero, new RECT(screen.Bounds.Left, screen.Bounds.Top, screen.Bounds.Right, screen.Bounds.Bottom), true);
 			}
 			catch
 			{

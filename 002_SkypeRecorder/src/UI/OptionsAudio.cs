@@ -84,12 +84,12 @@ namespace SkypeRecorder.UI
         {
             if (_settings == null) return;
 
-            // A device ID is copied only when the stored ID is non-null, so a null stored ID stays
-            // null whatever the control shows.
-            if (_settings.SpeakerDeviceId != null && _settings.SpeakerDeviceId != audioDevicesOptionsControl.SpeakerDeviceId)
+            // A null stored ID and the control's empty one both mean no device, so only a real
+            // choice in the control replaces a null stored ID.
+            if ((_settings.SpeakerDeviceId ?? string.Empty) != (audioDevicesOptionsControl.SpeakerDeviceId ?? string.Empty))
                 _settings.SpeakerDeviceId = audioDevicesOptionsControl.SpeakerDeviceId;
 
-            if (_settings.MicDeviceId != null && _settings.MicDeviceId != audioDevicesOptionsControl.MicDeviceId)
+            if ((_settings.MicDeviceId ?? string.Empty) != (audioDevicesOptionsControl.MicDeviceId ?? string.Empty))
                 _settings.MicDeviceId = audioDevicesOptionsControl.MicDeviceId;
 
             if (audioDevicesOptionsControl != null && _settings.CanDisconnectOneDevice != audioDevicesOptionsControl.CanDisconnectOneDevice)

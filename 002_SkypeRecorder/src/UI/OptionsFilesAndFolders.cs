@@ -93,6 +93,7 @@ namespace SkypeRecorder.UI
             // already hold the stored folder at this point. Otherwise the handler would see a
             // difference and try to create and store the box's text.
             rbtnTemporarySpecial.Checked = _settings.TempFolderForMediaFiles != LocalSettings.TempFolderForMediaFilesDefault;
+            rbtnTemporaryDefault.Checked = !rbtnTemporarySpecial.Checked;
             diskSpaceControl1.FolderForTemporaryFiles = _settings.TempFolderForMediaFiles;
             RefreshDiskSpaceInfo();
         }

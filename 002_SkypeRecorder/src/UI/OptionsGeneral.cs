@@ -130,6 +130,9 @@ namespace SkypeRecorder.UI
                 txtTemporarySpecialFolder.Text = _settings.TempFolderForMediaFiles;
             }
             rbtnTemporarySpecial.Checked = _settings.TempFolderForMediaFiles != LocalSettings.TempFolderForMediaFilesDefault;
+            rbtnTemporaryDefault.Checked = !rbtnTemporarySpecial.Checked;
+            // With no change event raised above, the dependent boxes still follow the settings.
+            EnableAndDisableOptionsForSkypeCalls();
         }
 
    

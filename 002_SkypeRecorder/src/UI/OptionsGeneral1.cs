@@ -99,8 +99,8 @@ namespace SkypeRecorder.UI
             chbShowQuickBoardWindow.Checked = _firstChbShowQuickBoardWindow = _settings.ShowQuickBoardWindow;
             chbUseDiskSpaceControl.Checked = _firstUseDiskSpaceControl = _settings.UseDiskSpaceControl;
             // The box is ticked only when the stored setting is on and update checks are enabled
-            // overall.
-            chbCheckUpdate.Checked = _firstChbCheckUpdate = _settings.CheckForUpgrade && LocalSettings.IsCheckForUpgradeEnabled;
+            // overall; the snapshot keeps the stored setting, which IsChanged compares.
+            chbCheckUpdate.Checked = (_firstChbCheckUpdate = _settings.CheckForUpgrade) && LocalSettings.IsCheckForUpgradeEnabled;
             chbCheckUpdate.Enabled = LocalSettings.IsCheckForUpgradeEnabled;
             // CheckedChanged fires only on a real change. When the setting is false, the greeting
             // box keeps its designer default of disabled.

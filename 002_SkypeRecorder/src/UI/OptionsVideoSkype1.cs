@@ -385,6 +385,7 @@ namespace SkypeRecorder.UI
                     {
                         selectedScreenIndex = selectScreenForm.SelectedScreenIndex;
                     }
+                    selectScreenForm.Dispose();
 
                     if (dialogResult == DialogResult.Cancel)
                     {

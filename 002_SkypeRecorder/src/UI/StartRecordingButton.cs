@@ -72,6 +72,7 @@ namespace SkypeRecorder.UI
                 {
                   screenIndex = selectScreenForm.SelectedScreenIndex;
                 }
+                selectScreenForm.Dispose();
 
                 // Cancel leaves the saved screen index untouched and records nothing.
                 if (dialogResult == DialogResult.Cancel)

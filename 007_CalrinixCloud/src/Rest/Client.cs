@@ -27,7 +27,7 @@ namespace Calrinix.Cloud.Rest {
                 string.IsNullOrEmpty(parameters)) {
                 throw new ArgumentNullException();
             }
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
             ServicePointManager.ServerCertificateValidationCallback = new RemoteCertificateValidationCallback(
                 RemoteCertificateValidation);
 
@@ -40,7 +40,7 @@ namespace Calrinix.Cloud.Rest {
             request.CookieContainer = new CookieContainer();
             request.Credentials = CredentialCache.DefaultCredentials;
 
-            ServicePointManager.CheckCertificateRevocationList = false;
+            ServicePointManager.CheckCertificateRevocationList = true;
             var requestState = new RequestState()
                                     {
                                          Method = method,

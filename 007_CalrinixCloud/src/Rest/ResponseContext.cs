@@ -53,9 +53,11 @@ namespace Calrinix.Cloud.Rest
                 {
                     string name = null;
 
-                    // Parameters after the first ';' are split on ',' and '='; a duplicate key or
-                    // one without '=' throws here.
-                    if (parts[1].Trim().Split(',').Select(value => value.Split('=')).ToDictionary(pair => pair[0], pair => pair[1]).TryGetValue("filename", out name) && !string.IsNullOrEmpty(name))
+                    // Each parameter after the first ';' is split at its first '='; the value of the
+                    // filename parameter, wherever it stands, is the name.
+                    name = parts.Skip(1).Select(value => value.Split(new[] { '=' }, 2))
+                        .Where(pair => pair.Length == 2 && pair[0].Trim() == "filename").Select(pair => pair[1].Trim()).FirstOrDefault();
+                    if (!string.IsNullOrEmpty(name))
                     {
                         // Quotes are removed from the name.
                         FileName = name.Replace("\"", "");

@@ -520,10 +520,10 @@ namespace SkypeRecorder.Core
                         File.WriteAllText( filePath, serialStr );
                     }
                 }
+                // Read inside the lock, so a reload on another thread cannot clear it first; after
+                // the first load this returns the cached object without touching the file.
+                return _instance;
             }
-            // Read outside the lock; after the first load this returns the cached object without
-            // touching the file.
-            return _instance;
         }
 
         /// <summary>
@@ -541,9 +541,9 @@ namespace SkypeRecorder.Core
             // instance already existed.
             if (_instance != null)
             {
-                // This runs outside GetInstanceLock, so another thread calling GetInstance in
-                // between can trigger its own load from the same file.
-                _instance = null;
+                // Cleared under GetInstanceLock, so GetInstance on another thread either returns
+                // before it or loads the file again.
+                lock (GetInstanceLock) _instance = null;
                 GetInstance();
                 // Raised with a null sender because the event is static; handlers should call
                 // GetInstance again, since the object they held before is replaced.

@@ -84,7 +84,8 @@ namespace SkypeRecorder.Core.SkypeAPI.SerializeTypes
                 {
                     if(jsonCall.OriginatorParticipant != null && !jsonCall.OriginatorParticipant.IsMyAccount)
                     {
-                        string displayName = jsonCall.OriginatorParticipant.DisplayName;
+                        // A contact without a display name is shown by its id.
+                        string displayName = jsonCall.OriginatorParticipant.DisplayName ?? HistoryDataSet.ExtractContactId(jsonCall.OriginatorParticipant.Id);
                         if (!displayName.Contains("+") && jsonCall.OriginatorParticipant.Id.Contains("+"))
                         {
                             displayName = displayName + " (" + HistoryDataSet.ExtractContactId(jsonCall.OriginatorParticipant.Id) + ")";
@@ -95,7 +96,7 @@ namespace SkypeRecorder.Core.SkypeAPI.SerializeTypes
 
                     if (jsonCall.TargetParticipant != null && !jsonCall.TargetParticipant.IsMyAccount)
                     {
-                        string displayName2 = jsonCall.TargetParticipant.DisplayName;
+                        string displayName2 = jsonCall.TargetParticipant.DisplayName ?? HistoryDataSet.ExtractContactId(jsonCall.TargetParticipant.Id);
                         if (!displayName2.Contains("+") && jsonCall.TargetParticipant.Id.Contains("+"))
                         {
                             displayName2 = displayName2 + " (" + HistoryDataSet.ExtractContactId(jsonCall.TargetParticipant.Id) + ")";
@@ -205,10 +206,9 @@ namespace SkypeRecorder.Core.SkypeAPI.SerializeTypes
                         int startPartList = message.IndexOf(s2, StringComparison.InvariantCulture);
                         if (startPartList >= 0)
                         {
-                            int endPartList = message.IndexOf(EndPartListMarker, StringComparison.InvariantCulture);
-                            // The end marker is looked up from the start of the message, so a
-                            // partlist closed earlier than this template makes the template yield
-                            // nothing.
+                            // The end marker is looked up from the template's start, so a partlist
+                            // closed earlier in the message does not hide this one.
+                            int endPartList = message.IndexOf(EndPartListMarker, startPartList, StringComparison.InvariantCulture);
                             if (endPartList >= 0 && startPartList <= endPartList)
                             {
                                 var xDoc = XDocument.Parse(message.Substring(startPartList, endPartList - startPartList + EndPartListMarker.Length));

@@ -2,6 +2,7 @@ namespace SkypeRecorder.Core.SkypeAPI.SerializeTypes
 {
     using Newtonsoft.Json;
     using System;
+    using System.Text.RegularExpressions;
 
     /// <summary>
     /// This converter reads a long that is sent as a JSON string and writes it back as a string.
@@ -42,9 +43,8 @@ namespace SkypeRecorder.Core.SkypeAPI.SerializeTypes
         //Skype doesn't care because /skype/ resolves to \skype\ on windows
         public static string RemoveBadEscapeFrom(string str)
         {
-            // Every backslash is replaced, including valid escapes, so a \" inside a string
-            // becomes /" and ends the string early, and a \n becomes a plain /n.
-            return str.Replace("�", string.Empty).Replace("\\", "/");
+            // Only a backslash that starts no valid JSON escape is replaced, so \" and \\ stay.
+            return Regex.Replace(str.Replace("�", string.Empty), @"\\([""\\/bfnrt]|u[0-9a-fA-F]{4})|\\", m => m.Groups[1].Success ? m.Value : "/");
         }
 
         public static readonly ParseStringConverter Singleton = new ParseStringConverter();
