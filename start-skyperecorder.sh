@@ -7,4 +7,4 @@ export MONO_IOMAP=all
 export PATH="$PWD/stubs/bin:$PATH"
 exec xvfb-run -a -s "-screen 0 1280x800x24" sh -c '
   command -v trayer >/dev/null && trayer --edge bottom --align right --widthtype pixel --width 120 --height 24 >/dev/null 2>&1 &
-  exec mono 002_SkypeRecorder/bin/Debug/net48/SkypeRecorder.exe "$@"' sh "$@"
+  exec mono SkypeRecorder/bin/Debug/net48/SkypeRecorder.exe "$@"' sh "$@"
