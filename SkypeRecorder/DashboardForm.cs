@@ -27,7 +27,7 @@ namespace SkypeRecorder
 
     /// <summary>
     /// The dashboard window and tray icon. It is never really closed until an exit path sets
-    /// _posibleToClose.
+    /// _possibleToClose.
     /// </summary>
     public class DashboardForm : Form
     {
@@ -53,11 +53,11 @@ namespace SkypeRecorder
         private readonly Icon _offlinePauseIcon = Resources.OfflinePause;
         private RecordingState _lastRecordingState;
         private const int StopRecordingRequestInterval = 15;
-        private DateTime _lastrstopRecordingRequestTime;
-        private bool _posibleToClose;
+        private DateTime _lastStopRecordingRequestTime;
+        private bool _possibleToClose;
         private Point _lastMouseMovePoint = Point.Empty;
         private const string TxtFreeInfoString = "Please support development by upgrading to the Premium. Premium version of Calrinix has more features including recording video, recording screencasts.";
-        private bool _isPanelIndoClicked;
+        private bool _isPanelInfoClicked;
         private bool _isFirstCalcSize = true;
         private Action _checkForUpdateAction;
         private IContainer components;
@@ -80,7 +80,7 @@ namespace SkypeRecorder
         private ToolStripMenuItem menuStartAudioOnly;
         private Panel panelInfo;
         private Panel panelInfo1;
-        private Label lbInfoForUpgrate;
+        private Label lbInfoForUpgrade;
         private PictureBox pictCloseInfo;
         private PictureBox pictBoxInfo;
         private ToolStripMenuItem testMenuToolStripMenuItem;
@@ -147,7 +147,7 @@ namespace SkypeRecorder
             this.pictBoxInfo.Image = LocalSettings.IsFreewareVersion ? Resources.Annotate_info : Resources.Warning32x32;
             if (LocalSettings.IsFreewareVersion != true)
             {
-                this.lbInfoForUpgrate.ForeColor = Color.FromArgb(192, 0, 0);
+                this.lbInfoForUpgrade.ForeColor = Color.FromArgb(192, 0, 0);
             }
 
             // This needs the controls created. Its first call also records the form sizes used by
@@ -159,7 +159,7 @@ namespace SkypeRecorder
             // Both controls share the single RecordingModel instance.
             this.actionsControl1.RecordingModel = this.devicesControl1.RecordingModel = this._model;
 
-            this.Disposed += this.ControlTestsDisposed;
+            this.Disposed += this.DashboardFormDisposed;
 
             RealTimeMp3Encoder.SplitMp3Channels = LocalSettings.Default.SplitMp3Channels;
             // These static invokers let encoder, recorder and model callbacks be marshalled onto
@@ -170,12 +170,12 @@ namespace SkypeRecorder
             RecordingModel.Invoker = this;
 
             this._model.RecordingStarted += this.ModelRecordingStarted;
-            this._model.RecordinPaused += this.ModelRecordinPaused;
-            this._model.RecordinFinished += this.ModelRecordinFinished;
+            this._model.RecordinPaused += this.ModelRecordingPaused;
+            this._model.RecordinFinished += this.ModelRecordingFinished;
             this._model.RuleRequest += this._model_RuleRequest;
             this._model.StopRecordingNotEnoughFreeSpace += ModelStopRecordingNotEnoughFreeSpace;
             // The continue-recording interval starts counting from form creation.
-            this._lastrstopRecordingRequestTime = DateTime.Now;
+            this._lastStopRecordingRequestTime = DateTime.Now;
         }
 
         /// <summary>
@@ -402,7 +402,7 @@ namespace SkypeRecorder
             dests.Show();
         }
 
-        private void ModelRecordinFinished(object sender, EventArgs e)
+        private void ModelRecordingFinished(object sender, EventArgs e)
         {
             if (LocalSettings.IsFreewareVersion)
             {
@@ -419,7 +419,7 @@ namespace SkypeRecorder
             }
         }
 
-        private void ModelRecordinPaused(object sender, EventArgs e)
+        private void ModelRecordingPaused(object sender, EventArgs e)
         {
             if (LocalSettings.Default.ShowTooltips)
             {
@@ -434,7 +434,7 @@ namespace SkypeRecorder
         private void ModelRecordingStarted(object sender, EventArgs e)
         {
             // A new recording restarts the continue-recording interval.
-            this._lastrstopRecordingRequestTime = DateTime.Now;
+            this._lastStopRecordingRequestTime = DateTime.Now;
             if (LocalSettings.Default.ShowTooltips)
             {
                 this.notifyAppIcon.ShowBalloonTip(
@@ -449,15 +449,15 @@ namespace SkypeRecorder
         /// Runs when the form is disposed. It detaches the static invokers and model events,
         /// disposes the model and frees the cached bitmaps and icons.
         /// </summary>
-        private void ControlTestsDisposed(object sender, EventArgs e)
+        private void DashboardFormDisposed(object sender, EventArgs e)
         {
             RecordingModel.Invoker = null;
             AudioRecorderForXp.SynchronizeInvoker = null;
             RealTimeMp3Encoder.SynchronizeInvoke = null;
 
             _model.RecordingStarted -= this.ModelRecordingStarted;
-            this._model.RecordinPaused -= this.ModelRecordinPaused;
-            this._model.RecordinFinished -= this.ModelRecordinFinished;
+            this._model.RecordinPaused -= this.ModelRecordingPaused;
+            this._model.RecordinFinished -= this.ModelRecordingFinished;
             this._model.StopRecordingNotEnoughFreeSpace -= ModelStopRecordingNotEnoughFreeSpace;
 
             this._model.Dispose();
@@ -514,7 +514,7 @@ namespace SkypeRecorder
             // the form.
             if (m.Msg == Wrapper.WM_CLOSEME)
             {
-                this._posibleToClose = true;
+                this._possibleToClose = true;
                 this.Close();
             }
 
@@ -576,17 +576,17 @@ namespace SkypeRecorder
                     {
                         // Here StopRecordingInterval counts minutes, so free or expired-trial
                         // users are asked whether to continue about every 15 minutes of recording.
-                        if (((DateTime.Now - this._lastrstopRecordingRequestTime).TotalMinutes > StopRecordingRequestInterval))
+                        if (((DateTime.Now - this._lastStopRecordingRequestTime).TotalMinutes > StopRecordingRequestInterval))
                         {
                             RequestForContinueRecording.ShowRequestForContinue(this._model);
-                            this._lastrstopRecordingRequestTime = DateTime.Now;
+                            this._lastStopRecordingRequestTime = DateTime.Now;
                         }
                     }
                     else
                     {
                         // The interval is restarted while not recording, so the first prompt comes
                         // 15 minutes after recording starts, not after idle time.
-                        this._lastrstopRecordingRequestTime = DateTime.Now;
+                        this._lastStopRecordingRequestTime = DateTime.Now;
                     }
                 }
 
@@ -803,7 +803,7 @@ namespace SkypeRecorder
         {
             // Closing only hides the form to the tray. Exit, WM_CLOSEME, session end and licence
             // overflow set the flag to allow a real close.
-            if (this._posibleToClose != true)
+            if (this._possibleToClose != true)
             {
                 this.Hide();
                 e.Cancel = true;
@@ -834,7 +834,7 @@ namespace SkypeRecorder
                 return;
             }
 
-            this._posibleToClose = true;
+            this._possibleToClose = true;
             // The invokers are cleared before Close so that no callback is marshalled to a closing
             // form.
             RecordingModel.Invoker = null;
@@ -949,7 +949,7 @@ namespace SkypeRecorder
         private void PictCloseInfoClick(object sender, EventArgs e)
         {
             this.ChangeVisibleInfoState(false);
-            this._isPanelIndoClicked = true;
+            this._isPanelInfoClicked = true;
         }
 
         private void CheckInfoPanelMessage()
@@ -958,7 +958,7 @@ namespace SkypeRecorder
             {
                 // For freeware, the strip stays visible until the user closes it. The choice is
                 // kept only in a field, so it lasts for this session.
-                this.ChangeVisibleInfoState(this._isPanelIndoClicked != true);
+                this.ChangeVisibleInfoState(this._isPanelInfoClicked != true);
 
                 if (this.panelInfo.Visible != true)
                 {
@@ -967,9 +967,9 @@ namespace SkypeRecorder
 
                 // The text is compared before it is set because this method runs on every timer
                 // tick.
-                if (this.lbInfoForUpgrate != null && this.lbInfoForUpgrate.Text != TxtFreeInfoString)
+                if (this.lbInfoForUpgrade != null && this.lbInfoForUpgrade.Text != TxtFreeInfoString)
                 {
-                    this.lbInfoForUpgrate.Text = TxtFreeInfoString;
+                    this.lbInfoForUpgrade.Text = TxtFreeInfoString;
                 }
 
                 this.pictCloseInfo.Visible = true;
@@ -981,7 +981,7 @@ namespace SkypeRecorder
             else
             {
                 this.ChangeVisibleInfoState(true);
-                this.lbInfoForUpgrate.Text = this.GetTrialInfoText();
+                this.lbInfoForUpgrade.Text = this.GetTrialInfoText();
                 // Trial users cannot dismiss the strip, because the close box is hidden.
                 this.pictCloseInfo.Visible = false;
             }
@@ -1191,7 +1191,7 @@ namespace SkypeRecorder
             this.panelInfo = new Panel();
             this.panelInfo1 = new Panel();
             this.pictCloseInfo = new PictureBox();
-            this.lbInfoForUpgrate = new Label();
+            this.lbInfoForUpgrade = new Label();
             this.pictBoxInfo = new PictureBox();
             this.notifyAppIcon = new NotifyIcon(this.components);
             this.contextMenunotifyAppIcon = new ContextMenuStrip(this.components);
@@ -1249,7 +1249,7 @@ namespace SkypeRecorder
             this.panelInfo1.BackColor = SystemColors.Info;
             this.panelInfo1.BorderStyle = BorderStyle.FixedSingle;
             this.panelInfo1.Controls.Add(this.pictCloseInfo);
-            this.panelInfo1.Controls.Add(this.lbInfoForUpgrate);
+            this.panelInfo1.Controls.Add(this.lbInfoForUpgrade);
             this.panelInfo1.Controls.Add(this.pictBoxInfo);
             this.panelInfo1.Cursor = Cursors.Hand;
             this.panelInfo1.Dock = DockStyle.Fill;
@@ -1273,15 +1273,15 @@ namespace SkypeRecorder
             this.pictCloseInfo.MouseEnter += new EventHandler(this.PictCloseInfoMouseEnter);
             this.pictCloseInfo.MouseLeave += new EventHandler(this.PictCloseInfoMouseLeave);
             // 
-            // lbInfoForUpgrate
+            // lbInfoForUpgrade
             // 
-            this.lbInfoForUpgrate.Location = new System.Drawing.Point(29, 2);
-            this.lbInfoForUpgrate.Name = "lbInfoForUpgrate";
-            this.lbInfoForUpgrate.Size = new System.Drawing.Size(665, 16);
-            this.lbInfoForUpgrate.TabIndex = 1;
-            this.lbInfoForUpgrate.Text = "Premium version of Calrinix has more features including recording video, recording screencasts.";
-            this.lbInfoForUpgrate.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lbInfoForUpgrate.Click += new EventHandler(this.PanelInfoClick);
+            this.lbInfoForUpgrade.Location = new System.Drawing.Point(29, 2);
+            this.lbInfoForUpgrade.Name = "lbInfoForUpgrade";
+            this.lbInfoForUpgrade.Size = new System.Drawing.Size(665, 16);
+            this.lbInfoForUpgrade.TabIndex = 1;
+            this.lbInfoForUpgrade.Text = "Premium version of Calrinix has more features including recording video, recording screencasts.";
+            this.lbInfoForUpgrade.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lbInfoForUpgrade.Click += new EventHandler(this.PanelInfoClick);
             // 
             // pictBoxInfo
             // 

@@ -320,11 +320,11 @@ namespace SkypeRecorder
                         string value = dicForParams["SELECTEDACTIONBUTTON"];
                         try
                         {
-                            int seletedActionBtn = Convert.ToInt32(value);
+                            int selectedActionBtn = Convert.ToInt32(value);
                             // Only button indexes 0 to 2 are accepted.
-                            if (seletedActionBtn > -1 && seletedActionBtn < 3)
+                            if (selectedActionBtn > -1 && selectedActionBtn < 3)
                             {
-                                LocalSettings.Default.SelectedButtonForActionDialog = seletedActionBtn;
+                                LocalSettings.Default.SelectedButtonForActionDialog = selectedActionBtn;
                             }
                         }
                         catch

@@ -39,14 +39,14 @@ namespace SkypeRecorder
 
             if (!_instance.Visible)
             {
-                _instance.GoToStartPoing();
+                _instance.GoToStartPoint();
                 // Kept static so TimerTick can restore this position on every tick.
                 _startPoint = _instance.Location;
                 _instance.Show();
             }
         }
 
-        private void GoToStartPoing()
+        private void GoToStartPoint()
         {
             var cursorPosition = Wrapper.GetCursorPosition();
 
@@ -157,11 +157,11 @@ namespace SkypeRecorder
                     _model.RecordingState == RecordingState.Ready)
                 {
 
-                    lbRecordTimeSpam.BackColor = Color.White;
+                    lbRecordTimeSpan.BackColor = Color.White;
                 }
                 else if (_model != null)
                 {
-                    lbRecordTimeSpam.BackColor = _model.RecordingState == RecordingState.Paused
+                    lbRecordTimeSpan.BackColor = _model.RecordingState == RecordingState.Paused
                                                      ? Color.Yellow
                                                      : Color.Chartreuse;
                 }
@@ -172,7 +172,7 @@ namespace SkypeRecorder
                     recordTime = _model.RecordedTime;
                 }
                 // TimeSpan.Hours drops whole days, so 25 hours shows as 01:00:00.
-                lbRecordTimeSpam.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", recordTime.Hours, recordTime.Minutes, recordTime.Seconds);
+                lbRecordTimeSpan.Text = string.Format("{0:D2}:{1:D2}:{2:D2}", recordTime.Hours, recordTime.Minutes, recordTime.Seconds);
 
                 // video status
                 if ((DateTime.Now - _lastVideoFontUpdateTime).TotalMilliseconds > 500)
@@ -352,7 +352,7 @@ namespace SkypeRecorder
         private PictureBox pictureBox1;
         private UI.SkypeStyleProgressBar skypeProgressBarMic;
         private UI.SkypeStyleProgressBar skypeProgressBarSpeaker;
-        private Label lbRecordTimeSpam;
+        private Label lbRecordTimeSpan;
         private Label lbSkypeStatus;
         private Button btnPause;
         private Button btnStopRecording;
@@ -382,7 +382,7 @@ namespace SkypeRecorder
             this.pictVideo = new System.Windows.Forms.PictureBox();
             this.btnPause = new System.Windows.Forms.Button();
             this.btnStopRecording = new System.Windows.Forms.Button();
-            this.lbRecordTimeSpam = new System.Windows.Forms.Label();
+            this.lbRecordTimeSpan = new System.Windows.Forms.Label();
             this.lbSkypeStatus = new System.Windows.Forms.Label();
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
@@ -404,7 +404,7 @@ namespace SkypeRecorder
             this.panel1.Controls.Add(this.pictVideo);
             this.panel1.Controls.Add(this.btnPause);
             this.panel1.Controls.Add(this.btnStopRecording);
-            this.panel1.Controls.Add(this.lbRecordTimeSpam);
+            this.panel1.Controls.Add(this.lbRecordTimeSpan);
             this.panel1.Controls.Add(this.lbSkypeStatus);
             this.panel1.Controls.Add(this.pictureBox2);
             this.panel1.Controls.Add(this.pictureBox1);
@@ -479,18 +479,18 @@ namespace SkypeRecorder
             this.btnStopRecording.UseVisualStyleBackColor = true;
             this.btnStopRecording.Click += new System.EventHandler(this.BtnStopRecordingClick);
             // 
-            // lbRecordTimeSpam
+            // lbRecordTimeSpan
             // 
-            this.lbRecordTimeSpam.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-            this.lbRecordTimeSpam.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lbRecordTimeSpam.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.lbRecordTimeSpam.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            this.lbRecordTimeSpam.Location = new System.Drawing.Point(9, 110);
-            this.lbRecordTimeSpam.Name = "lbRecordTimeSpam";
-            this.lbRecordTimeSpam.Size = new System.Drawing.Size(100, 24);
-            this.lbRecordTimeSpam.TabIndex = 20;
-            this.lbRecordTimeSpam.Text = "00:00:00";
-            this.lbRecordTimeSpam.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lbRecordTimeSpan.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.lbRecordTimeSpan.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.lbRecordTimeSpan.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.lbRecordTimeSpan.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            this.lbRecordTimeSpan.Location = new System.Drawing.Point(9, 110);
+            this.lbRecordTimeSpan.Name = "lbRecordTimeSpan";
+            this.lbRecordTimeSpan.Size = new System.Drawing.Size(100, 24);
+            this.lbRecordTimeSpan.TabIndex = 20;
+            this.lbRecordTimeSpan.Text = "00:00:00";
+            this.lbRecordTimeSpan.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // lbSkypeStatus
             // 

@@ -366,7 +366,7 @@ namespace SkypeRecorder
                         // All transcript items are disabled while an operation runs or no
                         // ScribieKey is set. The return skips the per-row rules below.
                         tsmUploadToTranscript.Enabled
-                            = tsmRefreshTransctipts.Enabled
+                            = tsmRefreshTranscripts.Enabled
                             = tsmDownloadTranscript.Enabled
                             = tsmOpenTranscript.Enabled
                             = tsmCancelTranscript.Enabled
@@ -378,7 +378,7 @@ namespace SkypeRecorder
                     tsmUploadToTranscript.Enabled = File.Exists(row.FullFileName) && string.IsNullOrEmpty(row.ScribieId);
                     // This is always true at this point, because a busy provider already returned
                     // above.
-                    tsmRefreshTransctipts.Enabled = _historyDataSet.TranscriptPrivider.State == TranscriptOperationType.None;
+                    tsmRefreshTranscripts.Enabled = _historyDataSet.TranscriptPrivider.State == TranscriptOperationType.None;
                     tsmDownloadTranscript.Enabled = !string.IsNullOrEmpty(row.ScribieId);
                     tsmOpenTranscript.Enabled = !string.IsNullOrEmpty(row.TranscriptFile) && File.Exists(row.TranscriptFile);
                     // Cancel stays available until the record's transcript reaches 100 percent.
@@ -1442,7 +1442,7 @@ namespace SkypeRecorder
         }
         #endregion TsmCancelTranscriptClick
 
-        private void TsmRefreshTransctiptsClick(object sender, EventArgs e)
+        private void TsmRefreshTranscriptsClick(object sender, EventArgs e)
         {
             _historyDataSet.TranscriptPrivider.BeginRefreshItems();
         }
@@ -1635,7 +1635,7 @@ namespace SkypeRecorder
         private ToolStripSeparator toolStripSeparator3;
         private ToolStripMenuItem tsmCancelTranscript;
         private ToolStripMenuItem tsmOpenTranscript;
-        private ToolStripMenuItem tsmRefreshTransctipts;
+        private ToolStripMenuItem tsmRefreshTranscripts;
         private DataGridViewImageColumn colRecordTypeImg;
         private DataGridViewTextBoxColumn colRecordTypeText;
         private DataGridViewTextBoxColumn colAccount;
@@ -1731,7 +1731,7 @@ namespace SkypeRecorder
             this.toolStripSeparator7 = new ToolStripSeparator();
             this.btnTranscription = new ToolStripSplitButton();
             this.tsmUploadToTranscript = new ToolStripMenuItem();
-            this.tsmRefreshTransctipts = new ToolStripMenuItem();
+            this.tsmRefreshTranscripts = new ToolStripMenuItem();
             this.tsmDownloadTranscript = new ToolStripMenuItem();
             this.tsmOpenTranscript = new ToolStripMenuItem();
             this.tsmCancelTranscript = new ToolStripMenuItem();
@@ -2334,7 +2334,7 @@ namespace SkypeRecorder
             // 
             this.btnTranscription.DropDownItems.AddRange(new ToolStripItem[] {
                 this.tsmUploadToTranscript,
-                this.tsmRefreshTransctipts,
+                this.tsmRefreshTranscripts,
                 this.tsmDownloadTranscript,
                 this.tsmOpenTranscript,
                 this.tsmCancelTranscript});
@@ -2353,12 +2353,12 @@ namespace SkypeRecorder
             this.tsmUploadToTranscript.Text = "Upload to Transcription Service";
             this.tsmUploadToTranscript.Click += new EventHandler(this.TsmUploadToTranscriptClick);
             // 
-            // tsmRefreshTransctipts
+            // tsmRefreshTranscripts
             // 
-            this.tsmRefreshTransctipts.Name = "tsmRefreshTransctipts";
-            this.tsmRefreshTransctipts.Size = new Size(323, 22);
-            this.tsmRefreshTransctipts.Text = "Refresh ";
-            this.tsmRefreshTransctipts.Click += new EventHandler(this.TsmRefreshTransctiptsClick);
+            this.tsmRefreshTranscripts.Name = "tsmRefreshTranscripts";
+            this.tsmRefreshTranscripts.Size = new Size(323, 22);
+            this.tsmRefreshTranscripts.Text = "Refresh ";
+            this.tsmRefreshTranscripts.Click += new EventHandler(this.TsmRefreshTranscriptsClick);
             // 
             // tsmDownloadTranscript
             // 

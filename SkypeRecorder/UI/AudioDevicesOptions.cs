@@ -28,7 +28,7 @@ namespace SkypeRecorder.UI
 		/// <summary>
 		/// Largest absolute sample seen since the last timer tick. Timer1Tick resets it to zero.
 		/// </summary>
-		private float _lastSpeaketPeak;
+		private float _lastSpeakerPeak;
 
 		private string _micDeviceId;
 		private IRecordingDevice _micRecorder;
@@ -122,7 +122,7 @@ namespace SkypeRecorder.UI
 		{
 			// MinSample is negative, so the absolute value counts both halves of the wave. For
 			// example, max 0.3 and min -0.7 give 0.7.
-			this._lastSpeaketPeak = Math.Max(this._lastSpeaketPeak, Math.Max(e.MaxSample, Math.Abs(e.MinSample)));
+			this._lastSpeakerPeak = Math.Max(this._lastSpeakerPeak, Math.Max(e.MaxSample, Math.Abs(e.MinSample)));
 		}
 
 		public string MicDeviceId
@@ -182,9 +182,9 @@ namespace SkypeRecorder.UI
 			set
 			{
 				this._canDisconnectOneDevice = value;
-				// Setting Checked raises ChbCabDisconnectOneCheckedChanged, which writes the same
+				// Setting Checked raises ChbCanDisconnectOneCheckedChanged, which writes the same
 				// value back.
-				this.chbCabDisconnectOne.Checked = this._canDisconnectOneDevice;
+				this.chbCanDisconnectOne.Checked = this._canDisconnectOneDevice;
 			}
 		}
 
@@ -362,9 +362,9 @@ namespace SkypeRecorder.UI
 			this.skypeStyleProgressBarMic.Visible = this.cmbMicDevice.SelectedIndex >= 0;
 		}
 
-		private void ChbCabDisconnectOneCheckedChanged(object sender, EventArgs e)
+		private void ChbCanDisconnectOneCheckedChanged(object sender, EventArgs e)
 		{
-			this._canDisconnectOneDevice = this.chbCabDisconnectOne.Checked;
+			this._canDisconnectOneDevice = this.chbCanDisconnectOne.Checked;
 		}
 
 		private void ChbSyncDeviceWithSkypeCheckedChanged(object sender, EventArgs e)
@@ -398,7 +398,7 @@ namespace SkypeRecorder.UI
 				this.btnSyncAudio.Enabled = SkypeProxyConnector.GetInstance().IsSkypeAttached;
 
 				// The peak is scaled by 10. For example, 1.0 gives 10 and 0.45 gives 4.
-				this.skypeStyleProgressBarSpeaker.Value = (int)(this._lastSpeaketPeak * 10);
+				this.skypeStyleProgressBarSpeaker.Value = (int)(this._lastSpeakerPeak * 10);
 				this.skypeStyleProgressBarMic.Value = (int)(this._lastMicPeak * 10);
 
 				this.skypeStyleProgressBarSpeaker.Visible = this._speakerRecorder != null;
@@ -420,7 +420,7 @@ namespace SkypeRecorder.UI
 
 				// Cleared so that the next tick shows only peaks captured after this one.
 				this._lastMicPeak = 0;
-				this._lastSpeaketPeak = 0;
+				this._lastSpeakerPeak = 0;
 			}
 			finally
 			{
@@ -550,7 +550,7 @@ namespace SkypeRecorder.UI
 			this.chbSyncDeviceWithSkype = new System.Windows.Forms.CheckBox();
 			this.label4 = new System.Windows.Forms.Label();
 			this.label3 = new System.Windows.Forms.Label();
-			this.chbCabDisconnectOne = new System.Windows.Forms.CheckBox();
+			this.chbCanDisconnectOne = new System.Windows.Forms.CheckBox();
 			this.btnPlay = new System.Windows.Forms.Button();
 			this.skypeStyleProgressBarMic = new SkypeStyleProgressBar();
 			this.skypeStyleProgressBarSpeaker = new SkypeStyleProgressBar();
@@ -573,7 +573,7 @@ namespace SkypeRecorder.UI
 			this.groupBox1.Controls.Add(this.chbSyncDeviceWithSkype);
 			this.groupBox1.Controls.Add(this.label4);
 			this.groupBox1.Controls.Add(this.label3);
-			this.groupBox1.Controls.Add(this.chbCabDisconnectOne);
+			this.groupBox1.Controls.Add(this.chbCanDisconnectOne);
 			this.groupBox1.Controls.Add(this.btnPlay);
 			this.groupBox1.Controls.Add(this.skypeStyleProgressBarMic);
 			this.groupBox1.Controls.Add(this.skypeStyleProgressBarSpeaker);
@@ -638,17 +638,17 @@ namespace SkypeRecorder.UI
 			this.label3.TabIndex = 14;
 			this.label3.Text = "Volume";
 			// 
-			// chbCabDisconnectOne
+			// chbCanDisconnectOne
 			// 
-			this.chbCabDisconnectOne.AutoSize = true;
-			this.chbCabDisconnectOne.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this.chbCabDisconnectOne.Location = new System.Drawing.Point(34, 175);
-			this.chbCabDisconnectOne.Name = "chbCabDisconnectOne";
-			this.chbCabDisconnectOne.Size = new System.Drawing.Size(223, 17);
-			this.chbCabDisconnectOne.TabIndex = 3;
-			this.chbCabDisconnectOne.Text = "I can disconnect one device during record";
-			this.chbCabDisconnectOne.UseVisualStyleBackColor = true;
-			this.chbCabDisconnectOne.CheckedChanged += new System.EventHandler(this.ChbCabDisconnectOneCheckedChanged);
+			this.chbCanDisconnectOne.AutoSize = true;
+			this.chbCanDisconnectOne.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+			this.chbCanDisconnectOne.Location = new System.Drawing.Point(34, 175);
+			this.chbCanDisconnectOne.Name = "chbCanDisconnectOne";
+			this.chbCanDisconnectOne.Size = new System.Drawing.Size(223, 17);
+			this.chbCanDisconnectOne.TabIndex = 3;
+			this.chbCanDisconnectOne.Text = "I can disconnect one device during record";
+			this.chbCanDisconnectOne.UseVisualStyleBackColor = true;
+			this.chbCanDisconnectOne.CheckedChanged += new System.EventHandler(this.ChbCanDisconnectOneCheckedChanged);
 			// 
 			// btnPlay
 			// 
@@ -769,7 +769,7 @@ namespace SkypeRecorder.UI
 		private System.Windows.Forms.Button btnPlay;
 		private SkypeStyleProgressBar skypeStyleProgressBarMic;
 		private SkypeStyleProgressBar skypeStyleProgressBarSpeaker;
-		private System.Windows.Forms.CheckBox chbCabDisconnectOne;
+		private System.Windows.Forms.CheckBox chbCanDisconnectOne;
 		private System.Windows.Forms.Timer timer1;
 		private System.Windows.Forms.Label label4;
 		private System.Windows.Forms.Label label3;

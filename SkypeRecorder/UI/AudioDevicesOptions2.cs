@@ -36,7 +36,7 @@ namespace SkypeRecorder.UI
         /// <summary>
         /// Speaker peak value.
         /// </summary>
-        private float _lastSpeaketPeak;
+        private float _lastSpeakerPeak;
 
         /// <summary>
         /// Microphone device id.
@@ -191,7 +191,7 @@ namespace SkypeRecorder.UI
         /// <summary>
         /// The chb cab disconnect one.
         /// </summary>
-        private CheckBox chbCabDisconnectOne;
+        private CheckBox chbCanDisconnectOne;
 
         /// <summary>
         /// The chb play beep tone.
@@ -301,7 +301,7 @@ namespace SkypeRecorder.UI
         {
             // This keeps the largest absolute sample since the last timer tick: MaxSample 0.3 and
             // MinSample -0.6 give 0.6. The timer reads the value and resets it.
-            _lastSpeaketPeak = Math.Max(_lastSpeaketPeak, Math.Max(e.MaxSample, Math.Abs(e.MinSample)));
+            _lastSpeakerPeak = Math.Max(_lastSpeakerPeak, Math.Max(e.MaxSample, Math.Abs(e.MinSample)));
         }
 
         /// <summary>
@@ -415,7 +415,7 @@ namespace SkypeRecorder.UI
             set
             {
                 this._canDisconnectOneDevice = value;
-                this.chbCabDisconnectOne.Checked = this._canDisconnectOneDevice;
+                this.chbCanDisconnectOne.Checked = this._canDisconnectOneDevice;
             }
         }
 
@@ -673,9 +673,9 @@ namespace SkypeRecorder.UI
         /// <param name="e">
         /// The e.
         /// </param>
-        private void ChbCabDisconnectOneCheckedChanged(object sender, EventArgs e)
+        private void ChbCanDisconnectOneCheckedChanged(object sender, EventArgs e)
         {
-            this._canDisconnectOneDevice = this.chbCabDisconnectOne.Checked;
+            this._canDisconnectOneDevice = this.chbCanDisconnectOne.Checked;
         }
 
         /// <summary>
@@ -755,7 +755,7 @@ namespace SkypeRecorder.UI
                 // The peak is scaled by 10, so 0.6 shows as 6. The peaks are reset to zero after
                 // reading, so each tick shows the loudest sample since the previous one; with no
                 // Interval set, ticks come every 100 ms.
-                this.skypeStyleProgressBarSpeaker.Value = (int)(this._lastSpeaketPeak * 10f);
+                this.skypeStyleProgressBarSpeaker.Value = (int)(this._lastSpeakerPeak * 10f);
                 this.skypeStyleProgressBarMic.Value = (int)(this._lastMicPeak * 10f);
 
                 // Bar visibility follows whether a recorder exists, which overrides the combo
@@ -779,7 +779,7 @@ namespace SkypeRecorder.UI
                 }
 
                 this._lastMicPeak = 0;
-                this._lastSpeaketPeak = 0;
+                this._lastSpeakerPeak = 0;
             }
             finally
             {
@@ -970,7 +970,7 @@ namespace SkypeRecorder.UI
             // With only one side recorded, the disconnect option is forced on. It is never cleared
             // here, and it is only re-applied when a recording box changes, so setting
             // CanDisconnectOneDevice to false afterwards sticks.
-            this.chbCabDisconnectOne.Checked = true;
+            this.chbCanDisconnectOne.Checked = true;
         }
 
         /// <summary>
@@ -1011,7 +1011,7 @@ namespace SkypeRecorder.UI
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.chbRecordingSpeaker = new System.Windows.Forms.CheckBox();
             this.chbRecordingMic = new System.Windows.Forms.CheckBox();
-            this.chbCabDisconnectOne = new System.Windows.Forms.CheckBox();
+            this.chbCanDisconnectOne = new System.Windows.Forms.CheckBox();
             this.chbPlayBeepTone = new System.Windows.Forms.CheckBox();
             this.skypeStyleProgressBarMic = new SkypeRecorder.UI.SkypeStyleProgressBar();
             this.skypeStyleProgressBarSpeaker = new SkypeRecorder.UI.SkypeStyleProgressBar();
@@ -1152,7 +1152,7 @@ namespace SkypeRecorder.UI
             // 
             this.groupBox3.Controls.Add(this.chbRecordingSpeaker);
             this.groupBox3.Controls.Add(this.chbRecordingMic);
-            this.groupBox3.Controls.Add(this.chbCabDisconnectOne);
+            this.groupBox3.Controls.Add(this.chbCanDisconnectOne);
             this.groupBox3.Dock = System.Windows.Forms.DockStyle.Fill;
             this.groupBox3.Location = new System.Drawing.Point(0, 238);
             this.groupBox3.Name = "groupBox3";
@@ -1189,17 +1189,17 @@ namespace SkypeRecorder.UI
             this.chbRecordingMic.UseVisualStyleBackColor = true;
             this.chbRecordingMic.CheckedChanged += new System.EventHandler(this.ChbRecordingMicCheckedChanged);
             // 
-            // chbCabDisconnectOne
+            // chbCanDisconnectOne
             // 
-            this.chbCabDisconnectOne.AutoSize = true;
-            this.chbCabDisconnectOne.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.chbCabDisconnectOne.Location = new System.Drawing.Point(34, 78);
-            this.chbCabDisconnectOne.Name = "chbCabDisconnectOne";
-            this.chbCabDisconnectOne.Size = new System.Drawing.Size(372, 17);
-            this.chbCabDisconnectOne.TabIndex = 2;
-            this.chbCabDisconnectOne.Text = "I can disconnect one device (speaker or microphone) during the recording";
-            this.chbCabDisconnectOne.UseVisualStyleBackColor = true;
-            this.chbCabDisconnectOne.CheckedChanged += new System.EventHandler(this.ChbCabDisconnectOneCheckedChanged);
+            this.chbCanDisconnectOne.AutoSize = true;
+            this.chbCanDisconnectOne.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.chbCanDisconnectOne.Location = new System.Drawing.Point(34, 78);
+            this.chbCanDisconnectOne.Name = "chbCanDisconnectOne";
+            this.chbCanDisconnectOne.Size = new System.Drawing.Size(372, 17);
+            this.chbCanDisconnectOne.TabIndex = 2;
+            this.chbCanDisconnectOne.Text = "I can disconnect one device (speaker or microphone) during the recording";
+            this.chbCanDisconnectOne.UseVisualStyleBackColor = true;
+            this.chbCanDisconnectOne.CheckedChanged += new System.EventHandler(this.ChbCanDisconnectOneCheckedChanged);
             // 
             // chbPlayBeepTone
             // 

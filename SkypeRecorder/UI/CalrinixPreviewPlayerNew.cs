@@ -16,7 +16,7 @@ namespace SkypeRecorder.UI
 	/// </summary>
 	public class CalrinixPreviewPlayerNew : UserControl
 	{
-		private ScreenVideoGraberBase _screenGraber;
+		private ScreenVideoGraberBase _screenGrabber;
 		private bool _printCursor;
 		private bool _isSkypePreview = true;
 		private bool _printClock = true;
@@ -108,7 +108,7 @@ namespace SkypeRecorder.UI
 		}
 		private DateTime _lastDraw = DateTime.Now;
 		private bool _drawOnSelectedScreen;
-		private bool _needToClearSelectedAria;
+		private bool _needToClearSelectedArea;
 
 		public CalrinixPreviewPlayerNew()
 		{
@@ -158,7 +158,7 @@ namespace SkypeRecorder.UI
 				_isSkypePreview = value;
 				// Grabber options are fixed at construction, so a running preview is rebuilt. A
 				// stopped one only stores the value.
-				if (_screenGraber != null)
+				if (_screenGrabber != null)
 				{
 					Stop(true);
 					Play();
@@ -179,7 +179,7 @@ namespace SkypeRecorder.UI
 					return;
 				}
 				_printCursor = value;
-				if (_screenGraber != null)
+				if (_screenGrabber != null)
 				{
 					Stop(true);
 					Play();
@@ -200,7 +200,7 @@ namespace SkypeRecorder.UI
 					return;
 				}
 				_printClock = value;
-				if (_screenGraber != null)
+				if (_screenGrabber != null)
 				{
 					Stop(true);
 					Play();
@@ -220,7 +220,7 @@ namespace SkypeRecorder.UI
 				{
 					return;
 				}
-				if (_screenGraber != null)
+				if (_screenGrabber != null)
 				{
 					Stop(true);
 				}
@@ -256,13 +256,13 @@ namespace SkypeRecorder.UI
 			{
 				SetAutoSize();
 			}
-			if (_screenGraber != null)
+			if (_screenGrabber != null)
 			{
 				Stop(true);
 			}
 
 			// The Skype-window preview never prints the cursor, whatever PrintCursor says.
-			_screenGraber = (_isSkypePreview ?
+			_screenGrabber = (_isSkypePreview ?
                 new ScreenVideoGraberBase(_screenIndex, false, _printClock) :
                 new ScreenVideoGraberBase(_screenIndex, _printCursor, _printClock));
 
@@ -284,7 +284,7 @@ namespace SkypeRecorder.UI
 		}
 
 		/// <summary>
-		/// With refresh false, the timer keeps running, but ticks do nothing once _screenGraber is
+		/// With refresh false, the timer keeps running, but ticks do nothing once _screenGrabber is
 		/// null.
 		/// </summary>
 		public void Stop(bool refresh)
@@ -294,10 +294,10 @@ namespace SkypeRecorder.UI
 				_timer1.Stop();
 			}
 
-			if (_screenGraber != null)
+			if (_screenGrabber != null)
 			{
-				_screenGraber.Dispose();
-				_screenGraber = null;
+				_screenGrabber.Dispose();
+				_screenGrabber = null;
 			}
 
 			if (_cachedBitmap != null)
@@ -315,7 +315,7 @@ namespace SkypeRecorder.UI
 
 		private void _timer1_Tick(object sender, EventArgs e)
 		{
-			if (_screenGraber != null)
+			if (_screenGrabber != null)
 			{
 				if (Width > 0 && Height > 0)
 				{
@@ -332,11 +332,11 @@ namespace SkypeRecorder.UI
 						gr.FillRectangle(Brushes.Black, new Rectangle(0, 0, (int)gr.VisibleClipBounds.Width, (int)gr.VisibleClipBounds.Height));
 						if (_isSkypePreview)
 						{
-							_screenGraber.WriteSkypeWindowToGraphicsAndResize(gr);
+							_screenGrabber.WriteSkypeWindowToGraphicsAndResize(gr);
 						}
 						else // fullscreen
 						{
-							_screenGraber.WriteScreenToGraphicsAndResize(gr);
+							_screenGrabber.WriteScreenToGraphicsAndResize(gr);
 						}
 					}
 					Refresh();
@@ -424,7 +424,7 @@ namespace SkypeRecorder.UI
             DeleteDC(p);
             // This flag is what lets ClearSelectedScreen erase the bars later. Without it, the red
             // outline stays on screen.
-            _needToClearSelectedAria = true;
+            _needToClearSelectedArea = true;
         }
 
 		public struct DEVMODE
@@ -487,11 +487,11 @@ namespace SkypeRecorder.UI
 
 		private void ClearSelectedScreen()
 		{
-			if (!_needToClearSelectedAria)
+			if (!_needToClearSelectedArea)
 			{
 				return;
 			}
-			_needToClearSelectedAria = false;
+			_needToClearSelectedArea = false;
 			Screen screen = (_screenIndex < 0 ? Screen.PrimaryScreen : Screen.AllScreens[_screenIndex]);
 			try
 			{

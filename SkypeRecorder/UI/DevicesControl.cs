@@ -15,7 +15,7 @@ namespace SkypeRecorder.UI
 {
 	public class DevicesControl : UserControl
 	{
-		private const string NoneDiviceName = "None";
+		private const string NoneDeviceName = "None";
         private bool _timerFlag;
         private readonly Color _runningVideoColor = Color.DarkGreen;
         private const string VideoDeviceEnableState = "Video recording: ";
@@ -99,13 +99,13 @@ namespace SkypeRecorder.UI
 				if (RecordingModel == null)
 				{
 					// With no model, both devices show as "None" and the level bars are hidden.
-					lbMic.Text = lbSpeaker.Text = chbMic.Text = chbSpeaker.Text = NoneDiviceName;
+					lbMic.Text = lbSpeaker.Text = chbMic.Text = chbSpeaker.Text = NoneDeviceName;
 					skypeProgressBarSpeaker.Visible = skypeProgressBarMic.Visible = false;
 					return;
 				} 
 
-				lbSpeaker.Text = chbSpeaker.Text = RecordingModel.SpeakerDeviceId == "-1" ? NoneDiviceName : RecordingModel.SpeakerDeviceName;
-				lbMic.Text = chbMic.Text = RecordingModel.MicDeviceId == "-1" ? NoneDiviceName : RecordingModel.MicDeviceName;
+				lbSpeaker.Text = chbSpeaker.Text = RecordingModel.SpeakerDeviceId == "-1" ? NoneDeviceName : RecordingModel.SpeakerDeviceName;
+				lbMic.Text = chbMic.Text = RecordingModel.MicDeviceId == "-1" ? NoneDeviceName : RecordingModel.MicDeviceName;
 
 				// Assigning Checked raises the CheckedChanged handlers, which write the value back
 				// into RecordingModel.

@@ -20,7 +20,7 @@ namespace SkypeRecorder.UI
         private  bool _firstChbShowTooltips;
         private  bool _firstChbCheckUpdate;
         private  bool _firstchbRecordingSkypeAutomatically;
-        private  bool _firstChbchbVideoRecordingSkypeAutomatically;
+        private  bool _firstChbVideoRecordingSkypeAutomatically;
         private  bool _firstchbSendStartMessageForSkypeCall;
         private  string  _firstTxtStartMessageForSkypeCall;
         private  string _firstMp3Folder;
@@ -65,7 +65,7 @@ namespace SkypeRecorder.UI
                     _firstChbShowTooltips != _settings.ShowTooltips ||
                     _firstChbCheckUpdate != _settings.CheckForUpgrade ||
                     _firstchbRecordingSkypeAutomatically !=_settings.RecordingSkypeAutomatically ||
-                    _firstChbchbVideoRecordingSkypeAutomatically != _settings.RecordingVideo ||
+                    _firstChbVideoRecordingSkypeAutomatically != _settings.RecordingVideo ||
                     _firstchbSendStartMessageForSkypeCall!=_settings.SendStartMessageForSkypeCall ||
                     _firstTxtStartMessageForSkypeCall!=_settings.StartMessageForSkypeCall||
                     _firstMp3Folder != _settings.Mp3Folder ||
@@ -117,7 +117,7 @@ namespace SkypeRecorder.UI
             chbShowTooltips.Checked = _firstChbShowTooltips = _settings.ShowTooltips;
             chbCheckUpdate.Checked = _firstChbCheckUpdate = _settings.CheckForUpgrade;
             chbRecordingSkypeAutomatically.Checked = _firstchbRecordingSkypeAutomatically = _settings.RecordingSkypeAutomatically;
-            chbchbVideoRecordingSkypeAutomatically.Checked = _firstChbchbVideoRecordingSkypeAutomatically = _settings.RecordingVideo;
+            chbVideoRecordingSkypeAutomatically.Checked = _firstChbVideoRecordingSkypeAutomatically = _settings.RecordingVideo;
             chbSendStartMessageForSkypeCall.Checked =_firstchbSendStartMessageForSkypeCall = _settings.SendStartMessageForSkypeCall;
             txtStartMessageForSkypeCall.Text = _firstTxtStartMessageForSkypeCall = _settings.StartMessageForSkypeCall;
             txtMp3Folder.Text = _firstMp3Folder=_settings.Mp3Folder;
@@ -162,7 +162,7 @@ namespace SkypeRecorder.UI
         }
 
 
-        private void ChbchbVideoRecordingSkypeAutomaticallyCheckedChanged(object sender, EventArgs e)
+        private void ChbVideoRecordingSkypeAutomaticallyCheckedChanged(object sender, EventArgs e)
         {
             if (_isRecordingVideoChanging)
                 return;
@@ -172,7 +172,7 @@ namespace SkypeRecorder.UI
             _isRecordingVideoChanging = true;
             if (!LocalSettings.IsPremiumVersion || LocalSettings.IsTrialExpired)
             {
-                if (chbchbVideoRecordingSkypeAutomatically.Checked)
+                if (chbVideoRecordingSkypeAutomatically.Checked)
                 {
                     // This only warns when a free or expired copy turns video on. It does not
                     // uncheck the box itself.
@@ -181,8 +181,8 @@ namespace SkypeRecorder.UI
             }
                // The box is then set from what the settings hold. If the setter keeps a different
                // value, the box follows it, and the guard absorbs the extra event.
-               _settings.RecordingVideo = chbchbVideoRecordingSkypeAutomatically.Checked;
-            chbchbVideoRecordingSkypeAutomatically.Checked = _settings.RecordingVideo;
+               _settings.RecordingVideo = chbVideoRecordingSkypeAutomatically.Checked;
+            chbVideoRecordingSkypeAutomatically.Checked = _settings.RecordingVideo;
 
             EnableAndDisableOptionsForSkypeCalls();
             _isRecordingVideoChanging = false;
@@ -207,13 +207,13 @@ namespace SkypeRecorder.UI
         {
             if (chbRecordingSkypeAutomatically.Checked)
             {
-                chbchbVideoRecordingSkypeAutomatically.Enabled = true;
+                chbVideoRecordingSkypeAutomatically.Enabled = true;
                 chbSendStartMessageForSkypeCall.Enabled = true;
                 txtStartMessageForSkypeCall.Enabled = chbSendStartMessageForSkypeCall.Checked;
             }
             else
             {
-                chbchbVideoRecordingSkypeAutomatically.Enabled = false;
+                chbVideoRecordingSkypeAutomatically.Enabled = false;
                 chbSendStartMessageForSkypeCall.Enabled = false;
                 txtStartMessageForSkypeCall.Enabled = false;
             }
@@ -378,7 +378,7 @@ namespace SkypeRecorder.UI
             panel2 = new System.Windows.Forms.Panel();
             txtStartMessageForSkypeCall = new System.Windows.Forms.RichTextBox();
             chbSendStartMessageForSkypeCall = new System.Windows.Forms.CheckBox();
-            chbchbVideoRecordingSkypeAutomatically = new System.Windows.Forms.CheckBox();
+            chbVideoRecordingSkypeAutomatically = new System.Windows.Forms.CheckBox();
             chbRecordingSkypeAutomatically = new System.Windows.Forms.CheckBox();
             groupBox3 = new System.Windows.Forms.GroupBox();
             btnSelectMp4Folder = new System.Windows.Forms.Button();
@@ -462,7 +462,7 @@ namespace SkypeRecorder.UI
             // 
             groupBox2.Controls.Add(panel2);
             groupBox2.Controls.Add(chbSendStartMessageForSkypeCall);
-            groupBox2.Controls.Add(chbchbVideoRecordingSkypeAutomatically);
+            groupBox2.Controls.Add(chbVideoRecordingSkypeAutomatically);
             groupBox2.Controls.Add(chbRecordingSkypeAutomatically);
             groupBox2.Dock = System.Windows.Forms.DockStyle.Top;
             groupBox2.Location = new System.Drawing.Point(0, 97);
@@ -504,20 +504,20 @@ namespace SkypeRecorder.UI
             chbSendStartMessageForSkypeCall.UseVisualStyleBackColor = true;
             chbSendStartMessageForSkypeCall.CheckedChanged += ChbSendStartMessageForSkypeCallCheckedChanged;
             // 
-            // chbchbVideoRecordingSkypeAutomatically
+            // chbVideoRecordingSkypeAutomatically
             // 
-            chbchbVideoRecordingSkypeAutomatically.AutoSize = true;
-            chbchbVideoRecordingSkypeAutomatically.Checked = true;
-            chbchbVideoRecordingSkypeAutomatically.CheckState = System.Windows.Forms.CheckState.Checked;
-            chbchbVideoRecordingSkypeAutomatically.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            chbchbVideoRecordingSkypeAutomatically.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
-            chbchbVideoRecordingSkypeAutomatically.Location = new System.Drawing.Point(15, 42);
-            chbchbVideoRecordingSkypeAutomatically.Name = "chbchbVideoRecordingSkypeAutomatically";
-            chbchbVideoRecordingSkypeAutomatically.Size = new System.Drawing.Size(461, 17);
-            chbchbVideoRecordingSkypeAutomatically.TabIndex = 1;
-            chbchbVideoRecordingSkypeAutomatically.Text = "Start video recording when Skype call is beginning (for Premium version only)";
-            chbchbVideoRecordingSkypeAutomatically.UseVisualStyleBackColor = true;
-            chbchbVideoRecordingSkypeAutomatically.CheckedChanged += ChbchbVideoRecordingSkypeAutomaticallyCheckedChanged;
+            chbVideoRecordingSkypeAutomatically.AutoSize = true;
+            chbVideoRecordingSkypeAutomatically.Checked = true;
+            chbVideoRecordingSkypeAutomatically.CheckState = System.Windows.Forms.CheckState.Checked;
+            chbVideoRecordingSkypeAutomatically.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            chbVideoRecordingSkypeAutomatically.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(204)));
+            chbVideoRecordingSkypeAutomatically.Location = new System.Drawing.Point(15, 42);
+            chbVideoRecordingSkypeAutomatically.Name = "chbVideoRecordingSkypeAutomatically";
+            chbVideoRecordingSkypeAutomatically.Size = new System.Drawing.Size(461, 17);
+            chbVideoRecordingSkypeAutomatically.TabIndex = 1;
+            chbVideoRecordingSkypeAutomatically.Text = "Start video recording when Skype call is beginning (for Premium version only)";
+            chbVideoRecordingSkypeAutomatically.UseVisualStyleBackColor = true;
+            chbVideoRecordingSkypeAutomatically.CheckedChanged += ChbVideoRecordingSkypeAutomaticallyCheckedChanged;
             // 
             // chbRecordingSkypeAutomatically
             // 
@@ -735,7 +735,7 @@ namespace SkypeRecorder.UI
         private CheckBox chbShowTooltips;
         private CheckBox chbStartAutomatically;
         private GroupBox groupBox2;
-        private CheckBox chbchbVideoRecordingSkypeAutomatically;
+        private CheckBox chbVideoRecordingSkypeAutomatically;
         private CheckBox chbRecordingSkypeAutomatically;
         private GroupBox groupBox3;
         private Panel panel1;

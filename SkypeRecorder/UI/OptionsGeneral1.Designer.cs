@@ -24,7 +24,7 @@ namespace SkypeRecorder.UI
             this.grbAutoStart = new System.Windows.Forms.GroupBox();
             this.panelInfo = new System.Windows.Forms.Panel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.lbInfoForUpgrate = new System.Windows.Forms.Label();
+            this.lbInfoForUpgrade = new System.Windows.Forms.Label();
             this.pictBoxInfo = new System.Windows.Forms.PictureBox();
             this.linkLabelGoToRules = new System.Windows.Forms.LinkLabel();
             this.lbActionForOutgoing = new System.Windows.Forms.Label();
@@ -239,7 +239,7 @@ namespace SkypeRecorder.UI
             // 
             this.panel1.BackColor = System.Drawing.SystemColors.Info;
             this.panel1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.panel1.Controls.Add(this.lbInfoForUpgrate);
+            this.panel1.Controls.Add(this.lbInfoForUpgrade);
             this.panel1.Controls.Add(this.pictBoxInfo);
             this.panel1.Cursor = System.Windows.Forms.Cursors.Hand;
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -249,17 +249,17 @@ namespace SkypeRecorder.UI
             this.panel1.TabIndex = 5;
             this.panel1.Click += new System.EventHandler(this.PanelInfoClick);
             // 
-            // lbInfoForUpgrate
+            // lbInfoForUpgrade
             // 
-            this.lbInfoForUpgrate.Location = new System.Drawing.Point(66, 3);
-            this.lbInfoForUpgrate.Name = "lbInfoForUpgrate";
-            this.lbInfoForUpgrate.Size = new System.Drawing.Size(456, 32);
-            this.lbInfoForUpgrate.TabIndex = 1;
-            this.lbInfoForUpgrate.Text = "To be able to record video for calls & meetings and make screencasts you need to " +
+            this.lbInfoForUpgrade.Location = new System.Drawing.Point(66, 3);
+            this.lbInfoForUpgrade.Name = "lbInfoForUpgrade";
+            this.lbInfoForUpgrade.Size = new System.Drawing.Size(456, 32);
+            this.lbInfoForUpgrade.TabIndex = 1;
+            this.lbInfoForUpgrade.Text = "To be able to record video for calls & meetings and make screencasts you need to " +
                 "upgrade to the Premium version of Calrinix Call Recorder";
-            this.lbInfoForUpgrate.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lbInfoForUpgrate.UseMnemonic = false;
-            this.lbInfoForUpgrate.Click += new System.EventHandler(this.PanelInfoClick);
+            this.lbInfoForUpgrade.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lbInfoForUpgrade.UseMnemonic = false;
+            this.lbInfoForUpgrade.Click += new System.EventHandler(this.PanelInfoClick);
             // 
             // pictBoxInfo
             // 
@@ -366,7 +366,7 @@ namespace SkypeRecorder.UI
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Panel panelInfo;
         private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Label lbInfoForUpgrate;
+        private System.Windows.Forms.Label lbInfoForUpgrade;
         private System.Windows.Forms.PictureBox pictBoxInfo;
         private System.Windows.Forms.CheckBox chbShowQuickBoardWindow;
         private System.Windows.Forms.CheckBox chbUseDiskSpaceControl;

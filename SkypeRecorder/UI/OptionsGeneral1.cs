@@ -24,7 +24,7 @@ namespace SkypeRecorder.UI
         private bool _firstTurnOnLogging;
         private bool _firstShowCommenFormAfterRecording;
 
-        private string _textToUpgrate = "To record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
+        private string _textToUpgrade = "To record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
         private string _textActivatePremium = "To record video for calls & meetings and make screencasts you need to activate Premium version of Calrinix Call Recorder";
         public OptionsGeneral1()
         {
@@ -190,7 +190,7 @@ namespace SkypeRecorder.UI
             panelInfo.Visible = LocalSettings.IsFreewareVersion || (LocalSettings.IsPremiumVersion && LocalSettings.IsTrialExpired);
             // The group box grows from 110 to 144 px, 34 px taller, to make room for the banner.
             grbAutoStart.Size = panelInfo.Visible ? new Size(grbAutoStart.Width, 144) : new Size(grbAutoStart.Width, 110);
-            lbInfoForUpgrate.Text = LocalSettings.IsFreewareVersion ? _textToUpgrate : _textActivatePremium;
+            lbInfoForUpgrade.Text = LocalSettings.IsFreewareVersion ? _textToUpgrade : _textActivatePremium;
             pictBoxInfo.Image = LocalSettings.IsFreewareVersion ? Properties.Resources.Info32x32 : Properties.Resources.Warning32x32;
         }
 

@@ -53,7 +53,7 @@ namespace SkypeRecorder.UI
 			this.cmbPreviewMode = new System.Windows.Forms.ComboBox();
 			this.label1 = new System.Windows.Forms.Label();
 			this.panelInfo = new System.Windows.Forms.Panel();
-			this.lbInfoForUpgrate = new System.Windows.Forms.Label();
+			this.lbInfoForUpgrade = new System.Windows.Forms.Label();
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
 			((System.ComponentModel.ISupportInitialize)(this.trackBarMp4LevelForSkype)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.trackBarMp4LevelForScreen)).BeginInit();
@@ -325,7 +325,7 @@ namespace SkypeRecorder.UI
 			// 
 			this.panelInfo.BackColor = System.Drawing.SystemColors.Info;
 			this.panelInfo.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.panelInfo.Controls.Add(this.lbInfoForUpgrate);
+			this.panelInfo.Controls.Add(this.lbInfoForUpgrade);
 			this.panelInfo.Controls.Add(this.pictureBox1);
 			this.panelInfo.Cursor = System.Windows.Forms.Cursors.Hand;
 			this.panelInfo.Dock = System.Windows.Forms.DockStyle.Top;
@@ -335,16 +335,16 @@ namespace SkypeRecorder.UI
 			this.panelInfo.TabIndex = 0;
 			this.panelInfo.Click += new System.EventHandler(this.PanelInfoClick);
 			// 
-			// lbInfoForUpgrate
+			// lbInfoForUpgrade
 			// 
-			this.lbInfoForUpgrate.Location = new System.Drawing.Point(66, 3);
-			this.lbInfoForUpgrate.Name = "lbInfoForUpgrate";
-			this.lbInfoForUpgrate.Size = new System.Drawing.Size(476, 32);
-			this.lbInfoForUpgrate.TabIndex = 1;
-			this.lbInfoForUpgrate.UseMnemonic = false;
-			this.lbInfoForUpgrate.Text = "To be able to record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
-			this.lbInfoForUpgrate.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.lbInfoForUpgrate.Click += new System.EventHandler(this.PanelInfoClick);
+			this.lbInfoForUpgrade.Location = new System.Drawing.Point(66, 3);
+			this.lbInfoForUpgrade.Name = "lbInfoForUpgrade";
+			this.lbInfoForUpgrade.Size = new System.Drawing.Size(476, 32);
+			this.lbInfoForUpgrade.TabIndex = 1;
+			this.lbInfoForUpgrade.UseMnemonic = false;
+			this.lbInfoForUpgrade.Text = "To be able to record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
+			this.lbInfoForUpgrade.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.lbInfoForUpgrade.Click += new System.EventHandler(this.PanelInfoClick);
 			// 
 			// pictureBox1
 			// 
@@ -401,7 +401,7 @@ namespace SkypeRecorder.UI
 		private Calrinix.Video.CalrinixPreviewPlayer calrinixPreviewPlayer1;
 		private System.Windows.Forms.Panel panelInfo;
 		private System.Windows.Forms.PictureBox pictureBox1;
-		private System.Windows.Forms.Label lbInfoForUpgrate;
+		private System.Windows.Forms.Label lbInfoForUpgrade;
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.Label lbMp4StrLevelForScreen;
 		private System.Windows.Forms.Label lbMp4LevelForScreen;

@@ -17,7 +17,7 @@ namespace SkypeRecorder.UI
 
 		bool _isFirstInit = true;
 
-		string _textToUpgrate = "To be able to record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
+		string _textToUpgrade = "To be able to record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
 		string _textActivatePremium = "To be able to record video for calls & meetings and make screencasts you need to activate Premium version of Calrinix Call Recorder";
 
 
@@ -139,9 +139,9 @@ namespace SkypeRecorder.UI
 			grbForSkypeCalls.Enabled = grbForScreenCasts.Enabled = !panelInfo.Visible;
 
 			if (LocalSettings.IsFreewareVersion)
-				lbInfoForUpgrate.Text = _textToUpgrate;
+				lbInfoForUpgrade.Text = _textToUpgrade;
 			else
-				lbInfoForUpgrate.Text = _textActivatePremium;
+				lbInfoForUpgrade.Text = _textActivatePremium;
 		}
 
 

@@ -26,7 +26,7 @@ namespace SkypeRecorder.UI
         private GroupBox grbForScreenCasts;
         private Panel panelInfo;
         private Panel panel1;
-        private Label lbInfoForUpgrate;
+        private Label lbInfoForUpgrade;
         private PictureBox pictBoxInfo;
         private CheckBox chbPrintCursor;
         private Panel pnlWarningForScreen;
@@ -47,7 +47,7 @@ namespace SkypeRecorder.UI
         private CheckBox chbRecordPrimaryScreenScreencast;
         private int _firstVideoMp4QualityLevelForScreen;
 
-        string _textToUpgrate = "To record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
+        string _textToUpgrade = "To record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
         string _textActivatePremium = "To record video for calls & meetings and make screencasts you need to activate Premium version of Calrinix Call Recorder";
 
         public OptionsVideoScreencast1()
@@ -212,7 +212,7 @@ namespace SkypeRecorder.UI
             // The height is 334 with the notice shown and 334 - 45 = 289 without it, given the
             // designer's 45-pixel panelInfo.
             grbPreview.Size = panelInfo.Visible ? new Size(grbPreview.Width, 334) : new Size(grbPreview.Width, 334 - panelInfo.Size.Height);
-            lbInfoForUpgrate.Text = LocalSettings.IsFreewareVersion ? _textToUpgrate : _textActivatePremium;
+            lbInfoForUpgrade.Text = LocalSettings.IsFreewareVersion ? _textToUpgrade : _textActivatePremium;
             pictBoxInfo.Image = LocalSettings.IsFreewareVersion ? Resources.Info32x32 : Resources.Warning32x32;
             grbForScreenCasts.Enabled = !panelInfo.Visible;
             // This depends on Enabled being set on the line above. The warning covers levels 4 to
@@ -306,7 +306,7 @@ namespace SkypeRecorder.UI
             this.panel2 = new System.Windows.Forms.Panel();
             this.panelInfo = new System.Windows.Forms.Panel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.lbInfoForUpgrate = new System.Windows.Forms.Label();
+            this.lbInfoForUpgrade = new System.Windows.Forms.Label();
             this.pictBoxInfo = new System.Windows.Forms.PictureBox();
             this.grbForScreenCasts = new System.Windows.Forms.GroupBox();
             this.btnConfigureXvid = new System.Windows.Forms.Button();
@@ -370,7 +370,7 @@ namespace SkypeRecorder.UI
             // 
             this.panel1.BackColor = System.Drawing.SystemColors.Info;
             this.panel1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.panel1.Controls.Add(this.lbInfoForUpgrate);
+            this.panel1.Controls.Add(this.lbInfoForUpgrade);
             this.panel1.Controls.Add(this.pictBoxInfo);
             this.panel1.Cursor = System.Windows.Forms.Cursors.Hand;
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -380,17 +380,17 @@ namespace SkypeRecorder.UI
             this.panel1.TabIndex = 5;
             this.panel1.Click += new System.EventHandler(this.PanelInfoClick);
             // 
-            // lbInfoForUpgrate
+            // lbInfoForUpgrade
             // 
-            this.lbInfoForUpgrate.Location = new System.Drawing.Point(66, 3);
-            this.lbInfoForUpgrate.Name = "lbInfoForUpgrate";
-            this.lbInfoForUpgrate.Size = new System.Drawing.Size(456, 32);
-            this.lbInfoForUpgrate.TabIndex = 1;
-            this.lbInfoForUpgrate.Text = "To be able to record video for calls & meetings and make screencasts you need to " +
+            this.lbInfoForUpgrade.Location = new System.Drawing.Point(66, 3);
+            this.lbInfoForUpgrade.Name = "lbInfoForUpgrade";
+            this.lbInfoForUpgrade.Size = new System.Drawing.Size(456, 32);
+            this.lbInfoForUpgrade.TabIndex = 1;
+            this.lbInfoForUpgrade.Text = "To be able to record video for calls & meetings and make screencasts you need to " +
     "upgrade to the Premium version of Calrinix Call Recorder";
-            this.lbInfoForUpgrate.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lbInfoForUpgrate.UseMnemonic = false;
-            this.lbInfoForUpgrate.Click += new System.EventHandler(this.PanelInfoClick);
+            this.lbInfoForUpgrade.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lbInfoForUpgrade.UseMnemonic = false;
+            this.lbInfoForUpgrade.Click += new System.EventHandler(this.PanelInfoClick);
             // 
             // pictBoxInfo
             // 

@@ -21,7 +21,7 @@ namespace SkypeRecorder.UI
 		private string _firstVideoCodecForSkype;
 
 		private bool _isFirstInit = true;
-		string _textToUpgrate = @"To record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
+		string _textToUpgrade = @"To record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
 		string _textActivatePremium = @"To record video for calls & meetings and make screencasts you need to activate Premium version of Calrinix Call Recorder";
 
 		public OptionsVideoSkype()
@@ -241,7 +241,7 @@ namespace SkypeRecorder.UI
 			// banner's height, e.g. 334 - 45 = 289.
 			grbPreview.Size = (panelInfo.Visible) ? new Size(grbPreview.Width, 334) : new Size(grbPreview.Width, 334 - panelInfo.Size.Height);
 
-			lbInfoForUpgrate.Text = (LocalSettings.IsFreewareVersion) ? _textToUpgrate : _textActivatePremium;
+			lbInfoForUpgrade.Text = (LocalSettings.IsFreewareVersion) ? _textToUpgrade : _textActivatePremium;
 			pictBoxInfo.Image = LocalSettings.IsFreewareVersion ? Resources.Info32x32 : Resources.Warning32x32;
 			// Settings cannot be edited while the upgrade banner is shown.
 			grbForSkypeCall.Enabled = !panelInfo.Visible;

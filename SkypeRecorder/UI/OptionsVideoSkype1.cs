@@ -27,7 +27,7 @@ namespace SkypeRecorder.UI
         private string _firstVideoCodecForSkype;
         private int _firstSelectedScreenForSkype;
 
-        private string _textToUpgrate = "To record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
+        private string _textToUpgrade = "To record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
         private string _textActivatePremium = "To record video for calls & meetings and make screencasts you need to activate Premium version of Calrinix Call Recorder";
 
         private System.ComponentModel.IContainer components;
@@ -36,7 +36,7 @@ namespace SkypeRecorder.UI
         private CalrinixPreviewPlayerNew calrinixPreviewPlayer1;
         private Panel panelInfo;
         private Panel panel1;
-        private Label lbInfoForUpgrate;
+        private Label lbInfoForUpgrade;
         private PictureBox pictBoxInfo;
         private GroupBox grbForSkypeCall;
         private Panel panelAdvanced;
@@ -260,7 +260,7 @@ namespace SkypeRecorder.UI
             // The preview box keeps 334 with the notice and shrinks by the notice's height without
             // it. For example, 334 - 45 = 289.
             grbPreview.Size = panelInfo.Visible ? new Size(grbPreview.Width, 334) : new Size(grbPreview.Width, 334 - panelInfo.Size.Height);
-            lbInfoForUpgrate.Text = LocalSettings.IsFreewareVersion ? _textToUpgrate : _textActivatePremium;
+            lbInfoForUpgrade.Text = LocalSettings.IsFreewareVersion ? _textToUpgrade : _textActivatePremium;
 
             pictBoxInfo.Image = (Image)(LocalSettings.IsFreewareVersion ? Properties.Resources.Info32x32 : Properties.Resources.Warning32x32);
             // Video settings cannot be edited while the notice is shown.
@@ -417,7 +417,7 @@ namespace SkypeRecorder.UI
             this.panel2 = new System.Windows.Forms.Panel();
             this.panelInfo = new System.Windows.Forms.Panel();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.lbInfoForUpgrate = new System.Windows.Forms.Label();
+            this.lbInfoForUpgrade = new System.Windows.Forms.Label();
             this.pictBoxInfo = new System.Windows.Forms.PictureBox();
             this.grbForSkypeCall = new System.Windows.Forms.GroupBox();
             this.chbIsSimpleFraming = new System.Windows.Forms.CheckBox();
@@ -493,7 +493,7 @@ namespace SkypeRecorder.UI
             // 
             this.panel1.BackColor = System.Drawing.SystemColors.Info;
             this.panel1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.panel1.Controls.Add(this.lbInfoForUpgrate);
+            this.panel1.Controls.Add(this.lbInfoForUpgrade);
             this.panel1.Controls.Add(this.pictBoxInfo);
             this.panel1.Cursor = System.Windows.Forms.Cursors.Hand;
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -503,16 +503,16 @@ namespace SkypeRecorder.UI
             this.panel1.TabIndex = 5;
             this.panel1.Click += new System.EventHandler(this.PanelInfoClick);
             // 
-            // lbInfoForUpgrate
+            // lbInfoForUpgrade
             // 
-            this.lbInfoForUpgrate.Location = new System.Drawing.Point(66, 3);
-            this.lbInfoForUpgrate.Name = "lbInfoForUpgrate";
-            this.lbInfoForUpgrate.Size = new System.Drawing.Size(456, 32);
-            this.lbInfoForUpgrate.TabIndex = 1;
-            this.lbInfoForUpgrate.Text = "To be able to record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
-            this.lbInfoForUpgrate.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-            this.lbInfoForUpgrate.UseMnemonic = false;
-            this.lbInfoForUpgrate.Click += new System.EventHandler(this.PanelInfoClick);
+            this.lbInfoForUpgrade.Location = new System.Drawing.Point(66, 3);
+            this.lbInfoForUpgrade.Name = "lbInfoForUpgrade";
+            this.lbInfoForUpgrade.Size = new System.Drawing.Size(456, 32);
+            this.lbInfoForUpgrade.TabIndex = 1;
+            this.lbInfoForUpgrade.Text = "To be able to record video for calls & meetings and make screencasts you need to upgrade to the Premium version of Calrinix Call Recorder";
+            this.lbInfoForUpgrade.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.lbInfoForUpgrade.UseMnemonic = false;
+            this.lbInfoForUpgrade.Click += new System.EventHandler(this.PanelInfoClick);
             // 
             // pictBoxInfo
             // 

@@ -47,7 +47,7 @@ namespace SkypeRecorder.UI
             }
         }
 
-        private void StartRecording(Control control, bool recordingVide0)
+        private void StartRecording(Control control, bool recordingVideo)
         {
 
           // While a screen picker is open, another click only brings it forward. No second
@@ -59,7 +59,7 @@ namespace SkypeRecorder.UI
           }
           else
           {
-            if (recordingVide0)
+            if (recordingVideo)
             {
               // -1 is saved whenever no screen is chosen: one monitor, the "Embedded" codec, no
               // Xvid, or primary-screen mode.
@@ -102,7 +102,7 @@ namespace SkypeRecorder.UI
                   control.Cursor = Cursors.WaitCursor;
                 }
 
-                this.RecordingModel.StartRecording(false, recordingVide0, IntPtr.Zero);
+                this.RecordingModel.StartRecording(false, recordingVideo, IntPtr.Zero);
               }
               finally
               {
