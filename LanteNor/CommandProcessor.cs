@@ -32,17 +32,17 @@ namespace LanteNor
 
         public static void StartProcessor()
         {
-            bool ex = false;
-            while (!ex)
+            bool exit = false;
+            while (!exit)
             {
                 // ReadLine returns null once standard input closes; that is taken as Exit, so a
                 // running recording is stopped and the loop ends.
-                string inputCommnad = Console.ReadLine() ?? "Exit";
-                ConsoleOutput.Append(inputCommnad);
+                string inputCommand = Console.ReadLine() ?? "Exit";
+                ConsoleOutput.Append(inputCommand);
 
                 // The raw input line is echoed into the transcript before the reply so the
                 // transcript keeps request and answer in order.
-                string outputString = DoCommand(inputCommnad);
+                string outputString = DoCommand(inputCommand);
                 // Each reply line is written separately so a multi-line answer, such as the log
                 // block, reaches the host with this console's own line endings.
                 string[] lines = outputString.Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
@@ -56,7 +56,7 @@ namespace LanteNor
                 // including unknown commands, keeps reading.
                 if (outputString == VideoCommandsConsole.AnswerExit)
                 {
-                    ex = true;
+                    exit = true;
                 }
             }
         }
@@ -68,7 +68,7 @@ namespace LanteNor
             // Parsing command string
             string command = ParseInputCommand(commandString, out string commandParams);
 
-            // Prepairing command for API
+            // Preparing command for API
             if (CommandDictionary.ContainsKey(command.ToUpper(CultureInfo.InvariantCulture)))
             {
                 command = CommandDictionary[command.ToUpper(CultureInfo.InvariantCulture)];
