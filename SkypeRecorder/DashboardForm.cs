@@ -170,8 +170,8 @@ namespace SkypeRecorder
             RecordingModel.Invoker = this;
 
             this._model.RecordingStarted += this.ModelRecordingStarted;
-            this._model.RecordinPaused += this.ModelRecordingPaused;
-            this._model.RecordinFinished += this.ModelRecordingFinished;
+            this._model.RecordingPaused += this.ModelRecordingPaused;
+            this._model.RecordingFinished += this.ModelRecordingFinished;
             this._model.RuleRequest += this._model_RuleRequest;
             this._model.StopRecordingNotEnoughFreeSpace += ModelStopRecordingNotEnoughFreeSpace;
             // The continue-recording interval starts counting from form creation.
@@ -286,7 +286,7 @@ namespace SkypeRecorder
             this._isShowLocMessageInFront = false;
         }
 
-        private void TranscriptPrividerTranscriptOperationProgress(
+        private void TranscriptProviderTranscriptOperationProgress(
             object sender,
             TranscriptOperationProgressEventArgs e)
         {
@@ -385,7 +385,7 @@ namespace SkypeRecorder
 
 
             var instance = HistoryDataSet.GetInstance();
-            instance.TranscriptPrivider.TranscriptOperationProgress += this.TranscriptPrividerTranscriptOperationProgress;
+            instance.TranscriptProvider.TranscriptOperationProgress += this.TranscriptProviderTranscriptOperationProgress;
 
             base.OnHandleCreated(e);
             if (HistoryDataSet.IsBroken)
@@ -456,8 +456,8 @@ namespace SkypeRecorder
             RealTimeMp3Encoder.SynchronizeInvoke = null;
 
             _model.RecordingStarted -= this.ModelRecordingStarted;
-            this._model.RecordinPaused -= this.ModelRecordingPaused;
-            this._model.RecordinFinished -= this.ModelRecordingFinished;
+            this._model.RecordingPaused -= this.ModelRecordingPaused;
+            this._model.RecordingFinished -= this.ModelRecordingFinished;
             this._model.StopRecordingNotEnoughFreeSpace -= ModelStopRecordingNotEnoughFreeSpace;
 
             this._model.Dispose();
@@ -593,7 +593,7 @@ namespace SkypeRecorder
                 // During a call, the audio device list is resynced every second.
                 if (SkypeProxyConnector.GetInstance().InACall)
                 {
-                    AudioDevicesManager.SyncAudiDeviceList();
+                    AudioDevicesManager.SyncAudioDeviceList();
                 }
 
                 this.CheckInfoPanelMessage();

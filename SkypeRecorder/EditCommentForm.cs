@@ -246,8 +246,8 @@ namespace SkypeRecorder
                 foreach (var file in new[] { row.FullFileName, row.FullFileNameMic, row.FullFileNameSpeak }.Where(File.Exists))
                     form.WriteId3Tags(row, file, true);
                 HistoryDataSet.GetInstance().SaveToDisk();
-                if (SpRecordPrivoder.IsAutoUploadEnabled && File.Exists(row.FullFileName))
-                    SpRecordPrivoder.GetInstance().StartUpload(row, true, false);
+                if (SpRecordProvider.IsAutoUploadEnabled && File.Exists(row.FullFileName))
+                    SpRecordProvider.GetInstance().StartUpload(row, true, false);
             }
         }
     }

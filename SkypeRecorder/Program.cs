@@ -480,7 +480,7 @@ namespace SkypeRecorder
                 // Handlers are attached before the dashboard exists, so recordings finished while
                 // it loads still raise them.
                 HistoryDataSet.GetInstance().RecordingFinished += EditCommentForm.ShowRecordedRow;
-                HistoryDataSet.GetInstance().RequestRecordingToTrascript += TranscriptionDialogForm.ShowTranscriptionDialog;
+                HistoryDataSet.GetInstance().RequestRecordingToTranscript += TranscriptionDialogForm.ShowTranscriptionDialog;
                 #endregion
                 #region START APPLICATION
                 mainForm = new DashboardForm();

@@ -107,8 +107,8 @@ namespace SkypeRecorder
             // Both providers are obtained as shared instances, and their handlers only store
             // values in fields. TimerTick later copies these into the status bar, so no control is
             // touched inside the event. OnClosed removes both subscriptions.
-            _historyDataSet.TranscriptPrivider.TranscriptOperationProgress += TranscriptPrividerTranscriptOperationProgress;
-            SpRecordPrivoder.GetInstance().SpRecordPrivoderProgress += RecordingHistoryForm_SpRecordPrivoderProgress;
+            _historyDataSet.TranscriptProvider.TranscriptOperationProgress += TranscriptProviderTranscriptOperationProgress;
+            SpRecordProvider.GetInstance().SpRecordProviderProgress += RecordingHistoryForm_SpRecordProviderProgress;
         }
         #endregion Constructors
 
@@ -145,15 +145,15 @@ namespace SkypeRecorder
         }
         #endregion OnHandleCreated
 
-        #region SpRecordPrividerProgress
+        #region SpRecordProviderProgress
         /// <summary>
-        /// SpRecordPrivider progress report
+        /// SpRecordProvider progress report
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void RecordingHistoryForm_SpRecordPrivoderProgress(object sender, SpRecordPrivoder.SpRecordPrivoderProgressEventArgs e)
+        private void RecordingHistoryForm_SpRecordProviderProgress(object sender, SpRecordProvider.SpRecordProviderProgressEventArgs e)
         {
-            if (e.Copleted)
+            if (e.Completed)
             {
                 // Clearing the file name on completion is what hides the status strip in
                 // ShowSpRecordUploadProgress.
@@ -168,22 +168,22 @@ namespace SkypeRecorder
             _lastSpRecordProgress = e.Progress < 100 ? e.Progress : 100;
         }
 
-        #endregion SpRecordPrividerProgress
+        #endregion SpRecordProviderProgress
 
-        #region TranscriptPrividerTranscriptOperationProgress
+        #region TranscriptProviderTranscriptOperationProgress
 
         /// <summary>
-        /// TranscriptPrivider progress report
+        /// TranscriptProvider progress report
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void TranscriptPrividerTranscriptOperationProgress(object sender, TranscriptProvider.TranscriptOperationProgressEventArgs e)
+        private void TranscriptProviderTranscriptOperationProgress(object sender, TranscriptProvider.TranscriptOperationProgressEventArgs e)
         {
             _lastTranscriptOperation = e.Operation;
             // This is capped at 100 for the same progress bar limit as the upload progress.
             _lastTranscriptProgress = e.Progress < 100 ? e.Progress : 100;
         }
-        #endregion TranscriptPrividerTranscriptOperationProgress
+        #endregion TranscriptProviderTranscriptOperationProgress
 
         #region ShowRecordingHistoryForm
         /// <summary>
@@ -258,8 +258,8 @@ namespace SkypeRecorder
         {
             // The providers outlive this window, so they are unsubscribed before closing.
             // Otherwise they would keep calling the handlers of a closed form.
-            _historyDataSet.TranscriptPrivider.TranscriptOperationProgress -= TranscriptPrividerTranscriptOperationProgress;
-            SpRecordPrivoder.GetInstance().SpRecordPrivoderProgress -= RecordingHistoryForm_SpRecordPrivoderProgress;
+            _historyDataSet.TranscriptProvider.TranscriptOperationProgress -= TranscriptProviderTranscriptOperationProgress;
+            SpRecordProvider.GetInstance().SpRecordProviderProgress -= RecordingHistoryForm_SpRecordProviderProgress;
 
             // The splitter position is saved on every close.
             LocalSettings.Default.HistorySplitterDistance = splitContainer1.SplitterDistance;
@@ -344,7 +344,7 @@ namespace SkypeRecorder
 
                 // Transcript progress is shown only while an operation runs and a ScribieKey is
                 // set. Otherwise the status bar shows upload progress.
-                if (_historyDataSet.TranscriptPrivider.State == TranscriptOperationType.None 
+                if (_historyDataSet.TranscriptProvider.State == TranscriptOperationType.None 
                     || string.IsNullOrEmpty(LocalSettings.Default.ScribieKey))
                 {
                     ShowSpRecordUploadProgress();
@@ -361,7 +361,7 @@ namespace SkypeRecorder
                 {                    
                     // Enable transcript options only when no transcript operation in progress
                     if (string.IsNullOrEmpty(LocalSettings.Default.ScribieKey)
-                        || _historyDataSet.TranscriptPrivider.State != TranscriptOperationType.None)
+                        || _historyDataSet.TranscriptProvider.State != TranscriptOperationType.None)
                     {
                         // All transcript items are disabled while an operation runs or no
                         // ScribieKey is set. The return skips the per-row rules below.
@@ -378,7 +378,7 @@ namespace SkypeRecorder
                     tsmUploadToTranscript.Enabled = File.Exists(row.FullFileName) && string.IsNullOrEmpty(row.ScribieId);
                     // This is always true at this point, because a busy provider already returned
                     // above.
-                    tsmRefreshTranscripts.Enabled = _historyDataSet.TranscriptPrivider.State == TranscriptOperationType.None;
+                    tsmRefreshTranscripts.Enabled = _historyDataSet.TranscriptProvider.State == TranscriptOperationType.None;
                     tsmDownloadTranscript.Enabled = !string.IsNullOrEmpty(row.ScribieId);
                     tsmOpenTranscript.Enabled = !string.IsNullOrEmpty(row.TranscriptFile) && File.Exists(row.TranscriptFile);
                     // Cancel stays available until the record's transcript reaches 100 percent.
@@ -635,29 +635,29 @@ namespace SkypeRecorder
 
                 foreach (var row in rows)
                 {
-                    // Each file is passed to RecybleBin.SendSilent only if it exists and the user
+                    // Each file is passed to RecycleBin.SendSilent only if it exists and the user
                     // agreed to delete files.
                     if (!string.IsNullOrEmpty(row.FullFileName) && File.Exists(row.FullFileName) && deleteFiles)
                     {
-                        RecybleBin.SendSilent(row.FullFileName);
+                        RecycleBin.SendSilent(row.FullFileName);
                     }
 
                     // delete video file
                     if (!string.IsNullOrEmpty(row.FullFileNameVideo) && File.Exists(row.FullFileNameVideo) && deleteFiles)
                     {
-                        RecybleBin.SendSilent(row.FullFileNameVideo);
+                        RecycleBin.SendSilent(row.FullFileNameVideo);
                     }
 
                     // delete speaker file
                     if (!string.IsNullOrEmpty(row.FullFileNameSpeak) && File.Exists(row.FullFileNameSpeak) && deleteFiles)
                     {
-                        RecybleBin.SendSilent(row.FullFileNameSpeak);
+                        RecycleBin.SendSilent(row.FullFileNameSpeak);
                     }
 
                     // delete mic file
                     if (!string.IsNullOrEmpty(row.FullFileNameMic) && File.Exists(row.FullFileNameMic) && deleteFiles)
                     {
-                        RecybleBin.SendSilent(row.FullFileNameMic);
+                        RecycleBin.SendSilent(row.FullFileNameMic);
                     }
 
                     // The remote transcript is removed only when a ScribieKey is configured and
@@ -666,7 +666,7 @@ namespace SkypeRecorder
                     {
                         // delete transcript
                         tprogress.Value = 0;
-                        _historyDataSet.TranscriptPrivider.BeginDelete(row.ScribieId);
+                        _historyDataSet.TranscriptProvider.BeginDelete(row.ScribieId);
                     }
 
                     // Delete marks the row deleted, and the view drops it from the grid.
@@ -776,13 +776,13 @@ namespace SkypeRecorder
                         }
 
                         // When modified let's upload to SpRecord because ID3 tag is updated
-                        if (SpRecordPrivoder.IsAutoUploadEnabled && File.Exists(rows[0].FullFileName) &&
+                        if (SpRecordProvider.IsAutoUploadEnabled && File.Exists(rows[0].FullFileName) &&
                             !string.IsNullOrEmpty(rows[0].SpRecordId))
                         {
                             // An upload is restarted only for records that already have an
                             // SpRecordId and only when auto-upload is on, so the cloud copy gets
                             // the new tags.
-                            SpRecordPrivoder.GetInstance().StartUpload(rows[0], true, true);
+                            SpRecordProvider.GetInstance().StartUpload(rows[0], true, true);
                             isUploadStarted = true;
                         }
                     }
@@ -902,12 +902,12 @@ namespace SkypeRecorder
                         }
 
                         // if modified then we need to update SpRecord with a new file.
-                        if (SpRecordPrivoder.IsAutoUploadEnabled && File.Exists(row.FullFileName) &&
+                        if (SpRecordProvider.IsAutoUploadEnabled && File.Exists(row.FullFileName) &&
                             isNewRow)
                         {
                             // An upload is started only for newly added rows. The last argument
                             // reflects whether the row already has an SpRecordId.
-                            SpRecordPrivoder.GetInstance().StartUpload(row, true, !string.IsNullOrEmpty(row.SpRecordId));
+                            SpRecordProvider.GetInstance().StartUpload(row, true, !string.IsNullOrEmpty(row.SpRecordId));
                             isUploadStarted = true;
                         }
                     }
@@ -1217,8 +1217,8 @@ namespace SkypeRecorder
         /// <param name="e"></param>
         private void ContextMenuStrip1Opened(object sender, EventArgs e)
         {
-            // The cloud upload item is shown only when SpRecordPrivoder reports it is defined.
-            menuUploadToSpRecord.Visible = SpRecordPrivoder.IsSpRecordDefined;
+            // The cloud upload item is shown only when SpRecordProvider reports it is defined.
+            menuUploadToSpRecord.Visible = SpRecordProvider.IsSpRecordDefined;
 
             var rows = GetSelectedRows();
 
@@ -1438,13 +1438,13 @@ namespace SkypeRecorder
             tprogress.Value = 0;
             
             // cancel the transcript operation
-            _historyDataSet.TranscriptPrivider.BeginDelete(rows[0].ScribieId);
+            _historyDataSet.TranscriptProvider.BeginDelete(rows[0].ScribieId);
         }
         #endregion TsmCancelTranscriptClick
 
         private void TsmRefreshTranscriptsClick(object sender, EventArgs e)
         {
-            _historyDataSet.TranscriptPrivider.BeginRefreshItems();
+            _historyDataSet.TranscriptProvider.BeginRefreshItems();
         }
 
 
@@ -1462,7 +1462,7 @@ namespace SkypeRecorder
                 return;
             }
             // Only the first selected record is downloaded.
-            _historyDataSet.TranscriptPrivider.BeginDownload(rows[0].ScribieId);
+            _historyDataSet.TranscriptProvider.BeginDownload(rows[0].ScribieId);
         }
         #endregion TsmDownloadTranscriptClick
 
@@ -1573,7 +1573,7 @@ namespace SkypeRecorder
 
                 // The second and third arguments differ from the automatic re-upload after an
                 // edit.
-                SpRecordPrivoder.GetInstance().StartUpload(rows[0], true, false);
+                SpRecordProvider.GetInstance().StartUpload(rows[0], true, false);
             }
         }
 

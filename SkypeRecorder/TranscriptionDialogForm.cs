@@ -40,7 +40,7 @@ namespace SkypeRecorder
         {
             using (var form = new TranscriptionDialogForm(row))
                 if (form.ShowDialog() == DialogResult.OK)
-                    HistoryDataSet.GetInstance().TranscriptPrivider.BeginUpload(row);
+                    HistoryDataSet.GetInstance().TranscriptProvider.BeginUpload(row);
         }
     }
 }

@@ -138,12 +138,12 @@ namespace CallRecorder.Tests
             string file = Path.Combine(_folder, "old call.mp3");
             File.WriteAllText(file, "one");
 
-            RecybleBin.SendSilent(file);
+            RecycleBin.SendSilent(file);
             File.WriteAllText(file, "two");
-            RecybleBin.SendSilent(file);
+            RecycleBin.SendSilent(file);
 
             Assert.False(File.Exists(file));
-            string trash = RecybleBin.TrashFolder;
+            string trash = RecycleBin.TrashFolder;
             Assert.Equal("one", File.ReadAllText(Path.Combine(trash, "files", "old call.mp3")));
             Assert.Equal("two", File.ReadAllText(Path.Combine(trash, "files", "old call.2.mp3")));
             Assert.Contains("Path=" + Uri.EscapeUriString(file), File.ReadAllText(Path.Combine(trash, "info", "old call.mp3.trashinfo")));

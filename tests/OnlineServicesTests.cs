@@ -64,7 +64,7 @@ namespace CallRecorder.Tests
         [Fact]
         public void TranscriptIsOrderedFollowedDownloadedAndCancelled()
         {
-            var provider = HistoryDataSet.GetInstance().TranscriptPrivider;
+            var provider = HistoryDataSet.GetInstance().TranscriptProvider;
             provider.BeginUpload(_row);
             WaitFor(() => !string.IsNullOrEmpty(_row.ScribieId));
             string id = _row.ScribieId;
@@ -90,7 +90,7 @@ namespace CallRecorder.Tests
             LocalSettings.Default.ScribieKey = string.Empty;
             string message = null;
             var type = TranscriptOperationType.None;
-            var provider = HistoryDataSet.GetInstance().TranscriptPrivider;
+            var provider = HistoryDataSet.GetInstance().TranscriptProvider;
             EventHandler<TranscriptProvider.TranscriptOperationProgressEventArgs> handler = (s, e) => { message = e.Operation; type = e.OperationType; };
             provider.TranscriptOperationProgress += handler;
             try
@@ -127,7 +127,7 @@ namespace CallRecorder.Tests
             _row.StartTime = new DateTime(2026, 1, 2, 10, 5, 6);
             var culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("th-TH");
-            try { SpRecordPrivoder.GetInstance().StartUpload(_row, true, false); }
+            try { SpRecordProvider.GetInstance().StartUpload(_row, true, false); }
             finally { Thread.CurrentThread.CurrentCulture = culture; }
             WaitFor(() => !string.IsNullOrEmpty(_row.SpRecordId));
             string stored = Path.Combine(_data, "sprecord", _row.SpRecordId);
@@ -135,7 +135,7 @@ namespace CallRecorder.Tests
             Assert.Contains("\"start\":\"2026-01-02 10:05:06\"", File.ReadAllText(Path.Combine(stored, "fields.json")));
 
             _row.Comment = "second";
-            SpRecordPrivoder.GetInstance().StartUpload(_row, true, true);
+            SpRecordProvider.GetInstance().StartUpload(_row, true, true);
             WaitFor(() => File.ReadAllText(Path.Combine(stored, "fields.json")).Contains("\"note\":\"second\""));
             Assert.Single(Directory.GetDirectories(Path.Combine(_data, "sprecord")));
             // The history form leaves saving the edit to the upload.

@@ -68,11 +68,11 @@ namespace CallRecorder.Tests
             HistoryDataSet.GetInstance().RecordingFinished += row => finished++;
             EventHandler countStarts = (s, e) => started++, countPauses = (s, e) => paused++;
             model.RecordingStarted += countStarts;
-            model.RecordinPaused += countPauses;
+            model.RecordingPaused += countPauses;
 
             Record(model, 1500, 1200, 1000);
             model.RecordingStarted -= countStarts;
-            model.RecordinPaused -= countPauses;
+            model.RecordingPaused -= countPauses;
 
             // Continuing after the pause is no new recording.
             Assert.Equal(1, started);

@@ -29,7 +29,7 @@ namespace SkypeRecorder.Core.Data
             Tables.Add(Records);
             Tables.Add(SkypeContactList);
             Tables.Add(RecordingRules);
-            TranscriptPrivider = new TranscriptProvider();
+            TranscriptProvider = new TranscriptProvider();
         }
 
         public RecordsDataTable Records { get; }
@@ -37,7 +37,7 @@ namespace SkypeRecorder.Core.Data
         public RecordingRulesDataTable RecordingRules { get; }
 
         /// <summary>Orders and fetches the records' transcripts.</summary>
-        public TranscriptProvider TranscriptPrivider { get; }
+        public TranscriptProvider TranscriptProvider { get; }
 
         /// <summary>Set when the history file could not be read at start; the history then starts empty.</summary>
         public static bool IsBroken { get; set; }
@@ -46,7 +46,7 @@ namespace SkypeRecorder.Core.Data
         public event Action<RecordsRow> RecordingFinished;
 
         /// <summary>Raised when a record is asked to be transcribed.</summary>
-        public event Action<RecordsRow> RequestRecordingToTrascript;
+        public event Action<RecordsRow> RequestRecordingToTranscript;
 
         public static string FilePath => Path.Combine(LocalSettings.AppDataFolder, "History.xml");
 
@@ -98,7 +98,7 @@ namespace SkypeRecorder.Core.Data
 
         public void OnRecordingFinished(RecordsRow row) => RecordingFinished?.Invoke(row);
 
-        public void OnRequestRecordingToTrascript(RecordsRow row) => RequestRecordingToTrascript?.Invoke(row);
+        public void OnRequestRecordingToTranscript(RecordsRow row) => RequestRecordingToTranscript?.Invoke(row);
 
         /// <summary>
         /// A Skype or Teams identity without its numeric type prefix: "8:live:bob" gives "live:bob",

@@ -68,8 +68,8 @@ namespace SkypeRecorder.Core.Models
         public RecordingState RecordingState { get; private set; } = RecordingState.WaitingStartEvent;
 
         public event EventHandler RecordingStarted;
-        public event EventHandler RecordinPaused;
-        public event EventHandler RecordinFinished;
+        public event EventHandler RecordingPaused;
+        public event EventHandler RecordingFinished;
         public event EventHandler StopRecordingNotEnoughFreeSpace;
         public event EventHandler<SkypeCallEventArgs> RuleRequest;
 
@@ -226,7 +226,7 @@ namespace SkypeRecorder.Core.Models
                 }
             }
             if (pause)
-                Raise(RecordinPaused);
+                Raise(RecordingPaused);
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace SkypeRecorder.Core.Models
             }
             var history = HistoryDataSet.GetInstance();
             history.SaveToDisk();
-            Raise(RecordinFinished);
+            Raise(RecordingFinished);
             history.OnRecordingFinished(row);
         }
 

@@ -131,7 +131,7 @@ namespace SkypeRecorder.Core.Recording
         /// <summary>Device id and display name of each active device of the kind.</summary>
         public static IEnumerable<KeyValuePair<string, string>> GetRecordingDeviceList(RecordingDeviceType deviceType)
         {
-            SyncAudiDeviceList();
+            SyncAudioDeviceList();
             lock (Lock)
                 return _devices[deviceType].ToList();
         }
@@ -139,7 +139,7 @@ namespace SkypeRecorder.Core.Recording
         /// <summary>
         /// Reads the device lists again when a device came or went since they were read.
         /// </summary>
-        public static void SyncAudiDeviceList()
+        public static void SyncAudioDeviceList()
         {
             lock (Lock)
             {

@@ -82,7 +82,7 @@ namespace SkypeRecorder.Core.WinAPI
             ref SecurityAttributes lpProcessAttributes,
             ref SecurityAttributes lpThreadAttributes,
             Boolean bInheritHandle, Int32 dwCreationFlags,
-            IntPtr lpEnvrionment, String lpCurrentDirectory,
+            IntPtr lpEnvironment, String lpCurrentDirectory,
             ref Startupinfo lpStartupInfo,
             out ProcessInformation lpProcessInformation);
 

@@ -16,7 +16,7 @@ namespace SkypeRecorder.UI
 	/// </summary>
 	public class CalrinixPreviewPlayerNew : UserControl
 	{
-		private ScreenVideoGraberBase _screenGrabber;
+		private ScreenVideoGrabberBase _screenGrabber;
 		private bool _printCursor;
 		private bool _isSkypePreview = true;
 		private bool _printClock = true;
@@ -263,8 +263,8 @@ namespace SkypeRecorder.UI
 
 			// The Skype-window preview never prints the cursor, whatever PrintCursor says.
 			_screenGrabber = (_isSkypePreview ?
-                new ScreenVideoGraberBase(_screenIndex, false, _printClock) :
-                new ScreenVideoGraberBase(_screenIndex, _printCursor, _printClock));
+                new ScreenVideoGrabberBase(_screenIndex, false, _printClock) :
+                new ScreenVideoGrabberBase(_screenIndex, _printCursor, _printClock));
 
 			_timer1.Start();
 

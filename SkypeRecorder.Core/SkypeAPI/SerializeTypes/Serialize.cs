@@ -72,9 +72,9 @@ namespace SkypeRecorder.Core.SkypeAPI.SerializeTypes
             /// followed by its decimal code, so a newline comes out as "\10". Text that is empty or
             /// only whitespace gives an empty string.
             /// </summary>
-            public static string GetLogMessageForEncoding(Stream imputStream, System.Text.Encoding encoding)
+            public static string GetLogMessageForEncoding(Stream inputStream, System.Text.Encoding encoding)
             {
-                  string str = new StreamReader(imputStream, encoding).ReadToEnd();
+                  string str = new StreamReader(inputStream, encoding).ReadToEnd();
                   
                   if (!string.IsNullOrEmpty(str) && str.Trim().Length > 0)
                   {

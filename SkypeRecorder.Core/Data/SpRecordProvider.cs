@@ -9,32 +9,32 @@ namespace SkypeRecorder.Core.Data
     /// Uploads records to the SpRecord cloud account the SpRecord page sets, and keeps their notes
     /// up to date there. The records' fields are changed on the thread the upload was started on.
     /// </summary>
-    public class SpRecordPrivoder
+    public class SpRecordProvider
     {
         /// <summary>The program's token at the SpRecord service.</summary>
         private const string PartnerToken = "calrinix-call-recorder";
 
-        public class SpRecordPrivoderProgressEventArgs : EventArgs
+        public class SpRecordProviderProgressEventArgs : EventArgs
         {
-            public SpRecordPrivoderProgressEventArgs(string filePath, int progress, bool copleted)
+            public SpRecordProviderProgressEventArgs(string filePath, int progress, bool completed)
             {
                 FilePath = filePath;
                 Progress = progress;
-                Copleted = copleted;
+                Completed = completed;
             }
 
             public string FilePath { get; }
             public int Progress { get; }
-            public bool Copleted { get; }
+            public bool Completed { get; }
         }
 
         /// <summary>Reports an upload's progress (SpCloud counts 0 to 10000) in percent.</summary>
         private sealed class Progress : IProgress
         {
-            private readonly SpRecordPrivoder _provider;
+            private readonly SpRecordProvider _provider;
             private readonly string _file;
 
-            public Progress(SpRecordPrivoder provider, string file)
+            public Progress(SpRecordProvider provider, string file)
             {
                 _provider = provider;
                 _file = file;
@@ -43,11 +43,11 @@ namespace SkypeRecorder.Core.Data
             public void Step(int progress) => _provider.Report(_file, progress / 100, false);
         }
 
-        private static readonly SpRecordPrivoder Instance = new SpRecordPrivoder();
+        private static readonly SpRecordProvider Instance = new SpRecordProvider();
 
-        public static SpRecordPrivoder GetInstance() => Instance;
+        public static SpRecordProvider GetInstance() => Instance;
 
-        public event EventHandler<SpRecordPrivoderProgressEventArgs> SpRecordPrivoderProgress;
+        public event EventHandler<SpRecordProviderProgressEventArgs> SpRecordProviderProgress;
 
         /// <summary>Whether an SpRecord account is set.</summary>
         public static bool IsSpRecordDefined => !string.IsNullOrEmpty(LocalSettings.Default.SpRecordUserToken);
@@ -55,7 +55,7 @@ namespace SkypeRecorder.Core.Data
         public static bool IsAutoUploadEnabled => IsSpRecordDefined && LocalSettings.Default.SpRecordAutoUpload;
 
         private void Report(string file, int progress, bool completed) =>
-            SpRecordPrivoderProgress?.Invoke(this, new SpRecordPrivoderProgressEventArgs(file, progress, completed));
+            SpRecordProviderProgress?.Invoke(this, new SpRecordProviderProgressEventArgs(file, progress, completed));
 
         private static SpCloud Cloud()
         {

@@ -8,7 +8,7 @@ namespace SkypeRecorder.Core.WinAPI
     /// Moves files to the user's trash (the freedesktop.org trash folder), from where they can be
     /// restored.
     /// </summary>
-    public static class RecybleBin
+    public static class RecycleBin
     {
         public static string TrashFolder
         {

@@ -8,14 +8,14 @@ namespace SkypeRecorder.Core.Recording
     /// Grabs a screen (index -1 is the primary one), or the call window, with the cursor and a
     /// clock drawn on when asked, and draws it scaled into a target.
     /// </summary>
-    public class ScreenVideoGraberBase : IDisposable
+    public class ScreenVideoGrabberBase : IDisposable
     {
         private readonly int _screenIndex;
         private readonly bool _printCursor;
         private readonly bool _printClock;
         private Bitmap _frame;
 
-        public ScreenVideoGraberBase(int screenIndex, bool printCursor, bool printClock)
+        public ScreenVideoGrabberBase(int screenIndex, bool printCursor, bool printClock)
         {
             _screenIndex = screenIndex;
             _printCursor = printCursor;
