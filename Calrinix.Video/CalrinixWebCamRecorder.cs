@@ -34,8 +34,8 @@ namespace Calrinix.Video
             _isInRefreshMode = true;
             // Keeps the current selections before the lists are cleared, so they can be restored
             // if the device is still present after the scan.
-            var value = cmbWebCamList.SelectedItem as string;
-            var value2 = cmbResolution.SelectedItem as string;
+            var selectedCamera = cmbWebCamList.SelectedItem as string;
+            var selectedResolution = cmbResolution.SelectedItem as string;
             cmbWebCamList.Items.Clear();
             cmbResolution.Items.Clear();
             RefreshConfigs();
@@ -47,9 +47,9 @@ namespace Calrinix.Video
             {
                 cmbWebCamList.Items.Add(item);
             }
-            if (!string.IsNullOrEmpty(value) && cmbWebCamList.Items.Contains(value))
+            if (!string.IsNullOrEmpty(selectedCamera) && cmbWebCamList.Items.Contains(selectedCamera))
             {
-                cmbWebCamList.SelectedItem = value;
+                cmbWebCamList.SelectedItem = selectedCamera;
             }
             else
             {
@@ -57,7 +57,7 @@ namespace Calrinix.Video
             }
             // Runs here because the change handler is suppressed; the old resolution is kept if
             // the chosen camera still offers it.
-            SelectNewSeting(value2, cmbWebCamList.SelectedItem as string);
+            SelectNewSetting(selectedResolution, cmbWebCamList.SelectedItem as string);
             _isInRefreshMode = false;
         }
 
@@ -66,7 +66,7 @@ namespace Calrinix.Video
         /// placeholder or a camera with no capture capabilities shows only the placeholder.
         /// Otherwise oldValue is reselected if present, or else the first entry.
         /// </summary>
-        private void SelectNewSeting(string oldValue, string newValue)
+        private void SelectNewSetting(string oldValue, string newValue)
         {
             cmbResolution.Items.Clear();
             var cameraName = newValue;
@@ -102,11 +102,11 @@ namespace Calrinix.Video
         {
             _cameraList.Clear();
             _cameraCapabilitiesList.Clear();
-            using (var edsVideoInputDevice = new DSVideoCaptureCategory())
+            using (var videoInputDevices = new DSVideoCaptureCategory())
             {
                 // Where runs lazily while _cameraList is being filled, so a later device with an
                 // already-seen name is skipped.
-                var camList = edsVideoInputDevice.Objects.Where(cam => !_cameraList.Contains(cam.Name));
+                var camList = videoInputDevices.Objects.Where(cam => !_cameraList.Contains(cam.Name));
                 foreach (var item in camList)
                 {
                     _cameraList.Add(item.Name);
@@ -139,7 +139,7 @@ namespace Calrinix.Video
             if (!_isInRefreshMode)
             {
                 // An empty old value means a new camera always starts at its first resolution.
-                SelectNewSeting(string.Empty, cmbWebCamList.SelectedItem as string);
+                SelectNewSetting(string.Empty, cmbWebCamList.SelectedItem as string);
             }
         }
 

@@ -154,17 +154,17 @@ namespace Calrinix.Video
         }
 
         /// <summary>
-        /// Arrow keys are handled in the preview stage. Key codes 37 and 39 are Left and Right, and
-        /// they seek 3 s back (not before 0) or forward from CurrentTimeValue.
+        /// Arrow keys are handled in the preview stage. Left and Right seek 3 s back (not before 0)
+        /// or forward from CurrentTimeValue.
         /// </summary>
         protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
         {
-            if (e.KeyValue == 37)
+            if (e.KeyCode == Keys.Left)
             {
                 var args = new RecordTimeInfoEventArgs(_currentValue, TimeSpan.FromMilliseconds(Math.Max(0, CurrentTimeValue.TotalMilliseconds - 3000)));
                 OnRecordTimeChanged(args);
             }
-            else if (e.KeyValue == 39)
+            else if (e.KeyCode == Keys.Right)
             {
                 var args = new RecordTimeInfoEventArgs(_currentValue, TimeSpan.FromMilliseconds(CurrentTimeValue.TotalMilliseconds + 3000));
                 OnRecordTimeChanged(args);
