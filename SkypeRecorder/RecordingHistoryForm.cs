@@ -810,9 +810,8 @@ namespace SkypeRecorder
         /// <param name="e"></param>
         private void HistoryGridViewPreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            // 46 is the Delete key. DeleteRecordsClick does not read its sender or arguments, so
-            // nulls are passed.
-            if (e.KeyValue == 46) // VK_DELETE
+            // DeleteRecordsClick does not read its sender or arguments, so nulls are passed.
+            if (e.KeyCode == Keys.Delete)
             {
                 DeleteRecordsClick(null, null);
             }

@@ -24,7 +24,7 @@ namespace SkypeRecorder.UI
 		/// Kept in the same order as cmbSpeakDevice.Items, so a combo index is also an index here.
 		/// Key is the device id and Value is the shown name.
 		/// </summary>
-		private readonly List<KeyValuePair<string, string>> _speakerNamesLis = new List<KeyValuePair<string, string>>();
+		private readonly List<KeyValuePair<string, string>> _speakerNamesList = new List<KeyValuePair<string, string>>();
 		/// <summary>
 		/// Largest absolute sample seen since the last timer tick. Timer1Tick resets it to zero.
 		/// </summary>
@@ -32,7 +32,7 @@ namespace SkypeRecorder.UI
 
 		private string _micDeviceId;
 		private IRecordingDevice _micRecorder;
-		private readonly List<KeyValuePair<string, string>> _micNamesLis = new List<KeyValuePair<string, string>>();
+		private readonly List<KeyValuePair<string, string>> _micNamesList = new List<KeyValuePair<string, string>>();
 		private float _lastMicPeak;
 
 		private bool _canDisconnectOneDevice;
@@ -48,13 +48,13 @@ namespace SkypeRecorder.UI
 
 			foreach (var recordingDevice in AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Speakers))
 			{
-				this._speakerNamesLis.Add(recordingDevice);
+				this._speakerNamesList.Add(recordingDevice);
 				this.cmbSpeakDevice.Items.Add(recordingDevice.Value);
 			}
 
 			foreach (var recordingDevice in AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Microphone))
 			{
-				this._micNamesLis.Add(recordingDevice);
+				this._micNamesList.Add(recordingDevice);
 				this.cmbMicDevice.Items.Add(recordingDevice.Value);
 			}
 
@@ -81,7 +81,7 @@ namespace SkypeRecorder.UI
 
 				// KeyValuePair is a struct, so a missing id gives a default pair whose Key is
 				// null. The check below relies on that.
-				var rec = this._speakerNamesLis.FirstOrDefault(kvp => kvp.Key == value);
+				var rec = this._speakerNamesList.FirstOrDefault(kvp => kvp.Key == value);
 				if (this._speakerRecorder != null)
 				{
 					this._speakerRecorder.Dispose();
@@ -94,7 +94,7 @@ namespace SkypeRecorder.UI
 					this._speakerDeviceId = value;
 					// Raises CmbSpeakDeviceSelectedIndexChanged, which sets this property again
 					// with the same id and returns at once.
-					this.cmbSpeakDevice.SelectedIndex = this._speakerNamesLis.IndexOf(rec);
+					this.cmbSpeakDevice.SelectedIndex = this._speakerNamesList.IndexOf(rec);
 
 					this._speakerRecorder = AudioDevicesManager.GetRecordingDevice(this._speakerDeviceId, RecordingDeviceType.Speakers);
 					if (this._speakerRecorder != null)
@@ -138,7 +138,7 @@ namespace SkypeRecorder.UI
 					return;
 				}
 
-				var rec = this._micNamesLis.FirstOrDefault(kvp => kvp.Key == value);
+				var rec = this._micNamesList.FirstOrDefault(kvp => kvp.Key == value);
 
 				if (this._micRecorder != null)
 				{
@@ -150,7 +150,7 @@ namespace SkypeRecorder.UI
 				if (rec.Key != null)
 				{
 					this._micDeviceId = value;
-					this.cmbMicDevice.SelectedIndex = this._micNamesLis.IndexOf(rec);
+					this.cmbMicDevice.SelectedIndex = this._micNamesList.IndexOf(rec);
 
 					this._micRecorder = AudioDevicesManager.GetRecordingDevice(this._micDeviceId, RecordingDeviceType.Microphone);
 					if (this._micRecorder != null)
@@ -330,8 +330,8 @@ namespace SkypeRecorder.UI
 
 		private void CmbSpeakDeviceSelectedIndexChanged(object sender, EventArgs e)
 		{
-			// Works because _speakerNamesLis and the combo items share the same order.
-			var deviceId = this.cmbSpeakDevice.SelectedIndex < 0 ? string.Empty : this._speakerNamesLis[this.cmbSpeakDevice.SelectedIndex].Key;
+			// Works because _speakerNamesList and the combo items share the same order.
+			var deviceId = this.cmbSpeakDevice.SelectedIndex < 0 ? string.Empty : this._speakerNamesList[this.cmbSpeakDevice.SelectedIndex].Key;
 			this.SpeakerDeviceId = deviceId;
 
 			this.skypeStyleProgressBarSpeaker.Visible = this.cmbSpeakDevice.SelectedIndex >= 0;
@@ -356,7 +356,7 @@ namespace SkypeRecorder.UI
 
 		private void CmbMicDeviceSelectedIndexChanged(object sender, EventArgs e)
 		{
-			var deviceId = this.cmbMicDevice.SelectedIndex < 0 ? string.Empty : this._micNamesLis[this.cmbMicDevice.SelectedIndex].Key;
+			var deviceId = this.cmbMicDevice.SelectedIndex < 0 ? string.Empty : this._micNamesList[this.cmbMicDevice.SelectedIndex].Key;
 			this.MicDeviceId = deviceId;
 
 			this.skypeStyleProgressBarMic.Visible = this.cmbMicDevice.SelectedIndex >= 0;
@@ -469,24 +469,24 @@ namespace SkypeRecorder.UI
 		private bool IsAudioDeviceChanged()
 		{
 			var speakers = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Speakers).ToList();
-			if (this._speakerNamesLis.Count != speakers.Count)
+			if (this._speakerNamesList.Count != speakers.Count)
 			{
 				return true;
 			}
 
 			// The comparison is by position, so a reordered list also counts as a change.
-			if (speakers.Where((t, i) => t.Key != this._speakerNamesLis[i].Key || t.Value != this._speakerNamesLis[i].Value).Any())
+			if (speakers.Where((t, i) => t.Key != this._speakerNamesList[i].Key || t.Value != this._speakerNamesList[i].Value).Any())
 			{
 				return true;
 			}
 
 			var mics = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Microphone).ToList();
-			if (mics.Count != this._micNamesLis.Count)
+			if (mics.Count != this._micNamesList.Count)
 			{
 				return true;
 			}
 
-			return mics.Where((t, i) => t.Key != this._micNamesLis[i].Key || t.Value != this._micNamesLis[i].Value).Any();
+			return mics.Where((t, i) => t.Key != this._micNamesList[i].Key || t.Value != this._micNamesList[i].Value).Any();
 		}
 
 		private void FillAudioDevices()
@@ -501,14 +501,14 @@ namespace SkypeRecorder.UI
 			{
 			}
 
-			this._speakerNamesLis.Clear();
+			this._speakerNamesList.Clear();
 			// Read before the combo is cleared, so the previous choice is kept through the
 			// rebuild.
 			var curSpeakDevId = this.SpeakerDeviceId;
 			this.cmbSpeakDevice.Items.Clear();
 			foreach (var recordingDevice in AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Speakers))
 			{
-				this._speakerNamesLis.Add(recordingDevice);
+				this._speakerNamesList.Add(recordingDevice);
 				this.cmbSpeakDevice.Items.Add(recordingDevice.Value);
 			}
 
@@ -518,13 +518,13 @@ namespace SkypeRecorder.UI
 			this.SpeakerDeviceId = string.Empty;
 			this.SpeakerDeviceId = curSpeakDevId;
 
-			this._micNamesLis.Clear();
+			this._micNamesList.Clear();
 			var curMicDevId = this.MicDeviceId;
 			this.cmbMicDevice.Items.Clear();
 
 			foreach (var recordingDevice in AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Microphone))
 			{
-				this._micNamesLis.Add(recordingDevice);
+				this._micNamesList.Add(recordingDevice);
 				this.cmbMicDevice.Items.Add(recordingDevice.Value);
 			}
 

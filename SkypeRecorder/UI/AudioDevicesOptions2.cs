@@ -16,12 +16,12 @@ namespace SkypeRecorder.UI
         /// <summary>
         /// The names list.
         /// </summary>
-        private readonly List<KeyValuePair<string, string>> _speakerNamesLis = new List<KeyValuePair<string, string>>();
+        private readonly List<KeyValuePair<string, string>> _speakerNamesList = new List<KeyValuePair<string, string>>();
 
         /// <summary>
         /// The names lis.
         /// </summary>
-        private readonly List<KeyValuePair<string, string>> _micNamesLis = new List<KeyValuePair<string, string>>();
+        private readonly List<KeyValuePair<string, string>> _micNamesList = new List<KeyValuePair<string, string>>();
 
         /// <summary>
         /// Speaker device id.
@@ -210,14 +210,14 @@ namespace SkypeRecorder.UI
             var speakerDevices = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Speakers);
             foreach (var pair in speakerDevices)
             {
-                _speakerNamesLis.Add(pair);
+                _speakerNamesList.Add(pair);
                 cmbSpeakDevice.Items.Add(pair.Value);
             }
 
             var micDevices = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Microphone);
             foreach (var pair in micDevices)
             {
-                _micNamesLis.Add(pair);
+                _micNamesList.Add(pair);
                 cmbMicDevice.Items.Add(pair.Value);
             }
 
@@ -248,7 +248,7 @@ namespace SkypeRecorder.UI
 
                 // FirstOrDefault returns a pair with a null Key when the id is not listed, which
                 // leads to the else branch.
-                var pair = this._speakerNamesLis.FirstOrDefault(kvp => kvp.Key == value);
+                var pair = this._speakerNamesList.FirstOrDefault(kvp => kvp.Key == value);
 
                 if (_speakerRecorder != null)
                 {
@@ -265,7 +265,7 @@ namespace SkypeRecorder.UI
                     _speakerDeviceId = value;
                     // IndexOf compares both key and value, so it finds the pair just looked up.
                     // The combo and the list share indexes.
-                    this.cmbSpeakDevice.SelectedIndex = this._speakerNamesLis.IndexOf(pair);
+                    this.cmbSpeakDevice.SelectedIndex = this._speakerNamesList.IndexOf(pair);
 
                     _speakerRecorder = AudioDevicesManager.GetRecordingDevice(_speakerDeviceId, RecordingDeviceType.Speakers);
                     if (_speakerRecorder != null)
@@ -321,7 +321,7 @@ namespace SkypeRecorder.UI
                     return;
                 }
 
-                var pair = this._micNamesLis.FirstOrDefault(kvp => kvp.Key == value);
+                var pair = this._micNamesList.FirstOrDefault(kvp => kvp.Key == value);
 
                 if (_micRecorder != null)
                 {
@@ -333,7 +333,7 @@ namespace SkypeRecorder.UI
                 if (pair.Key != null)
                 {
                     _micDeviceId = value;
-                    this.cmbMicDevice.SelectedIndex = this._micNamesLis.IndexOf(pair);
+                    this.cmbMicDevice.SelectedIndex = this._micNamesList.IndexOf(pair);
 
                     _micRecorder = AudioDevicesManager.GetRecordingDevice(this._micDeviceId, RecordingDeviceType.Microphone);
                     if (_micRecorder != null)
@@ -628,7 +628,7 @@ namespace SkypeRecorder.UI
         private void CmbSpeakDeviceSelectedIndexChanged(object sender, EventArgs e)
         {
             // SelectedIndex -1 maps to string.Empty.
-            this.SpeakerDeviceId = this.cmbSpeakDevice.SelectedIndex < 0 ? string.Empty : this._speakerNamesLis[this.cmbSpeakDevice.SelectedIndex].Key;
+            this.SpeakerDeviceId = this.cmbSpeakDevice.SelectedIndex < 0 ? string.Empty : this._speakerNamesList[this.cmbSpeakDevice.SelectedIndex].Key;
 
             this.skypeStyleProgressBarSpeaker.Visible = cmbSpeakDevice.SelectedIndex >= 0;
 
@@ -660,7 +660,7 @@ namespace SkypeRecorder.UI
         /// </param>
         private void CmbMicDeviceSelectedIndexChanged(object sender, EventArgs e)
         {
-            this.MicDeviceId = this.cmbMicDevice.SelectedIndex < 0 ? string.Empty : this._micNamesLis[this.cmbMicDevice.SelectedIndex].Key;
+            this.MicDeviceId = this.cmbMicDevice.SelectedIndex < 0 ? string.Empty : this._micNamesList[this.cmbMicDevice.SelectedIndex].Key;
             this.skypeStyleProgressBarMic.Visible = cmbMicDevice.SelectedIndex >= 0;
         }
 
@@ -835,26 +835,26 @@ namespace SkypeRecorder.UI
         {
             // ToList lets the list be indexed alongside the stored one.
             var speakerDevices = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Speakers).ToList();
-            if (this._speakerNamesLis.Count != speakerDevices.Count)
+            if (this._speakerNamesList.Count != speakerDevices.Count)
             {
                 return true;
             }
 
             // Devices are compared by position, so the same devices in a different order count as
             // a change.
-            if (speakerDevices.Where((t, i) => t.Key != this._speakerNamesLis[i].Key || t.Value != this._speakerNamesLis[i].Value).Any())
+            if (speakerDevices.Where((t, i) => t.Key != this._speakerNamesList[i].Key || t.Value != this._speakerNamesList[i].Value).Any())
             {
                 return true;
             }
 
             // The microphone list is only queried when the speaker list matched.
             var micDevices = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Microphone).ToList();
-            if (micDevices.Count != this._micNamesLis.Count)
+            if (micDevices.Count != this._micNamesList.Count)
             {
                 return true;
             }
 
-            return micDevices.Where((t, i) => t.Key != this._micNamesLis[i].Key || t.Value != this._micNamesLis[i].Value).Any();
+            return micDevices.Where((t, i) => t.Key != this._micNamesList[i].Key || t.Value != this._micNamesList[i].Value).Any();
         }
 
         /// <summary>
@@ -874,7 +874,7 @@ namespace SkypeRecorder.UI
                 // do nothing, it is not important
             }
 
-            this._speakerNamesLis.Clear();
+            this._speakerNamesList.Clear();
 
             // The id is read before the combo is emptied, because any selection change on the
             // combo rewrites the id through its handler.
@@ -883,7 +883,7 @@ namespace SkypeRecorder.UI
             var speakerDevices = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Speakers);
             foreach (var pair in speakerDevices)
             {
-                this._speakerNamesLis.Add(pair);
+                this._speakerNamesList.Add(pair);
                 this.cmbSpeakDevice.Items.Add(pair.Value);
             }
 
@@ -894,14 +894,14 @@ namespace SkypeRecorder.UI
             this.SpeakerDeviceId = string.Empty;
             this.SpeakerDeviceId = selectedDevice;
 
-            this._micNamesLis.Clear();
+            this._micNamesList.Clear();
 
             selectedDevice = this.MicDeviceId;
             this.cmbMicDevice.Items.Clear();
             var micDevices = AudioDevicesManager.GetRecordingDeviceList(RecordingDeviceType.Microphone);
             foreach (var pair in micDevices)
             {
-                this._micNamesLis.Add(pair);
+                this._micNamesList.Add(pair);
                 this.cmbMicDevice.Items.Add(pair.Value);
             }
 

@@ -188,15 +188,15 @@ namespace SkypeRecorder.UI
 
         protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e)
         {
-            // 37 and 39 are the Left and Right arrow key codes; each press asks for a seek three
-            // seconds back or forward.
-            if (e.KeyValue == 37)
+            // Each press of the Left or Right arrow key asks for a seek three seconds back or
+            // forward.
+            if (e.KeyCode == Keys.Left)
             {
                 var recordTimeInfoEventArgs = new RecordTimeInfoEventArgs(_currentValue, TimeSpan.FromMilliseconds(CurrentTimeValue.TotalMilliseconds - 3000));
                 OnRecordTimeChanged(recordTimeInfoEventArgs);
             }
 
-            if (e.KeyValue == 39)
+            if (e.KeyCode == Keys.Right)
             {
                 var recordTimeInfoEventArgs = new RecordTimeInfoEventArgs(_currentValue, TimeSpan.FromMilliseconds(CurrentTimeValue.TotalMilliseconds + 3000)); 
                 OnRecordTimeChanged(recordTimeInfoEventArgs);
