@@ -33,7 +33,7 @@ namespace Calrinix.Cloud
             }
 
             // Operation is done: if an exception occured, throw it 
-            if (r._exception != null) TrowException(r._exception);
+            if (r._exception != null) ThrowException(r._exception);
             return r._result;
         }
 
@@ -48,7 +48,7 @@ namespace Calrinix.Cloud
         /// <summary>
         /// Hook for derived types to translate the stored exception before it reaches the caller.
         /// </summary>
-        protected virtual void TrowException(Exception exception)
+        protected virtual void ThrowException(Exception exception)
         {
             throw exception;
         }

@@ -32,7 +32,7 @@ namespace Calrinix.Cloud
 
         public Operation(AsyncCallback callback, object asyncState = null) : base(callback, asyncState) { }
 
-        protected override void TrowException(Exception exception)
+        protected override void ThrowException(Exception exception)
         {
             WebException webException = exception as WebException;
             if (webException != null)

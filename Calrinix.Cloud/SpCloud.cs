@@ -34,7 +34,7 @@ namespace Calrinix.Cloud
         /// JavaScriptSerializer to fill them.
         /// </summary>
         [Serializable]
-        internal class SpResponceData
+        internal class SpResponseData
         {
             public string name;
             public string message;
@@ -46,7 +46,7 @@ namespace Calrinix.Cloud
         internal class SpResponse
         {
             public bool success;
-            public SpResponceData data;
+            public SpResponseData data;
         }
 
         public IAsyncResult BeginUpload(ref RecordItem item, AsyncCallback callback, IProgress progress)
