@@ -76,17 +76,17 @@ namespace Calrinix.Transcription.Rest
 
         public void Post(string parameters, IContentFormatter request, Action<ResponseContext, object> completionAction, IOperationProgress progress, object cookie = null)
         {
-            Execute("POST", parameters, request, completionAction, progress, cookie);
+            Execute(Method.Post, parameters, request, completionAction, progress, cookie);
         }
 
         public void Get(string parameters, Action<ResponseContext, object> completionAction, IOperationProgress progress, object cookie = null)
         {
-            Execute("GET", parameters, null, completionAction, progress, cookie);
+            Execute(Method.Get, parameters, null, completionAction, progress, cookie);
         }
 
         public void Head(string parameters, Action<ResponseContext, object> completionAction, IOperationProgress progress, object cookie = null)
         {
-            Execute("HEAD", parameters, null, completionAction, progress, cookie);
+            Execute(Method.Head, parameters, null, completionAction, progress, cookie);
         }
 
         private void WriteCallback(IAsyncResult asyncResult)
@@ -139,7 +139,7 @@ namespace Calrinix.Transcription.Rest
                 using (var response = (HttpWebResponse)request.EndGetResponse(asyncResult))
                 {
                     var responseContext = new ResponseContext(response);
-                    if (state.Method != "HEAD")
+                    if (state.Method != Method.Head)
                     {
                         using (Stream stream = response.GetResponseStream())
                         {
