@@ -64,16 +64,16 @@ namespace Calrinix.Cloud.Rest {
             return sslpolicyerrors == SslPolicyErrors.None;
         }
         public void Post(string parameters, IContentFormatter request, Action<ResponseContext, object> completionAction, Action<long> written, object cookie = null) {
-            Execute("POST", parameters, request, completionAction, written, cookie);
+            Execute(Method.Post, parameters, request, completionAction, written, cookie);
         }
         public void Put(string parameters, IContentFormatter request, Action<ResponseContext, object> completionAction, Action<long> written, object cookie = null) {
-            Execute("PUT", parameters, request, completionAction, written, cookie);
+            Execute(Method.Put, parameters, request, completionAction, written, cookie);
         }
         public void Get(string parameters, Action<ResponseContext, object> completionAction, Action<long> written, object cookie = null) {
-            Execute("GET", parameters, null, completionAction, written, cookie);
+            Execute(Method.Get, parameters, null, completionAction, written, cookie);
         }
         public void Head(string parameters, Action<ResponseContext, object> completionAction, Action<long> written, object cookie = null) {
-            Execute("HEAD", parameters, null, completionAction, written, cookie);
+            Execute(Method.Head, parameters, null, completionAction, written, cookie);
         }
         private void WriteCallback(IAsyncResult asyncResult) {
             RequestState requestState = (RequestState)asyncResult.AsyncState;
@@ -105,7 +105,7 @@ namespace Calrinix.Cloud.Rest {
             try {
                 using (var httpWebResponse = (HttpWebResponse)webRequest.EndGetResponse(asyncResult)) {
                     ResponseContext responseContext = new ResponseContext(httpWebResponse);
-                    if (requestState.Method != "HEAD") {
+                    if (requestState.Method != Method.Head) {
                         using (Stream responseStream = httpWebResponse.GetResponseStream()) {
                             if (responseStream != null) {
                                 string type = responseContext.ContentType;
